@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using DG.Tweening.Plugins.Core.PathCore;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+
+public class EndingSceneManager : MonoBehaviour
+{
+    public Image m_fadeImage;
+    public Text m_scriptText;
+
+    private void Start()
+    {
+        Sequence mySeq = DOTween.Sequence();
+
+        var fadeEffect = m_fadeImage.DOFade(0, 2f);
+
+        var scriptSeq = DOTween.Sequence();
+        var textShowInterval = scriptSeq.AppendInterval(1f);
+        scriptSeq.Append(m_scriptText.DOFade(1, 0.5f));
+
+        mySeq.Append(fadeEffect);
+        mySeq.Join(scriptSeq);
+    }
+
+    public void OnScreenTouch()
+    {
+        var loadingSeq = DOTween.Sequence();
+        var fadeIn = m_fadeImage.DOFade(1f, 2f);
+        loadingSeq.Append(fadeIn);
+        loadingSeq.OnComplete(() =>
+        {
+            SceneManager.LoadScene("Title");
+        });
+    }
+}

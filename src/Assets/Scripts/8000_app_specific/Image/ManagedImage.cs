@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+
+[Serializable]
+public class DetailImage
+{
+    public Sprite[] m_image;
+}

@@ -1,0 +1,35 @@
+public class GameManagerStateGoHome : IState<GameManager>
+{
+    private int m_interstialAdType;
+
+    public GameManagerStateGoHome(int adType)
+    {
+        m_interstialAdType = adType;
+    }
+
+    public void OnEntry(GameManager owner)
+    {
+        if (owner.gameOver && owner.gameLose)
+        {
+            owner.LoseStage();
+        }
+        owner.InitializeCountingSuccessiveClearStage();
+        owner.ProduceGoHome();
+    }
+
+    public void OnExit(GameManager owner)
+    {
+    }
+
+    public void OnRoutine(GameManager owner)
+    {
+        if (owner.producingGoHomeOver)
+        {
+            if (m_interstialAdType != 0)
+            {
+                owner.ShowInterstitial(m_interstialAdType);
+            }
+            owner.LoadTitleScene();
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+
+[RequireComponent(typeof(LineRenderer))]
+public class PredictionLineSupport : MonoBehaviour
+{
+    public GameObject m_endPoint;
+
+    private LineRenderer m_lineRenderer;
+    private Transform m_transform;
+    private Vector2 m_lineDirection;
+    private float m_linePosX;
+    private Vector3 m_startPos;
+
+    #region CommonMonoBehaviour
+
+    void Awake()
+    {
+        m_lineRenderer = GetComponent<LineRenderer>();
+        m_transform = transform;
+    }
+
+    void OnEnable()
+    {
+        m_lineRenderer.enabled = false;
+        m_lineDirection = Vector2.zero;
+        m_linePosX = 0;
+        m_lineRenderer.sortingLayerName = "UI";
+    }
+
+    void Update()
+    {
+        if (m_lineRenderer.enabled)
+        {
+            Vector3 dir = Vector3.zero;
+            dir.x = m_lineDirection.x;
+            dir.y = m_lineDirection.y;
+
+            float distance = 100;
+            float angle = Mathf.Atan2(dir.normalized.y, dir.normalized.x) * Mathf.Rad2Deg;
+            m_endPoint.transform.rotation = Quaternion.Euler(0, 0, angle - 90);
+
+            RaycastHit2D[] hit = Physics2D.RaycastAll(m_startPos, dir, distance);
+            foreach (RaycastHit2D hitInfo in hit)
+            {
+                if (hitInfo.transform.CompareTag("Enemy") || hitInfo.transform.CompareTag("Wall") || hitInfo.transform.CompareTag("Ground"))
+                {
+                    distance = hitInfo.distance;
+                    break;
+                }
+            }
+
+            Vector3 endPos = m_startPos + dir * distance;
+            m_endPoint.transform.position = endPos;
+
+            m_lineRenderer.SetPosition(0, endPos);
+            m_lineRenderer.SetPosition(1, m_startPos);
+
+            float dist = Vector2.Distance(endPos, m_startPos);
+            float repeatCount = (dist / 100.0f * 5.0f);
+            float offset = 4.0f * Time.deltaTime;
+            m_lineRenderer.material.SetFloat("_RepeatCount", repeatCount);
+            offset /= repeatCount;
+            if (float.IsInfinity(offset) || float.IsNaN(offset)) offset = 0;
+
+            m_linePosX += offset;
+            if (m_linePosX > 1.0f)
+                m_linePosX = 0;
+            m_lineRenderer.material.SetFloat("_Offset", m_linePosX);
+        }
+    }
+       
+    #endregion CommonMonoBehaviour
+
+    #region Public Method
+
+    public void ShowPredictionLine(Vector3 startPos, Vector2 dir)
+    {
+        m_startPos = startPos;
+        m_lineDirection = dir;
+        m_lineRenderer.enabled = true;
+    }
+
+    public void HidPredictionLine()
+    {
+        m_lineDirection = Vector2.zero;
+        m_lineRenderer.SetPosition(0, new Vector3(0, 0, 0));
+        m_lineRenderer.SetPosition(1, new Vector3(0, 0, 0));
+        m_lineRenderer.enabled = false;
+        m_endPoint.transform.position = new Vector2(-1000, -1000);
+    }
+
+    public void ChangeColor(Color color)
+    {
+        m_lineRenderer.startColor = color;
+        m_lineRenderer.endColor = color;
+
+        m_endPoint.GetComponent<SpriteRenderer>().color = color;
+    }
+
+    #endregion Public Method
+}

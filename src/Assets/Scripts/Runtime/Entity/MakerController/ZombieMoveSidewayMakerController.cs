@@ -1,0 +1,37 @@
+using Eppy;
+using UnityEngine;
+
+public class ZombieMoveSidewayMakerController : ZombieMakerController
+{
+    public int m_minColumnNumber;
+    public int m_maxColumnNumber;
+
+    public override ZombieController CreateZombie(Tuple<int, float, long> paramater)
+    {
+        if (paramater.Item1 == 0) { return null; }
+        if (paramater.Item2 <= 0) { return null; }
+
+        ZombieController _zombie = ObjectPoolManager.Instantiate<ZombieController>(
+            m_clonedZombiePrefab,
+            transform.position
+            );
+        _zombie.columnNumber = columnNumber;
+
+        StageSystemManager _stageSystemManager = Singleton<StageSystemManager>.instance;
+        ZombieComponentParameter[] _zombieComponentParameters = _stageSystemManager.zombiePropertiesContainer[paramater.Item1].m_componentParameters.ToArray();
+
+        _zombie.GenerateComponents(_zombieComponentParameters);
+        _zombie.maxHp = paramater.Item2;
+        _zombie.currency = paramater.Item3;
+        ZombieMoveSideway _zms = _zombie.GetZombieComponent<ZombieMoveBase>() as ZombieMoveSideway;
+        if (_zms != null)
+        {
+            _zms.minColumn = m_minColumnNumber;
+            _zms.maxColumn = m_maxColumnNumber;
+        }
+
+        _zombie.Run();
+
+        return _zombie;
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+
+using UnityEngine;
+
+using Eppy;
+using DG.Tweening;
+
+public class TutorialMessageSequence : ISequence
+{
+    private TutorialSystemManager m_owner;
+    
+    private Font m_font;
+    private int m_fontSize;
+    private string m_message;
+
+    private bool m_playing;
+    
+    public int Type
+    {
+        get { return (int) ETutorialSequenceType.SHOW_MESSAGE; }
+    }
+
+    public TutorialMessageSequence(TutorialSystemManager owner, Tuple<Font, int, string> paramters)
+    {
+        this.m_owner = owner;
+        this.m_font = paramters.Item1;
+        this.m_fontSize = paramters.Item2;
+        this.m_message = paramters.Item3;
+        this.m_playing = false;
+    }
+
+    public bool IsPlaying()
+    {
+        return this.m_playing;
+    }
+
+    public void PlayStart()
+    {
+        GameManager.SystemPause();
+        this.m_playing = true;
+        
+        this.m_owner.InternalHowtoPlayMessage(this.m_font, this.m_fontSize, this.m_message);
+    }
+
+    public void Done()
+    {
+        GameManager.SystemResume();
+    }
+
+    public void PlayOver()
+    {
+        this.m_playing = false;
+    }
+}

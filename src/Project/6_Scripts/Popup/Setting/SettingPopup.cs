@@ -1,0 +1,91 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SettingPopUp : ManagedGameObject
+{
+    public GameObject m_languageList;
+    public GameObject m_languageScroll;
+    public GameObject m_logoutButton;
+
+    public Image m_arrow;
+
+    public Text m_currentLanguage;
+    public Text m_warming;
+    public Text m_backup;
+    public Text m_load;
+    public Text m_backupInfo;
+    public Text m_restoreInfo;
+
+    void Awake()
+    {
+
+    }
+
+    public override void OnDisabled()
+    {
+        
+    }
+
+    public override void OnInitialize()
+    {
+        
+    }
+
+    public override void OnRecycled(ManagedGameObject prefab)
+    {
+
+    }
+
+    public void EanbleLogoutButton(bool enable)
+    {
+
+    }
+
+    public void SetCurrentLanguage(int language)
+    {
+        if (language == 1)
+        {
+            m_currentLanguage.text = "한글";
+            SetWarning(language);
+        }
+        else if (language == 2)
+        {
+            m_currentLanguage.text = "english";
+            SetWarning(language);
+        }
+        else if (language == 3)
+        {
+            m_currentLanguage.text = "日本語";
+            SetWarning(language);
+        }
+    }
+
+    public void ClikLanguageScoll()
+    {
+        m_languageScroll.SetActive(!m_languageScroll.activeSelf);
+    }
+
+    public void ClearClikLanguageScoll()
+    {
+        m_languageScroll.SetActive(false);
+    }
+
+    private void SetWarning(int language)
+    {
+        m_warming.font = LanguageManager.GetFont(language);
+        m_warming.fontSize = LanguageManager.GetSize(2000, language);
+        m_warming.text = LanguageManager.GetLanguageData(2000, language);
+        m_backup.font = LanguageManager.GetFont(language);
+        m_backup.fontSize = LanguageManager.GetSize(2001, language);
+        m_backup.text = LanguageManager.GetLanguageData(2001, language);
+        m_load.font = LanguageManager.GetFont(language);
+        m_load.fontSize = LanguageManager.GetSize(2002, language);
+        m_load.text = LanguageManager.GetLanguageData(2002, language);
+        m_backupInfo.font = LanguageManager.GetFont(language);
+        m_backupInfo.fontSize = LanguageManager.GetSize(2004, language);
+        m_backupInfo.text = LanguageManager.GetLanguageData(2004, language);
+        m_restoreInfo.font = LanguageManager.GetFont(language);
+        m_restoreInfo.fontSize = LanguageManager.GetSize(2013, language);
+        m_restoreInfo.text = LanguageManager.GetLanguageData(2013, language);
+    }
+}

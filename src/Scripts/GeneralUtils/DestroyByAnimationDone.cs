@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyByAnimationDone : MonoBehaviour
+{
+    public void AnimationDone()
+    {
+        Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SpinnerPanel : MonoBehaviour
+{
+    public void Display()
+    {
+        this.gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        this.gameObject.SetActive(false);
+    }
+}
