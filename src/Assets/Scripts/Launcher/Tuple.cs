@@ -1,6 +1,69 @@
 using System;
 
 namespace Eppy {
+    public sealed class Tuple<T1, T2> {
+        private readonly T1 item1;
+        public T1 Item1 {
+            get {
+                return item1;
+            }
+        }
+        private readonly T2 item2;
+        public T2 Item2 {
+            get {
+                return item2;
+            }
+        }
+
+        public Tuple(T1 item1, T2 item2) {
+            this.item1 = item1;
+            this.item2 = item2;
+        }
+
+        public override int GetHashCode() {
+            int hash = 17;
+            hash = hash * 23 + ((item1 != null) ? item1.GetHashCode() : 0);
+            hash = hash * 23 + ((item2 != null) ? item2.GetHashCode() : 0);
+            return hash;
+        }
+
+        public override bool Equals(object o) {
+            Tuple<T1, T2> tuple = o as Tuple<T1, T2>;
+            if (object.ReferenceEquals(tuple, null)) {
+                return false;
+            }
+            return object.Equals(item1, tuple.item1) && object.Equals(item2, tuple.item2);
+        }
+    }
+
+    public sealed class Tuple<T1, T2, T3> {
+        private readonly T1 item1;
+        public T1 Item1 {
+            get {
+                return item1;
+            }
+        }
+        private readonly T2 item2;
+        public T2 Item2 {
+            get {
+                return item2;
+            }
+        }
+
+        private readonly T3 item3;
+        public T3 Item3 {
+            get {
+                return item3;
+            }
+        }
+
+        public Tuple(T1 item1, T2 item2, T3 item3) {
+            this.item1 = item1;
+            this.item2 = item2;
+            this.item3 = item3;
+        }
+    }
+
     public sealed class Tuple<T1, T2, T3, T4> {
         private readonly T1 item1;
         public T1 Item1 {

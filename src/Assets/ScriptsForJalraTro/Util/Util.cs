@@ -181,7 +181,7 @@ public static class Util
         return UnityEngine.Random.value < 0.5f;
     }
 
-    public static bool IsNull(object obj) {
+    public static bool IsNull(this object obj) {
         return obj == null;
     }
 

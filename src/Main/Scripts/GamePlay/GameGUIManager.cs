@@ -6,7 +6,6 @@ using DG.Tweening;
 
 using System;
 
-using AssemblyCSharp;
 
 public class GameGUIManager : Singleton<GameGUIManager>
 {
@@ -339,7 +338,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             Singleton<GameGUIManager>.instance.InternalShowGemsEffect(position, spread, startSortingLayerName, isInGame);
     }
 
-    public static void ShowCurrencyEffect(Vector3 position, Vector2 spread, string startSortingLayerName, bool isInGame,long value)
+    public static void ShowCurrencyEffect(Vector3 position, Vector2 spread, string startSortingLayerName, bool isInGame,long value = 0)
     {
         if (Singleton<GameGUIManager>.instance != null)
             Singleton<GameGUIManager>.instance.InternalShowCurrencyEffect(position, spread, startSortingLayerName, isInGame, value);

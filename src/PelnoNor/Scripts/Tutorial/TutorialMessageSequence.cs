@@ -20,7 +20,7 @@ public class TutorialMessageSequence : ISequence
         get { return (int) ETutorialSequenceType.SHOW_MESSAGE; }
     }
 
-    public TutorialMessageSequence(TutorialSystemManager owner, Tuple<Font, int, string> paramters)
+    public TutorialMessageSequence(TutorialSystemManager owner, Eppy.Tuple<Font, int, string> paramters)
     {
         this.m_owner = owner;
         this.m_font = paramters.Item1;

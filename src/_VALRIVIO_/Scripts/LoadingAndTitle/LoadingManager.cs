@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using System.Collections;
 using TapjoyUnity;
 
@@ -90,6 +91,7 @@ public class LoadingManager : Singleton<LoadingManager>
         SeldevelAdsManager.Initialize();
 
         yield return null;
+        SceneManager.LoadScene("Title");
     }
 
     private void InternalTapjoyOnConnectFailure()

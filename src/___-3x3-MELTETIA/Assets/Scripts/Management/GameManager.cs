@@ -101,7 +101,7 @@ public class GameManager : Singleton<GameManager>
 		ZombieSystemExecuter system = ObjectPoolManager.GetManagedObject<ZombieSystemExecuter>(0);
 		if(system != null) {
 			if(StageSystemManager.GetRemainZombieLineCount() > 0) {
-				Tuple<int, Tuple<int, float, long>[]> zombieLine = StageSystemManager.GetOneZombieLine();
+				Eppy.Tuple<int, Eppy.Tuple<int, float, long>[]> zombieLine = StageSystemManager.GetOneZombieLine();
 				if(hookingFlagOption) {
 					if(!m_generatedSpecialZombieBomb && StageSystemManager.CanMakeBomb() == true) {
 						if(Util.RandomBool() == true ) {
@@ -186,8 +186,8 @@ public class GameManager : Singleton<GameManager>
 		int clearedStage = Singleton<PlayerManager>.instance.currentStage;
 		Singleton<PlayerManager>.instance.SetPlayerCurrentClearStage(clearedStage);
 		gameClear = true;
-		SeldevelUserEventManager.AddEventWithCustomParameters("CLEAR_STAGE_EVENT_TOKEN", new Tuple<string, string>[] { new Tuple<string, string>("cleared_stage_number", clearedStage.ToString()) });
-		SeldevelUserEventManager.AddEventWithCustomParameters("OPEN_STAGE_EVENT_TOKEN", new Tuple<string, string>[] { new Tuple<string, string>("opened_stage_number", (clearedStage + 1).ToString()) });
+		SeldevelUserEventManager.AddEventWithCustomParameters("CLEAR_STAGE_EVENT_TOKEN", new Eppy.Tuple<string, string>[] { new Eppy.Tuple<string, string>("cleared_stage_number", clearedStage.ToString()) });
+		SeldevelUserEventManager.AddEventWithCustomParameters("OPEN_STAGE_EVENT_TOKEN", new Eppy.Tuple<string, string>[] { new Eppy.Tuple<string, string>("opened_stage_number", (clearedStage + 1).ToString()) });
 		int continuCurrentWinCount = DataManager.GetContinuCurrentWinCount();
 		DataManager.SetContinuCurrentWinCount(continuCurrentWinCount + 1);
 		if(DataManager.GetContinuMaxWinCount() < continuCurrentWinCount + 1) {

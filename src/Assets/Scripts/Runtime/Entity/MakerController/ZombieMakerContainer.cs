@@ -16,7 +16,7 @@ public class ZombieMakerContainer
         m_zombiesLineHowlingPrefab = ResourceManager.GetPrefabInScene<ZombiesLineHowlingController>();
     }
 
-    public int CreateZombie(Tuple<int, float, long>[] array)
+    public int CreateZombie(Eppy.Tuple<int, float, long>[] array)
     {
         ZombiesLineHowlingController _zombies = 
             ObjectPoolManager.Instantiate<ZombiesLineHowlingController>(m_zombiesLineHowlingPrefab);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using VELNONIX;
 
 public class PlayerController : ManagedGameObject
 {

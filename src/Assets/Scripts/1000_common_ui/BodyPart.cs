@@ -1,0 +1,10 @@
+public enum BodyPart
+{
+    HEAD,
+    LARM,
+    RARM,
+    ALL,
+    LLEG,
+    RLEG,
+    UPPERSPINE
+}

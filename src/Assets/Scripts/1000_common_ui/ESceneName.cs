@@ -1,0 +1,6 @@
+public enum ESceneName
+{
+    LOADING,
+    TITLE,
+    GAME_SCENE
+}

@@ -1,0 +1,5 @@
+public enum EAudioState
+{
+    m_off = 0,
+    m_on = 1
+}

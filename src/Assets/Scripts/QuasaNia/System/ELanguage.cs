@@ -1,0 +1,4 @@
+public enum ELanguage
+{
+    Kor = Constants.LANGUAGE_REGION_KR
+}

@@ -1,0 +1,5 @@
+public class WeaponBulletProperties
+{
+    public int m_ammoType;
+    public int m_imageIndex;
+}

@@ -1,0 +1,10 @@
+public enum EZombieComponentType
+{
+	SYSTEM,
+	MOVEMENT,
+	HEALTH,
+	SIZE,
+	LOOK,
+	DIE,
+	SPECIFICITY
+}

@@ -1,0 +1,7 @@
+public interface IZombieComponent
+{
+	EZombieComponentType id { get; }
+
+	void Operation();
+	void DisMantle();
+}

@@ -1,0 +1,4 @@
+public enum EManagedClassKey
+{
+    CLASS_PLAYER_CONTROLLER = 0
+}

@@ -1,0 +1,7 @@
+public enum ETutorialSequenceType
+{
+    SHOW_MESSAGE = Constants.TUTORIAL_FLOW_TYPE_MESSAGE,
+    HOWTO_PLAY = Constants.TUTORIAL_FLOW_TYPE_HOWTOPLAY,
+    WAIT = Constants.TUTORIAL_FLOW_TYPE_WAIT,
+    HOWTO_PLAY_NPC = Constants.TUTORIAL_FLOW_TYPE_NPC
+}

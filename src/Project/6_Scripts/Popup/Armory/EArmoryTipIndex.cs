@@ -1,0 +1,6 @@
+public enum EArmoryTipIndex
+{
+    NONE,
+    INDEX1,
+    INDEX2
+}

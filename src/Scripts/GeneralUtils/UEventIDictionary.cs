@@ -1,0 +1,8 @@
+using System;
+using System.Collections;
+using UnityEngine.Events;
+
+[Serializable]
+public class UEventIDictionary : UnityEvent<IDictionary>
+{
+}

@@ -1,0 +1,5 @@
+public class ManagedSoundProperties
+{
+    public int m_index;
+    public string m_name;
+}

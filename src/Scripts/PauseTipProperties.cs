@@ -1,0 +1,5 @@
+public class PauseTipProperties
+{
+    public int m_index;
+    public int m_languageIndex;
+}

@@ -1,0 +1,7 @@
+public class PlayerWeaponDataProperties
+{
+    public int m_weaponType;
+    public int m_index;
+    public int m_imageIndex;
+    public bool m_weaponAbove;
+}

@@ -1,0 +1,9 @@
+// Stands in for DOTween's LoopType.
+namespace DG.Tweening
+{
+    public enum LoopType
+    {
+        Restart,
+        Yoyo
+    }
+}

@@ -1,0 +1,23 @@
+// Stands in for Unity's UnityEngine.Behaviour: a component that can be enabled and disabled.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        internal bool m_enabled = true;
+
+        public bool enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                if (m_enabled == value)
+                    return;
+                m_enabled = value;
+                if (this is MonoBehaviour mb)
+                    Engine.EnabledChanged(mb);
+            }
+        }
+
+        public bool isActiveAndEnabled => m_enabled && m_gameObject.activeInHierarchy;
+    }
+}
