@@ -70,16 +70,20 @@ public static class GameHost
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    // Type.Method or Type[n].Method: the n-th (from 0) active component of that type; a static method needs none.
+    // Type.Method, Type[n].Method or Type[name].Method: the n-th (from 0) active component of that type, or the one on the object
+    // of that name; a static method needs none; Button[name].onClick presses that button.
     static void Tap(string target, string[] args, TextWriter output)
     {
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
         int index = 0;
+        string objectName = null;   // Type[name]: the active one on the object of that name
         int bracket = typeName.IndexOf('[');
         if (bracket >= 0)
         {
-            index = int.Parse(typeName.Substring(bracket + 1).TrimEnd(']'), CultureInfo.InvariantCulture);
+            objectName = typeName.Substring(bracket + 1).TrimEnd(']');
+            if (int.TryParse(objectName, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
+                objectName = null;
             typeName = typeName.Substring(0, bracket);
         }
         Type type = AppDomain.CurrentDomain.GetAssemblies()
@@ -89,15 +93,23 @@ public static class GameHost
             throw new ArgumentException("no component type " + typeName);
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-        if (method == null)
+        PropertyInfo clicked = method == null && args.Length == 0 ? type.GetProperty(methodName) : null;   // Button.onClick: press it
+        if (method == null && (clicked == null || !typeof(UnityEngine.Events.UnityEvent).IsAssignableFrom(clicked.PropertyType)))
             throw new ArgumentException("no public method " + methodName + " with " + args.Length + " argument(s) on " + typeName);
         object instance = null;
-        if (!method.IsStatic)
+        if (method == null || !method.IsStatic)
         {
             Object[] found = (Object[])typeof(Object).GetMethod("FindObjectsOfType", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
+            if (objectName != null)
+                found = found.Where(o => o.name == objectName).ToArray();
             if (index >= found.Length)
-                throw new ArgumentException("no active " + typeName + (index > 0 ? "[" + index + "]" : ""));
+                throw new ArgumentException("no active " + typeName + (index > 0 || objectName != null ? "[" + (objectName ?? index.ToString()) + "]" : ""));
             instance = found[index];
+        }
+        if (method == null)
+        {
+            ((UnityEngine.Events.UnityEvent)clicked.GetValue(instance)).Invoke();
+            return;
         }
         ParameterInfo[] ps = method.GetParameters();
         object[] values = new object[args.Length];

@@ -10,7 +10,7 @@ using C = CommonPrefabs;
 public static class GameScene
 {
     internal const int ZombieLayer = 10;    // Layers.ZOMBIENumber: what ZombieDieBomb's mask 1024 hits
-    const int Columns = 15, Rows = 44, MakersPerLine = 8;
+    const int Columns = 15, Rows = 44;
     const float ColumnWidth = 48f, RowHeight = 28f, TopRowY = 1260f, MakerY = 1344f;
     const float PlayerY = 300f, LifeLineY = 350f, BottomUIHeight = 240f;
 
@@ -84,32 +84,23 @@ public static class GameScene
 
     static float ColumnX(int column) => ColumnWidth * 0.5f + ColumnWidth * column;
 
-    // one container a zombie line (line_num 1..4): eight makers above the screen on the even columns; the container's
-    // size is the line's zombie size, four seconds of wait each; line 4 walks sideways
+    // one container a zombie line (line_num 1..3), its makers above the screen, spread over the columns and centred:
+    // eight for zombies of size 1, four of size 2, one boss of size 3; a container's size is its zombie size, the
+    // line's four seconds of wait each
     static void BuildZombieSystem()
     {
         var system = C.Node<ZombieSystemExecuter>(null, "ZombieSystemExecuter");
-        system.m_zombieMakerContainers = new[]
-        {
-            Makers<ZombieMakerController>(system.transform, 1),
-            Makers<ZombieMakerController>(system.transform, 2),
-            Makers<ZombieMakerController>(system.transform, 3),
-            Makers<ZombieMoveSidewayMakerController>(system.transform, 1),
-        };
+        system.m_zombieMakerContainers = new[] { Makers(system.transform, 1, 8), Makers(system.transform, 2, 4), Makers(system.transform, 3, 1) };
     }
 
-    static ZombieMakerContainer Makers<T>(Transform parent, int size) where T : ZombieMakerController
+    static ZombieMakerContainer Makers(Transform parent, int size, int count)
     {
-        var makers = new ZombieMakerController[MakersPerLine];
-        for (int i = 0; i < makers.Length; i++)
+        var makers = new ZombieMakerController[count];
+        for (int i = 0; i < count; i++)
         {
-            var maker = C.Node<T>(parent, "ZombieMaker");
-            maker.columnNumber = 2 * i;
+            var maker = C.Node<ZombieMakerController>(parent, "ZombieMaker");
+            maker.columnNumber = Columns / 2 - size * (count - 1) + 2 * size * i;
             maker.gameObject.transform.position = new Vector3(ColumnX(maker.columnNumber), MakerY);
-            if (maker is ZombieMoveSidewayMakerController sideway)
-            {
-                sideway.m_maxColumnNumber = Columns - 1;
-            }
             makers[i] = maker;
         }
         return new ZombieMakerContainer { m_zombieMakers = makers, m_size = size };

@@ -15,7 +15,7 @@ public static class Program
         while ((line = input.ReadLine()) != null)
         {
             GameHost.Execute(line, Console.Out);
-            if (line.Trim() == "quit")
+            if (line.Trim() == "quit" || Application.quitRequested)
                 break;
         }
         return 0;

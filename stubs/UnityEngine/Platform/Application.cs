@@ -6,7 +6,7 @@ namespace UnityEngine
     public static class Application
     {
         // Set once the game asked to quit; the host ends its run on it.
-        internal static bool quitRequested;
+        public static bool quitRequested { get; internal set; }
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
 

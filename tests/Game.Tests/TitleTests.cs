@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using DG.Tweening;
+using UnityEngine;
+using Xunit;
+
+// From boot to the title screen and its jobs (issue 6), through the title as the host joins it.
+public class TitleTests
+{
+    // Host commands, with what the game and the stand-ins print on the console.
+    static string Run(params string[] commands)
+    {
+        string host = null;
+        return Printed(() => host = Play.Do(commands)) + host;
+    }
+
+    static string Printed(Action action)
+    {
+        var console = new StringWriter();
+        TextWriter old = Console.Out;
+        Console.SetOut(console);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return console.ToString();
+    }
+
+    static TitleGUIManager Title => UnityEngine.Object.FindObjectOfType<TitleGUIManager>();
+
+    // Boots on a PlayerPrefs file already played on, with the given int values.
+    static void BootWith(string key, int value)
+    {
+        string prefs = Play.Boot();
+        Play.Do("wait 2");
+        PlayerPrefs.SetInt(key, value);
+        Play.Boot(prefs);
+    }
+
+    // J2: on a Korean device the terms are shown; one tick keeps them, both ticks hide them, keep the agreement and sign in.
+    [Fact]
+    public void KoreanDeviceAcceptsTheTermsWithBothTicks()
+    {
+        Play.Boot(language: SystemLanguage.Korean);
+        Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", Play.Do("wait 2", "screen"));
+        PlatformGameServiceManager.SignOut();     // the stand-in's sign-in outlives a test's boot
+
+        string top = Run("tap TermsOfServicePopUp.OnClickTopAgree", "screen");
+        Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", top);
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerTermsOfService"));
+
+        string both = Run("tap TermsOfServicePopUp.OnBottomClickAgree", "screen");
+        Assert.DoesNotContain("panel TitleGUIManager/TermsOfServicePanel", both);
+        Assert.Contains("Social: signed in", both);
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerTermsOfService"));
+    }
+
+    // Other languages agree to the terms without showing them.
+    [Fact]
+    public void OtherLanguagesAgreeWithoutThePanel()
+    {
+        Play.Boot(language: SystemLanguage.Japanese);
+
+        Assert.DoesNotContain("TermsOfServicePanel", Play.Do("wait 2", "screen"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerTermsOfService"));
+    }
+
+    // J4: start on a first run goes to the story.
+    [Fact]
+    public void FirstStartGoesToTheStory()
+    {
+        Play.Boot();
+
+        Assert.Contains("scene Story", Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen"));
+    }
+
+    // The story is for the first run only: after a cleared tutorial the next tutorial, after the tutorials stage 1.
+    [Fact]
+    public void LaterStartsGoToTheGame()
+    {
+        BootWith("PlayerCurrentClearTutorial", 1);
+        string tutorial = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen");
+        Assert.Contains("scene Game", tutorial);
+        Assert.Contains("m_playerStage: Tutorial 2", tutorial);
+
+        BootWith("PlayerTutorialOver", 1);
+        string stage = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen");
+        Assert.Contains("scene Game", stage);
+        Assert.Contains("m_playerStage: WAVE 1", stage);
+    }
+
+    // J5: next while the story plays speeds it up five times for a second; once it is over, next goes to the game.
+    [Fact]
+    public void StorySkipsFasterThenGoesToTheGame()
+    {
+        Play.Boot();
+        Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "tap StoryManager.OnNextButton", "wait 0.1");
+        Assert.Equal(5f, DOTween.timeScale);
+
+        string story = Play.Do("wait 1", "screen");
+        Assert.Equal(1f, DOTween.timeScale);
+        Assert.Contains("scene Story", story);
+
+        string end = Play.Do("wait 25", "screen", "tap StoryManager.OnNextButton", "wait 3", "screen");
+        Assert.Contains("m_scriptText: Grab a gun.", end);
+        Assert.Contains("scene Game", end);
+    }
+
+    // J31: sound off and on in the settings is kept and stops or plays the music.
+    [Fact]
+    public void SoundSettingIsKeptAndApplied()
+    {
+        Play.Boot();
+        Play.Do("wait 2", "tap TitleGUIManager.ShowSettingPanel", "tap TitleGUIManager.OnBGMOff", "tap TitleGUIManager.OnEffectSoundOff");
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerBgmSound"));
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerEffectSound"));
+        Assert.False(SoundManager.instance.m_bgmAudioSource.isPlaying);
+
+        Play.Do("tap TitleGUIManager.OnBGMOn");
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerBgmSound"));
+        Assert.True(SoundManager.instance.m_bgmAudioSource.isPlaying);
+    }
+
+    // J32: a new language is kept and the settings and the rebuilt armory show it.
+    [Fact]
+    public void LanguageChangeIsKeptAndShown()
+    {
+        Play.Boot();
+        Assert.Contains("m_backup: Back up", Play.Do("wait 2", "tap TitleGUIManager.ShowSettingPanel", "screen"));
+
+        string settings = Play.Do("tap TitleGUIManager.OnLanguageScroll", "tap TitleGUIManager.OnChangeLanguage 1", "screen");
+        Assert.Contains("m_backup: 백업", settings);
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerLanguage"));
+
+        Assert.Contains("m_tipDamageTitle: 공격력", Play.Do("tap TitleGUIManager.HideSettingPanel", "tap TitleGUIManager.ShowArmoryPanel", "screen"));
+    }
+
+    // J35 (title part): the Facebook button and More Games open their pages.
+    [Fact]
+    public void LinksOpenTheirPages()
+    {
+        Play.Boot();
+
+        string output = Run("wait 2", "tap TitleGUIManager.OnClickedFacebookButton", "tap OpenMoreGames.OnClicked");
+
+        Assert.Contains("OpenURL: http://advert.example/?event=201708232089374", output);
+        Assert.Contains("OpenURL: http://more-games.example/", output);
+    }
+
+    // J36 (title part): the back key closes settings, shop and armory (after its tips), then asks to quit;
+    // back closes the question, yes quits.
+    [Fact]
+    public void BackKeyClosesPanelsThenAsksToQuit()
+    {
+        Play.Boot();
+        Assert.DoesNotContain("panel TitleGUIManager/SettingPanel", Play.Do("wait 2", "tap TitleGUIManager.ShowSettingPanel", "key escape", "screen"));
+        Assert.DoesNotContain("panel TitleGUIManager/m_shopPanel", Play.Do("tap TitleGUIManager.ShowCurrencyShopPanel", "key escape", "screen"));
+        Assert.Contains("panel TitleGUIManager/m_armoryPanel", Play.Do("tap TitleGUIManager.ShowArmoryPanel", "key escape", "screen"));
+        Assert.DoesNotContain("panel TitleGUIManager/m_armoryPanel", Play.Do("key escape", "key escape", "screen"));
+
+        Assert.Contains("m_infoText: Quit the game?", Play.Do("key escape", "screen"));
+        Assert.DoesNotContain("Quit the game?", Play.Do("key escape", "screen"));
+        Assert.Contains("Quit the game?", Play.Do("key escape", "screen"));
+
+        Assert.Contains("Application.Quit", Printed(() => Title.m_infoPanel.m_doubleRightButton.onClick.Invoke()));
+    }
+}
