@@ -228,6 +228,9 @@ public static class GameScene
         gui.m_levelUp = Panel<LevelUpUI>(root, "LevelUpPanel", out gui.m_levelUpPanel);
         gui.m_levelUp.m_defaultLevelUp = C.Node(gui.m_levelUp.transform, "m_defaultLevelUp");
         C.Node(gui.m_levelUp.m_defaultLevelUp.transform, "RewardGems");
+        gui.m_clearTip = C.Node<Text>(clear.transform, "m_clearTip");
+        gui.m_loseTip = C.Node<Text>(gui.m_gameLose.transform, "m_loseTip");
+        gui.m_pauseTip = C.Node<Text>(gui.m_pause.transform, "m_pauseTip");
         gui.m_armoryPanel = C.Node<CanvasGroup>(root, "m_armoryPanel", false);
         gui.m_shopPanel = C.Node<CanvasGroup>(root, "m_shopPanel", false);
 
