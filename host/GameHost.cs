@@ -108,6 +108,11 @@ public static class GameHost
         }
         if (method == null)
         {
+            if (instance is Selectable button && (!button.enabled || !button.interactable))
+            {
+                output.WriteLine("  the button does not take the press");   // as Unity ignores a disabled button
+                return;
+            }
             ((UnityEngine.Events.UnityEvent)clicked.GetValue(instance)).Invoke();
             return;
         }

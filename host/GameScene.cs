@@ -220,6 +220,12 @@ public static class GameScene
         C.Node(clear.m_perfectClear.transform, "RewardGems");
         C.Node(clear.m_perfectClear.transform, "PerfectGems");
         C.Node(clear.m_perfectClear.transform, "PerfectCurrency");
+        // each reward's texts sit in the group that shows it (perfect or not)
+        clear.m_clearDefaultReward = C.Node<Text>(clear.m_defaultClear.transform, "m_clearDefaultReward");
+        clear.m_currencyCount = C.Node<Text>(clear.m_defaultClear.transform, "m_currencyCount");
+        clear.m_perfectClearDefaultReward = C.Node<Text>(clear.m_perfectClear.transform, "m_perfectClearDefaultReward");
+        clear.m_perfectClearReward = C.Node<Text>(clear.m_perfectClear.transform, "m_perfectClearReward");
+        clear.m_perfectCurrencyCount = C.Node<Text>(clear.m_perfectClear.transform, "m_perfectCurrencyCount");
         C.Node(clear.transform, "AdRewardGems");
         clear.m_gemsAdsButton = C.Button(clear.transform, "m_gemsAdsButton", clear.OnClickGetClearAdsButton).gameObject;
         gui.m_gameClear = clear;
