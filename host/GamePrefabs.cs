@@ -216,6 +216,7 @@ public static class GamePrefabs
         var go = C.Node(null, name);
         C.Rect(go, 100f, 100f);
         go.transform.position = new Vector3(x, y);
+        go.AddComponent<CanvasGroup>();   // a tutorial panel, shown on the screen while active
         go.SetActive(false);
         return go.AddComponent<T>();
     }
