@@ -817,7 +817,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_levelUp.SetOpenWeaponText(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(7000, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(7000, Singleton<PlayerManager>.instance.language));
         m_levelUp.SetGainGems(curProperties.m_gems);
 
-        ShowPlayerCurrency(Singleton<PlayerManager>.instance.gems);
+        ShowPlayerGems(Singleton<PlayerManager>.instance.gems);
         if(beforeProperties.m_maxHp == curProperties.m_maxHp)
         {
             m_levelUp.ShowTripleSlot(false);
