@@ -8,17 +8,9 @@ public class ArmoryTests
     // Starts on a save of the given level and pocket (armory tips already seen unless asked), opens the armory and runs the commands.
     static string Armory(int level, long currency, long gems, params string[] commands)
     {
-        string prefs = Play.Boot();
-        Play.Do("wait 2");
-        PlayerPrefs.SetInt("PlayerLevel", level);
-        PlayerPrefs.SetString("PlayerCurrency", currency.ToString());
-        PlayerPrefs.SetString("PlayerGems", gems.ToString());
-        PlayerPrefs.SetInt("PlayerArmoryFirstOpen", 1);
-        Play.Boot(prefs);
+        Play.BootWith(("PlayerLevel", level), ("PlayerCurrency", currency.ToString()), ("PlayerGems", gems.ToString()), ("PlayerArmoryFirstOpen", 1));
         return Play.Do(new[] { "wait 2", "tap TitleGUIManager.ShowArmoryPanel" }.Concat(commands).ToArray());
     }
-
-    static TitleGUIManager Title => Object.FindObjectOfType<TitleGUIManager>();
 
     // J22: the first open shows the two tips, then the tabs list one item per csv_weapon row and a heavy item opens its detail popup.
     [Fact]
@@ -42,19 +34,16 @@ public class ArmoryTests
     [Fact]
     public void ClosingTheArmoryClearsTheNewBadges()
     {
-        string prefs = Play.Boot();
+        Play.BootWith(("2_2_new_icon", 1));
         Play.Do("wait 2");
-        PlayerPrefs.SetInt("2_2_new_icon", 1);
-        Play.Boot(prefs);
-        Play.Do("wait 2");
-        Assert.True(Title.m_newIcon.activeSelf);
-        Assert.True(Title.m_upgradeIcon.activeSelf);    // 300 gold pays the rifle's 100
+        Assert.True(Play.Title.m_newIcon.activeSelf);
+        Assert.True(Play.Title.m_upgradeIcon.activeSelf);    // 300 gold pays the rifle's 100
 
         Play.Do("tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem[0].OnUpgrade", "tap ArmoryScrollviewItem[0].OnUpgrade", "tap ArmoryPopUp.HideArmoryPanel");
 
         Assert.Equal(0, PlayerPrefs.GetInt("2_2_new_icon"));
-        Assert.False(Title.m_newIcon.activeSelf);
-        Assert.False(Title.m_upgradeIcon.activeSelf);   // 0 gold left for the 300 of level 3
+        Assert.False(Play.Title.m_newIcon.activeSelf);
+        Assert.False(Play.Title.m_upgradeIcon.activeSelf);   // 0 gold left for the 300 of level 3
     }
 
     // J23: gold buys a weapon at once; gems buy one after the confirm popup; the early unlock with gems also confirms; each is equipped.
@@ -147,14 +136,9 @@ public class ArmoryTests
     [Fact]
     public void ArmoryOverTheLosePanelUpdatesTheWeaponSlot()
     {
-        string prefs = Play.Boot();
-        Play.Do("wait 2");
-        PlayerPrefs.SetInt("PlayerTutorialOver", 1);
-        PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
-        PlayerPrefs.SetInt("PlayerGuidable", 0);
-        Play.Boot(prefs);
+        Play.StartStage();
 
-        string screen = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 50", "tap GameGUIManager.ShowArmoryPanel",
+        string screen = Play.Do("wait 50", "tap GameGUIManager.ShowArmoryPanel",
             "tap ArmoryScrollviewItem[0].OnUpgrade", "tap ArmoryPopUp.HideArmoryPanel", "screen");
 
         Assert.Contains("LosePanel alpha 1", screen);

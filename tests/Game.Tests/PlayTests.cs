@@ -7,22 +7,6 @@ using Xunit;
 // Playing a stage (issue 7: J7-J9, J12-J14): started from the title past the tutorials, as the host joins the Game scene.
 public class PlayTests
 {
-    // Boots past the tutorials, without the start guide, with the given PlayerPrefs, and starts the stage from the title.
-    static void StartStage(params (string key, int value)[] prefs)
-    {
-        string file = Play.Boot();
-        Play.Do("wait 2");
-        PlayerPrefs.SetInt("PlayerTutorialOver", 1);
-        PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
-        PlayerPrefs.SetInt("PlayerGuidable", 0);
-        foreach (var (key, value) in prefs)
-            PlayerPrefs.SetInt(key, value);
-        Play.Boot(file);
-        Play.Do("wait 2", "tap TitleGUIManager.GameStart");
-    }
-
-    static ZombieController[] Zombies => Object.FindObjectsOfType<ZombieController>();
-
     static void Shoot(int x, int y) => Play.Do($"touch down {x} {y}", $"touch up {x} {y}");
 
     // The floating texts (damage, bounce) seen while the game runs, a screen every 0.05 s.
@@ -40,7 +24,7 @@ public class PlayTests
     {
         for (int i = 0; i < 40; i++)
         {
-            ZombieController found = Zombies.FirstOrDefault(z => z.GetZombieComponent<ZombieDieBase>() is T);
+            ZombieController found = Play.Zombies.FirstOrDefault(z => z.GetZombieComponent<ZombieDieBase>() is T);
             if (found != null)
                 return found;
             Play.Do("wait 0.5");
@@ -52,10 +36,10 @@ public class PlayTests
     [Fact]
     public void StageStartsFromItsWaveAndZombiesWalkDownTheirColumns()
     {
-        StartStage(("PlayerCurrentClearStage", 1));
+        Play.StartStage(("PlayerCurrentClearStage", 1));
 
         Assert.Contains("m_waveTxt: WAVE 2", Play.Do("wait 6", "screen"));
-        ZombieController[] zombies = Zombies;
+        ZombieController[] zombies = Play.Zombies;
         Assert.Contains(zombies, z => z.maxHp == 50);     // wave 2: standard_hp 50 on its first line
         Dictionary<ZombieController, Vector3> before = zombies.ToDictionary(z => z, z => z.transform.position);
         Play.Do("wait 1");
@@ -71,7 +55,7 @@ public class PlayTests
     [Fact]
     public void TouchFiresAVolleyOfTheEquippedGun()
     {
-        StartStage();
+        Play.StartStage();
         Play.Do("wait 7");
 
         Shoot(312, 1000);
@@ -86,7 +70,7 @@ public class PlayTests
     [Fact]
     public void WeaponSlotSwitchesTheGun()
     {
-        StartStage();
+        Play.StartStage();
         Play.Do("wait 7", "tap GameGUIManager.OnRightWeaponSlot");
 
         Shoot(312, 1000);
@@ -100,7 +84,7 @@ public class PlayTests
     [Fact]
     public void DamageGrowsWithTheUpgradeLevelAndTheDamageSetBuff()
     {
-        StartStage(("1_1_upgrade_level", 3), ("PlayerHeavyIndex", 2), ("2_2_upgrade_level", 1), ("PlayerMachineIndex", 2), ("3_2_upgrade_level", 1));
+        Play.StartStage(("1_1_upgrade_level", 3), ("PlayerHeavyIndex", 2), ("2_2_upgrade_level", 1), ("PlayerMachineIndex", 2), ("3_2_upgrade_level", 1));
         Play.Do("wait 7");
         Shoot(312, 1000);
         Assert.Contains(": 31", Watch(1f));    // rifle 25 + 3 * 2
@@ -118,7 +102,7 @@ public class PlayTests
     [Fact]
     public void PierceStopAmmoEndsAtItsHitAndBouncingAmmoSplits()
     {
-        StartStage(("PlayerRifleIndex", 3), ("1_3_upgrade_level", 1), ("PlayerHeavyIndex", 3), ("2_3_upgrade_level", 1));
+        Play.StartStage(("PlayerRifleIndex", 3), ("1_3_upgrade_level", 1), ("PlayerHeavyIndex", 3), ("2_3_upgrade_level", 1));
         Play.Do("wait 7");
         Shoot(0, 400);
         Play.Do("wait 0.25");
@@ -138,7 +122,7 @@ public class PlayTests
     [Fact]
     public void KillCountsAndItsCurrencyArrivesWithTheEffect()
     {
-        StartStage();
+        Play.StartStage();
         Play.Do("wait 7");
         Shoot(312, 1000);
         for (int i = 0; i < 40 && PlayerPrefs.GetInt("PlayerKillZombieCount") == 0; i++)
@@ -156,16 +140,16 @@ public class PlayTests
     [Fact]
     public void BombZombieBlowsUpItsNeighbours()
     {
-        StartStage(("PlayerCurrentClearStage", 2));
+        Play.StartStage(("PlayerCurrentClearStage", 2));
         ZombieController bomb = Find<ZombieDieBomb>();
         Vector3 at = bomb.transform.position;
-        int neighbours = Zombies.Count(z => z != bomb && Vector2.Distance(z.transform.position, at) < 100f);
+        int neighbours = Play.Zombies.Count(z => z != bomb && Vector2.Distance(z.transform.position, at) < 100f);
         Assert.True(neighbours > 0);
 
         bomb.takableDamage.TakeDamage(bomb.maxHp);
         Play.Do("wait 0.1");
 
-        Assert.DoesNotContain(Zombies, z => Vector2.Distance(z.transform.position, at) < 100f);
+        Assert.DoesNotContain(Play.Zombies, z => Vector2.Distance(z.transform.position, at) < 100f);
         Assert.Equal(1 + neighbours, PlayerPrefs.GetInt("PlayerKillZombieCount"));
     }
 
@@ -173,7 +157,7 @@ public class PlayTests
     [Fact]
     public void GiftZombieBringsCurrencyAndAGem()
     {
-        StartStage();
+        Play.StartStage();
         for (int i = 0; i < 3; i++)
             StageSystemManager.IncreaseCountingSuccessiveClearStage();
         ZombieController gift = Find<ZombieDieGift>();
@@ -191,7 +175,7 @@ public class PlayTests
     [Fact]
     public void ZombiesReachingThePlayerCostHpUntilDeath()
     {
-        StartStage();
+        Play.StartStage();
         Play.Do("wait 28");
         string hit = Play.Do("screen");
         Assert.Matches(@"m_playerCurHp: [1-9]0\b", hit);
@@ -206,9 +190,9 @@ public class PlayTests
     [Fact]
     public void ExperienceLevelsUpWithThePanel()
     {
-        StartStage();
+        Play.StartStage();
         Play.Do("wait 7");
-        ZombieController zombie = Zombies.First();
+        ZombieController zombie = Play.Zombies.First();
 
         GameGUIManager.instance.GainExperience(10);
         float y = zombie.transform.position.y;
@@ -229,7 +213,7 @@ public class PlayTests
     [Fact]
     public void LevelThresholdsAndCap()
     {
-        StartStage(("PlayerLevel", 30));
+        Play.StartStage(("PlayerLevel", 30));
         Play.Do("wait 4");
         GameGUIManager.instance.GainExperience(154);     // level 30 needs 155
         Assert.DoesNotContain("panel GameGUIManager/LevelUpPanel", Play.Do("wait 1", "screen"));
@@ -239,7 +223,7 @@ public class PlayTests
         Assert.Equal(2, PlayerPrefs.GetInt("PlayerCurrentExp"));
         Assert.Equal(30, PlayerPrefs.GetInt("PlayerLevel"));
 
-        StartStage(("PlayerLevel", 35));
+        Play.StartStage(("PlayerLevel", 35));
         Play.Do("wait 4");
         GameGUIManager.instance.GainExperience(179);
         GameGUIManager.instance.GainExperience(179);

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -9,74 +6,38 @@ using Xunit;
 // The outside services (issue 5): server, cloud save, social, analytics and purchases, through the title as the host joins it.
 public class ServiceTests : IDisposable
 {
-    readonly string m_serverUrl = StandInSettings.ServerUrl;
-    bool m_serving;
-
     public void Dispose()
     {
-        if (m_serving)
-            GameServer.Server.Stop();
+        Play.PointBack();
         GameServer.Server.Version = 0;
         GameServer.Server.Forced = 0;
-        StandInSettings.ServerUrl = m_serverUrl;
     }
-
-    void PointAtFreePort(bool serve)
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        StandInSettings.ServerUrl = "http://127.0.0.1:" + port;
-        if (serve)
-            GameServer.Server.Start(port);
-        m_serving = serve;
-    }
-
-    // Host commands, with what the game and the stand-ins print on the console.
-    static string Run(params string[] commands)
-    {
-        var console = new StringWriter();
-        TextWriter old = Console.Out;
-        Console.SetOut(console);
-        try
-        {
-            string host = Play.Do(commands);
-            return console + host;
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-    }
-
-    static TitleGUIManager Title => UnityEngine.Object.FindObjectOfType<TitleGUIManager>();
 
     // J3: a newer forced version on the server shows the update panel without its close button; the back key leaves it; the store button opens the store.
     [Fact]
     public void NewerForcedVersionShowsTheUpdatePanel()
     {
-        PointAtFreePort(true);
+        Play.PointAtFreePort(true);
         GameServer.Server.Version = 2;
         GameServer.Server.Forced = 1;
         Play.Boot();
 
-        string screen = Run("wait 3", "key escape", "wait 1", "screen");
+        string screen = Play.Run("wait 3", "key escape", "wait 1", "screen");
 
         Assert.Contains("VersionInfoPanel/m_infoText: A new version is available. Please update.", screen);
-        Assert.False(Title.m_versionPoUp.m_closeButton.activeSelf);
-        Assert.Contains("OpenURL: market://details?id=com.example.game", Run("tap VersionInfoPanel.OnClickStore"));
-        Assert.False(Title.m_versionPoUp.gameObject.activeSelf);
+        Assert.False(Play.Title.m_versionPoUp.m_closeButton.activeSelf);
+        Assert.Contains("OpenURL: market://details?id=com.example.game", Play.Run("tap VersionInfoPanel.OnClickStore"));
+        Assert.False(Play.Title.m_versionPoUp.gameObject.activeSelf);
     }
 
     // J3 without a server: the check fails quietly, no version is known and a gem purchase stops at "try again later".
     [Fact]
     public void WithoutTheServerTheVersionIsUnknownAndPurchasesWait()
     {
-        PointAtFreePort(false);
+        Play.PointAtFreePort(false);
         Play.Boot();
 
-        string screen = Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        string screen = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
 
         Assert.Equal(0, HttpManager.GetSeverVersion());
         Assert.DoesNotContain("VersionInfoPanel", screen);
@@ -88,10 +49,10 @@ public class ServiceTests : IDisposable
     [Fact]
     public void LogsAndHealthReachTheServer()
     {
-        PointAtFreePort(true);
+        Play.PointAtFreePort(true);
         Play.Boot();
 
-        string console = Run("wait 305");
+        string console = Play.Run("wait 305");
 
         Assert.Contains("GameServer payment_log: user " + SystemInfo.deviceUniqueIdentifier + " title CheckGameVersion server check success", console);
         Assert.Contains("GameServer payment_state_log: user " + SystemInfo.deviceUniqueIdentifier, console);
@@ -103,15 +64,15 @@ public class ServiceTests : IDisposable
     public void CloudLoadRestoresTheBackUp()
     {
         Play.Boot();
-        Run("wait 3", "tap TitleGUIManager.OnGameDataBackUp", "wait 1");
-        Assert.Contains("Your progress has been backed up.", Title.m_infoPanel.m_infoText.text);
+        Play.Run("wait 3", "tap TitleGUIManager.OnGameDataBackUp", "wait 1");
+        Assert.Contains("Your progress has been backed up.", Play.Title.m_infoPanel.m_infoText.text);
 
-        string changed = Run("tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem.OnUpgrade", "tap TitleGUIManager.HideArmoryPanel",
+        string changed = Play.Run("tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem.OnUpgrade", "tap TitleGUIManager.HideArmoryPanel",
                              "tap TitleGUIManager.OnBGMOff", "screen");
         Assert.Contains("m_currency: 200", changed);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerBgmSound"));
 
-        string loaded = Run("tap TitleGUIManager.OnGameDataLoad", "wait 1", "screen");
+        string loaded = Play.Run("tap TitleGUIManager.OnGameDataLoad", "wait 1", "screen");
 
         Assert.Contains("m_currency: 300", loaded);
         Assert.Contains("m_gems: 10", loaded);
@@ -120,7 +81,7 @@ public class ServiceTests : IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("1_1_upgrade_level"));
         Assert.Equal(300, PlayerManager.instance.currency);
 
-        string logout = Run("tap TitleGUIManager.OnLogOut", "screen");
+        string logout = Play.Run("tap TitleGUIManager.OnLogOut", "screen");
         Assert.Contains("Social: signed out", logout);
         Assert.Contains("InfoPanel/m_infoText: You have signed out.", logout);
     }
@@ -130,13 +91,13 @@ public class ServiceTests : IDisposable
     public void AchievementsLeaderboardsAndReportsPrint()
     {
         string prefs = Play.Boot();
-        Assert.Contains("Social: achievements shown", Run("wait 3", "tap TitleGUIManager.ShowTrophy"));
-        Assert.Contains("Social: leaderboards shown", Run("tap TitleGUIManager.ShowMedal"));
+        Assert.Contains("Social: achievements shown", Play.Run("wait 3", "tap TitleGUIManager.ShowTrophy"));
+        Assert.Contains("Social: leaderboards shown", Play.Run("tap TitleGUIManager.ShowMedal"));
         PlayerPrefs.SetInt("PlayerTutorialOver", 1);
         PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
 
         Play.Boot(prefs);
-        string console = Run("wait 3", "tap TitleGUIManager.GameStart", "wait 8", "tap GameGUIManager.OnSpecialWeapon1ButtonClick");
+        string console = Play.Run("wait 3", "tap TitleGUIManager.GameStart", "wait 8", "tap GameGUIManager.OnSpecialWeapon1ButtonClick");
 
         Assert.Contains("Social: achievement achievement_claymore progress 1", console);
     }
@@ -147,7 +108,7 @@ public class ServiceTests : IDisposable
     {
         Play.Boot();
 
-        string console = Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap TitleGUIManager.HideShopPanel",
+        string console = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap TitleGUIManager.HideShopPanel",
                              "tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem.OnUpgrade");
 
         Assert.Contains("Adjust event 4gilsh", console);
@@ -160,17 +121,17 @@ public class ServiceTests : IDisposable
     [Fact]
     public void UnpaidOrRefusedPurchaseCreditsNoGems()
     {
-        PointAtFreePort(true);
+        Play.PointAtFreePort(true);
         Play.Boot();
 
-        string screen = Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        string screen = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
 
         Assert.Contains("Store: purchase of cz.gems10 declined (not paid)", screen);
         Assert.Contains("InfoPanel/m_infoText: The purchase could not be completed.", screen);
         Assert.Equal(10, PlayerManager.instance.gems);
 
         StandInStore.ApproveNextPurchaseForTest();
-        screen = Run("tap InfoPanel.Hide", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        screen = Play.Run("tap InfoPanel.Hide", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
 
         Assert.Contains("GameServer cash_item_verify: cz.gems10 refused", screen);
         Assert.Contains("InfoPanel/m_infoText: The purchase could not be completed.", screen);
@@ -182,12 +143,12 @@ public class ServiceTests : IDisposable
     [Fact]
     public void TestApprovedPurchaseCreditsTheGems()
     {
-        PointAtFreePort(true);
+        Play.PointAtFreePort(true);
         Play.Boot();
         StandInStore.ApproveNextPurchaseForTest();
         GameServer.Server.AcceptNextPurchaseForTest();
 
-        string screen = Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        string screen = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
 
         Assert.Contains("InfoPanel/m_infoText: You got 10 gems!", screen);
         Assert.Contains("m_gems: 20", screen);

@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -8,26 +6,9 @@ using Xunit;
 // The shop (issue 11): ShopPopUp's tabs, gold for gems, gems by purchase, re-verified receipts and the free-gems ad.
 public class ShopTests : IDisposable
 {
-    readonly string m_serverUrl = StandInSettings.ServerUrl;
-    bool m_serving;
-
     public void Dispose()
     {
-        if (m_serving)
-            GameServer.Server.Stop();
-        StandInSettings.ServerUrl = m_serverUrl;
-    }
-
-    // The server stand-in in this process, on a free port the game is pointed at.
-    void Serve()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        StandInSettings.ServerUrl = "http://127.0.0.1:" + port;
-        GameServer.Server.Start(port);
-        m_serving = true;
+        Play.PointBack();
     }
 
     static ShopPopUp Shop => UnityEngine.Object.FindObjectOfType<ShopPopUp>();
@@ -91,7 +72,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void TheGameShopsPurchaseEndsUnpaid()
     {
-        Serve();
+        Play.PointAtFreePort(true);
         string prefs = Play.Boot();
         PlayerPrefs.SetInt("PlayerTutorialOver", 1);
         PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
@@ -112,7 +93,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void AStoredReceiptIsVerifiedAndCredited()
     {
-        Serve();
+        Play.PointAtFreePort(true);
         string prefs = Play.Boot();
         StandInStore.ApproveNextPurchaseForTest();
         Play.Do("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2");
@@ -132,7 +113,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void NoStoredReceiptHasNothingToRestore()
     {
-        Serve();
+        Play.PointAtFreePort(true);
         Play.Boot();
 
         string screen = Play.Do("wait 3", "tap TitleGUIManager.OnClickRetryCashItemVerify", "wait 2", "screen");

@@ -8,15 +8,8 @@ public class SkillTests
     // Stage 1 at level 20 with these gems, zombies already walking down.
     static void StartStage(long gems)
     {
-        string prefs = Play.Boot();
-        Play.Do("wait 2");
-        PlayerPrefs.SetInt("PlayerTutorialOver", 1);
-        PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
-        PlayerPrefs.SetInt("PlayerGuidable", 0);
-        PlayerPrefs.SetInt("PlayerLevel", 20);
-        PlayerPrefs.SetString("PlayerGems", gems.ToString());
-        Play.Boot(prefs);
-        Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8");
+        Play.StartStage(("PlayerLevel", 20), ("PlayerGems", gems.ToString()));
+        Play.Do("wait 8");
     }
 
     // J10: the claymore costs 2 gems, the next one 3; its bullets hit with the level 20 row's damage.
@@ -70,8 +63,7 @@ public class SkillTests
         StartStage(50);
         for (int i = 0; i < 60 && Object.FindObjectOfType<StageClearUI>() == null; i++)
         {
-            foreach (ZombieController zombie in Object.FindObjectsOfType<ZombieController>())
-                zombie.GetComponent<TakableDamage>().TakeDamage(100000f);
+            Play.KillEveryZombie();
             Play.Do("wait 1");
         }
         Assert.Contains("m_playerRuby: 53", Play.Do("wait 3", "screen"));    // reward 1 + perfect 2

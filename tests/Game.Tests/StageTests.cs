@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,17 +7,10 @@ using Xunit;
 public class StageTests
 {
     // Boots past the tutorials, without the start guide, with the given PlayerPrefs, and plays the stage's intro.
-    static void StartStage(params (string key, int value)[] prefs)
+    static void StartStage(params (string key, object value)[] prefs)
     {
-        string file = Play.Boot();
-        Play.Do("wait 2");
-        PlayerPrefs.SetInt("PlayerTutorialOver", 1);
-        PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
-        PlayerPrefs.SetInt("PlayerGuidable", 0);
-        foreach (var (key, value) in prefs)
-            PlayerPrefs.SetInt(key, value);
-        Play.Boot(file);
-        Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 10");
+        Play.StartStage(prefs);
+        Play.Do("wait 10");
     }
 
     // Kills each zombie as it comes, as a bullet would (through its TakableDamage), until the clear or level-up panel.
@@ -27,8 +18,7 @@ public class StageTests
     {
         for (int i = 0; i < 100; i++)
         {
-            foreach (var zombie in UnityEngine.Object.FindObjectsOfType<ZombieController>())
-                zombie.GetComponent<TakableDamage>().TakeDamage(100000f);
+            Play.KillEveryZombie();
             string screen = Play.Do("wait 0.5", "screen");
             if (screen.Contains("panel GameGUIManager/ClearPanel") || screen.Contains("panel GameGUIManager/LevelUpPanel"))
                 return screen;
@@ -37,23 +27,6 @@ public class StageTests
     }
 
     static void Lose() => PlayerManager.TakeDamage(100000f);
-
-    // Host commands, with what the stand-ins print on the console.
-    static string Run(params string[] commands)
-    {
-        var console = new StringWriter();
-        TextWriter old = Console.Out;
-        Console.SetOut(console);
-        try
-        {
-            string host = Play.Do(commands);
-            return console + host;
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-    }
 
     static string PauseTip(string screen) => screen.Split('\n').First(line => line.Contains("PausePanel/m_pauseTip:"));
 
@@ -173,14 +146,14 @@ public class StageTests
         GameManager game = GameManager.instance;
         Lose();
 
-        string lost = Run("wait 3", "tap StageLoseUI.OnRetryButton", "wait 3", "screen");
+        string lost = Play.Run("wait 3", "tap StageLoseUI.OnRetryButton", "wait 3", "screen");
         Assert.Contains("Ads: interstitial 1 shown", lost);
         Assert.DoesNotContain("panel GameGUIManager/LosePanel", lost);
         Assert.Contains("m_playerStage: WAVE 2", lost);
         Assert.Contains("m_playerCurHp: 100", lost);
         Assert.NotSame(game, GameManager.instance);
 
-        string paused = Run("wait 8", "tap GameGUIManager.ShowPausePanel", "wait 0.5", "tap PauseUI.OnRetryButton", "wait 3", "screen");
+        string paused = Play.Run("wait 8", "tap GameGUIManager.ShowPausePanel", "wait 0.5", "tap PauseUI.OnRetryButton", "wait 3", "screen");
         Assert.Contains("Ads: interstitial 4 shown", paused);
         Assert.Contains("m_playerStage: WAVE 2", paused);
     }
@@ -190,13 +163,13 @@ public class StageTests
     public void HomeGoesToTheTitle()
     {
         StartStage();
-        string paused = Run("tap GameGUIManager.ShowPausePanel", "wait 0.5", "tap PauseUI.OnHomeButton", "wait 3", "screen");
+        string paused = Play.Run("tap GameGUIManager.ShowPausePanel", "wait 0.5", "tap PauseUI.OnHomeButton", "wait 3", "screen");
         Assert.Contains("Ads: interstitial 3 shown", paused);
         Assert.Contains("scene Title", paused);
 
         Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 10");
         Lose();
-        string lost = Run("wait 3", "tap StageLoseUI.OnHomeButton", "wait 3", "screen");
+        string lost = Play.Run("wait 3", "tap StageLoseUI.OnHomeButton", "wait 3", "screen");
         Assert.Contains("Ads: interstitial 2 shown", lost);
         Assert.Contains("scene Title", lost);
     }
@@ -214,13 +187,13 @@ public class StageTests
         Assert.DoesNotContain("panel GameGUIManager/LevelUpPanel", Play.Do("wait 3", "key escape", "wait 2.5", "screen"));
 
         Assert.Contains("panel GameGUIManager/ClearPanel", KillZombies());
-        string cleared = Run("wait 3", "key escape", "wait 3", "screen");
+        string cleared = Play.Run("wait 3", "key escape", "wait 3", "screen");
         Assert.DoesNotContain("interstitial", cleared);
         Assert.Contains("scene Title", cleared);
 
         Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 10");
         Lose();
-        string lost = Run("wait 3", "key escape", "wait 3", "screen");
+        string lost = Play.Run("wait 3", "key escape", "wait 3", "screen");
         Assert.Contains("Ads: interstitial 2 shown", lost);
         Assert.Contains("scene Title", lost);
     }

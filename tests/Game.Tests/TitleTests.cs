@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using DG.Tweening;
 using UnityEngine;
 using Xunit;
@@ -7,40 +5,6 @@ using Xunit;
 // From boot to the title screen and its jobs (issue 6), through the title as the host joins it.
 public class TitleTests
 {
-    // Host commands, with what the game and the stand-ins print on the console.
-    static string Run(params string[] commands)
-    {
-        string host = null;
-        return Printed(() => host = Play.Do(commands)) + host;
-    }
-
-    static string Printed(Action action)
-    {
-        var console = new StringWriter();
-        TextWriter old = Console.Out;
-        Console.SetOut(console);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return console.ToString();
-    }
-
-    static TitleGUIManager Title => UnityEngine.Object.FindObjectOfType<TitleGUIManager>();
-
-    // Boots on a PlayerPrefs file already played on, with the given int values.
-    static void BootWith(string key, int value)
-    {
-        string prefs = Play.Boot();
-        Play.Do("wait 2");
-        PlayerPrefs.SetInt(key, value);
-        Play.Boot(prefs);
-    }
-
     // J2: on a Korean device the terms are shown; one tick keeps them, both ticks hide them, keep the agreement and sign in.
     [Fact]
     public void KoreanDeviceAcceptsTheTermsWithBothTicks()
@@ -49,11 +13,11 @@ public class TitleTests
         Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", Play.Do("wait 2", "screen"));
         PlatformGameServiceManager.SignOut();     // the stand-in's sign-in outlives a test's boot
 
-        string top = Run("tap TermsOfServicePopUp.OnClickTopAgree", "screen");
+        string top = Play.Run("tap TermsOfServicePopUp.OnClickTopAgree", "screen");
         Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", top);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerTermsOfService"));
 
-        string both = Run("tap TermsOfServicePopUp.OnBottomClickAgree", "screen");
+        string both = Play.Run("tap TermsOfServicePopUp.OnBottomClickAgree", "screen");
         Assert.DoesNotContain("panel TitleGUIManager/TermsOfServicePanel", both);
         Assert.Contains("Social: signed in", both);
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerTermsOfService"));
@@ -82,12 +46,12 @@ public class TitleTests
     [Fact]
     public void LaterStartsGoToTheGame()
     {
-        BootWith("PlayerCurrentClearTutorial", 1);
+        Play.BootWith(("PlayerCurrentClearTutorial", 1));
         string tutorial = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen");
         Assert.Contains("scene Game", tutorial);
         Assert.Contains("m_playerStage: Tutorial 2", tutorial);
 
-        BootWith("PlayerTutorialOver", 1);
+        Play.BootWith(("PlayerTutorialOver", 1));
         string stage = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen");
         Assert.Contains("scene Game", stage);
         Assert.Contains("m_playerStage: WAVE 1", stage);
@@ -145,7 +109,7 @@ public class TitleTests
     {
         Play.Boot();
 
-        string output = Run("wait 2", "tap TitleGUIManager.OnClickedFacebookButton", "tap OpenMoreGames.OnClicked");
+        string output = Play.Run("wait 2", "tap TitleGUIManager.OnClickedFacebookButton", "tap OpenMoreGames.OnClicked");
 
         Assert.Contains("OpenURL: http://advert.example/?event=201708232089374", output);
         Assert.Contains("OpenURL: http://more-games.example/", output);
@@ -166,6 +130,6 @@ public class TitleTests
         Assert.DoesNotContain("Quit the game?", Play.Do("key escape", "screen"));
         Assert.Contains("Quit the game?", Play.Do("key escape", "screen"));
 
-        Assert.Contains("Application.Quit", Printed(() => Title.m_infoPanel.m_doubleRightButton.onClick.Invoke()));
+        Assert.Contains("Application.Quit", Play.Printed(() => Play.Title.m_infoPanel.m_doubleRightButton.onClick.Invoke()));
     }
 }

@@ -6,16 +6,6 @@ public class TutorialTests
 {
     const string Message = "tap TutorialHowtoPlayMessage.OnButtonClicked";
 
-    // Boots on a PlayerPrefs file already played on, with the given int values.
-    static void BootWith(params (string key, int value)[] values)
-    {
-        string prefs = Play.Boot();
-        Play.Do("wait 2");
-        foreach (var (key, value) in values)
-            PlayerPrefs.SetInt(key, value);
-        Play.Boot(prefs);
-    }
-
     // J6: a fresh start plays tutorial 1 through its messages and the NPC's shot and saves it; tutorial 5 leads to stage 1.
     [Fact]
     public void TutorialsAreClearedOnTheirStepsThenTheStagesBegin()
@@ -32,7 +22,7 @@ public class TutorialTests
         Assert.Contains("TutorialHowtoPlayScreen(Clone) alpha 1", Play.Do(Message, "wait 8", "screen"));
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerCurrentClearTutorial"));
 
-        BootWith(("PlayerCurrentClearTutorial", 4));
+        Play.BootWith(("PlayerCurrentClearTutorial", 4));
         Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8", Message, "wait 1");
         Assert.Contains("BottomUI/TutorialTouchButton(Clone) alpha 1", Play.Do("screen"));
         Play.Do("tap TutorialTouchButton.OnButtonClicked", "wait 4", Message, "wait 10");
@@ -44,7 +34,7 @@ public class TutorialTests
     [Fact]
     public void DyingInATutorialRefillsAndReplaysIt()
     {
-        BootWith(("PlayerCurrentClearTutorial", 1));
+        Play.BootWith(("PlayerCurrentClearTutorial", 1));
         Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8", "touch down 360 900");
         Assert.DoesNotContain("TutorialHowtoPlayScreen(Clone) alpha 1", Play.Do("wait 1", "screen"));
         string replayed = Play.Do("wait 40", "screen");
@@ -57,7 +47,7 @@ public class TutorialTests
     [Fact]
     public void EndingIsReachedAfterStage1000AndATouchGoesToTitle()
     {
-        BootWith(("PlayerTutorialOver", 1), ("PlayerCurrentClearStage", 1000), ("PlayerAlreadySeenEnding", 1001));
+        Play.BootWith(("PlayerTutorialOver", 1), ("PlayerCurrentClearStage", 1000), ("PlayerAlreadySeenEnding", 1001));
         Assert.Contains("m_playerStage: WAVE 1000", Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8", "screen"));
         Assert.Contains("scene Ending", Play.Do("tap GameManager.GoNext", "wait 8", "screen"));
         Assert.Equal(1000, PlayerPrefs.GetInt("PlayerAlreadySeenEnding"));
