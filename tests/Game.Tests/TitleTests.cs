@@ -115,6 +115,26 @@ public class TitleTests
         Assert.Contains("OpenURL: http://more-games.example/", output);
     }
 
+    // J35 (game part): clearing WAVE 5 asks for a review; its yes opens the store page.
+    [Fact]
+    public void Wave5ClearAsksForAReview()
+    {
+        Play.StartStage(("PlayerCurrentClearStage", 4), ("PlayerLevel", 30));
+        string screen = "";
+        for (int i = 0; i < 120 && !screen.Contains("ClearPanel"); i++)
+        {
+            Play.KillEveryZombie();
+            screen = Play.Do("wait 0.5", "screen");
+        }
+        screen = Play.Do("wait 4", "screen");
+
+        string output = Play.Run("tap Button[m_doubleRightButton].onClick");
+
+        Assert.Contains("ClearPanel/m_currentStage: WAVE 5", screen);
+        Assert.Contains("m_infoText: Enjoying the game? Please leave a review!", screen);
+        Assert.Contains("OpenURL: market://details?id=com.example.game", output);
+    }
+
     // J36 (title part): the back key closes settings, shop and armory (after its tips), then asks to quit;
     // back closes the question, yes quits.
     [Fact]
