@@ -71,7 +71,7 @@ public static class GameHost
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     // Type.Method, Type[n].Method or Type[name].Method: the n-th (from 0) active component of that type, or the one on the object
-    // of that name; a static method needs none; Button[name].onClick presses that button.
+    // of that name, as a button of the scene would call it; Button[name].onClick presses that button.
     static void Tap(string target, string[] args, TextWriter output)
     {
         int dot = target.LastIndexOf('.');
@@ -91,21 +91,17 @@ public static class GameHost
             .FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && (t.Name == typeName || t.FullName == typeName));
         if (type == null)
             throw new ArgumentException("no component type " + typeName);
-        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
         PropertyInfo clicked = method == null && args.Length == 0 ? type.GetProperty(methodName) : null;   // Button.onClick: press it
         if (method == null && (clicked == null || !typeof(UnityEngine.Events.UnityEvent).IsAssignableFrom(clicked.PropertyType)))
             throw new ArgumentException("no public method " + methodName + " with " + args.Length + " argument(s) on " + typeName);
-        object instance = null;
-        if (method == null || !method.IsStatic)
-        {
-            Object[] found = (Object[])typeof(Object).GetMethod("FindObjectsOfType", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
-            if (objectName != null)
-                found = found.Where(o => o.name == objectName).ToArray();
-            if (index >= found.Length)
-                throw new ArgumentException("no active " + typeName + (index > 0 || objectName != null ? "[" + (objectName ?? index.ToString()) + "]" : ""));
-            instance = found[index];
-        }
+        Object[] found = (Object[])typeof(Object).GetMethod("FindObjectsOfType", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
+        if (objectName != null)
+            found = found.Where(o => o.name == objectName).ToArray();
+        if (index >= found.Length)
+            throw new ArgumentException("no active " + typeName + (index > 0 || objectName != null ? "[" + (objectName ?? index.ToString()) + "]" : ""));
+        object instance = found[index];
         if (method == null)
         {
             if (instance is Selectable button && (!button.enabled || !button.interactable))

@@ -43,13 +43,20 @@ public class TutorialTests
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerCurrentClearTutorial"));
     }
 
-    // J38: after stage 1000, with the ending not yet seen, GoNext shows the Ending; a touch goes back to the title.
+    // J38: clearing stage 1000, with the ending not yet seen, the next button shows the Ending; a touch goes back to the title.
     [Fact]
     public void EndingIsReachedAfterStage1000AndATouchGoesToTitle()
     {
-        Play.BootWith(("PlayerTutorialOver", 1), ("PlayerCurrentClearStage", 1000), ("PlayerAlreadySeenEnding", 1001));
-        Assert.Contains("m_playerStage: WAVE 1000", Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8", "screen"));
-        Assert.Contains("scene Ending", Play.Do("tap GameManager.GoNext", "wait 8", "screen"));
+        Play.StartStage(("PlayerCurrentClearStage", 1000), ("PlayerAlreadySeenEnding", 1001), ("PlayerLevel", 30));
+        Assert.Contains("m_playerStage: WAVE 1000", Play.Do("wait 8", "screen"));
+        string screen = "";
+        for (int i = 0; i < 400 && !screen.Contains("ClearPanel/m_currentStage"); i++)
+        {
+            Play.KillEveryZombie();
+            screen = Play.Do("wait 0.5", "screen");
+        }
+
+        Assert.Contains("scene Ending", Play.Do("wait 4", "tap GameGUIManager.OnNext", "wait 8", "screen"));
         Assert.Equal(1000, PlayerPrefs.GetInt("PlayerAlreadySeenEnding"));
         Assert.Contains("scene Title", Play.Do("tap EndingSceneManager.OnScreenTouch", "wait 4", "screen"));
     }
