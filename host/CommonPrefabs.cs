@@ -58,11 +58,11 @@ public static class CommonPrefabs
         var tip2 = Button(root, "m_tip2Panel", popUp.ChangeNext).transform;
         popUp.m_tip2Panel = tip2.gameObject;
         popUp.m_tip2Title = Node<Text>(tip2, "m_tip2Title");
-        popUp.m_tipHeavyWeapon1 = Node<Text>(tip2, "m_tipHeavyWeapon1");
-        popUp.m_tipHeavyWeapon2 = Node<Text>(tip2, "m_tipHeavyWeapon2");
-        popUp.m_tipHeavyWeapon3 = Node<Text>(tip2, "m_tipHeavyWeapon3");
-        popUp.m_tipHeavyWeapon4 = Node<Text>(tip2, "m_tipHeavyWeapon4");
-        popUp.m_tipHeavyWeapon5 = Node<Text>(tip2, "m_tipHeavyWeapon5");
+        popUp.m_tipHeavyWeapon1 = Node<Text>(Button(tip2, "DetailTip01Button", popUp.ShowDetailTip01).transform, "m_tipHeavyWeapon1");
+        popUp.m_tipHeavyWeapon2 = Node<Text>(Button(tip2, "DetailTip02Button", popUp.ShowDetailTip02).transform, "m_tipHeavyWeapon2");
+        popUp.m_tipHeavyWeapon3 = Node<Text>(Button(tip2, "DetailTip03Button", popUp.ShowDetailTip03).transform, "m_tipHeavyWeapon3");
+        popUp.m_tipHeavyWeapon4 = Node<Text>(Button(tip2, "DetailTip04Button", popUp.ShowDetailTip04).transform, "m_tipHeavyWeapon4");
+        popUp.m_tipHeavyWeapon5 = Node<Text>(Button(tip2, "DetailTip05Button", popUp.ShowDetailTip05).transform, "m_tipHeavyWeapon5");
 
         // heavy weapon detail popup, hidden until a detail icon is touched; one animation (blank frames) per heavy tip
         var detail = Node<ArmoryDetailPopUp>(root, "m_detailTip", false);

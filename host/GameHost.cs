@@ -21,7 +21,7 @@ public static class GameHost
         GamePrefabs.Register();
     }
 
-    // wait S | tap Type.Method [args] | touch down|drag|up X Y | key escape | screen | quit
+    // wait S | tap Type.Method | tap Button[name].onClick | touch down|drag|up X Y | key escape | screen | quit
     public static void Execute(string commandLine, TextWriter output)
     {
         string[] words = commandLine.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -36,7 +36,7 @@ public static class GameHost
                     Engine.Run(Number(words[1]));
                     break;
                 case "tap":
-                    Tap(words[1], words.Skip(2).ToArray(), output);
+                    Tap(words[1], output);
                     break;
                 case "touch":
                     Vector2 p = new Vector2(Number(words[2]), Number(words[3]));
@@ -70,9 +70,10 @@ public static class GameHost
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    // Type.Method, Type[n].Method or Type[name].Method: the n-th (from 0) active component of that type, or the one on the object
-    // of that name, as a button of the scene would call it; Button[name].onClick presses that button.
-    static void Tap(string target, string[] args, TextWriter output)
+    // Presses a button of the scene: Type.Method (Type[n].Method, Type[name].Method) the one whose click listener is that method
+    // of the n-th (from 0) active component of that type, or of the one on the object of that name; Button[name].onClick the
+    // button of that name. As in Unity, only an active, enabled and interactable button takes the press.
+    static void Tap(string target, TextWriter output)
     {
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
@@ -91,45 +92,26 @@ public static class GameHost
             .FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && (t.Name == typeName || t.FullName == typeName));
         if (type == null)
             throw new ArgumentException("no component type " + typeName);
-        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-        PropertyInfo clicked = method == null && args.Length == 0 ? type.GetProperty(methodName) : null;   // Button.onClick: press it
-        if (method == null && (clicked == null || !typeof(UnityEngine.Events.UnityEvent).IsAssignableFrom(clicked.PropertyType)))
-            throw new ArgumentException("no public method " + methodName + " with " + args.Length + " argument(s) on " + typeName);
         Object[] found = (Object[])typeof(Object).GetMethod("FindObjectsOfType", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
         if (objectName != null)
             found = found.Where(o => o.name == objectName).ToArray();
         if (index >= found.Length)
             throw new ArgumentException("no active " + typeName + (index > 0 || objectName != null ? "[" + (objectName ?? index.ToString()) + "]" : ""));
-        object instance = found[index];
-        if (method == null)
+        Button[] buttons = found[index] is Button named && methodName == "onClick"
+            ? new[] { named }
+            : Object.FindObjectsOfType<Button>().Where(b => Engine.Listeners(b.onClick).Any(d => d.Target == (object)found[index] && d.Method.Name == methodName)).ToArray();
+        if (buttons.Length == 0)
         {
-            if (instance is Selectable button && (!button.enabled || !button.interactable))
-            {
-                output.WriteLine("  the button does not take the press");   // as Unity ignores a disabled button
-                return;
-            }
-            ((UnityEngine.Events.UnityEvent)clicked.GetValue(instance)).Invoke();
+            output.WriteLine("  no button of the scene calls " + target);
             return;
         }
-        ParameterInfo[] ps = method.GetParameters();
-        object[] values = new object[args.Length];
-        for (int i = 0; i < args.Length; i++)
-            values[i] = Convert(args[i], ps[i].ParameterType);
-        object result = method.Invoke(instance, values);
-        if (method.ReturnType != typeof(void))
-            output.WriteLine("  returned " + result);
-    }
-
-    static object Convert(string arg, Type type)
-    {
-        if (type.IsEnum)
-            return Enum.Parse(type, arg, true);
-        if (type == typeof(GameObject))
-            return GameObject.Find(arg);
-        if (typeof(Component).IsAssignableFrom(type))
-            return GameObject.Find(arg)?.GetComponent(type);
-        return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+        Button button = buttons.FirstOrDefault(b => b.enabled && b.interactable);
+        if (button == null)
+        {
+            output.WriteLine("  the button does not take the press");
+            return;
+        }
+        button.onClick.Invoke();
     }
 
     // The scene, the active panels (objects with a CanvasGroup) with their alpha, and each active Text with its text.

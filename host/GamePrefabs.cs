@@ -182,6 +182,7 @@ public static class GamePrefabs
             guide.m_guidesTop[i] = C.Node(guide.transform, "GuideTop" + i);
             guide.m_guidesTop[i].transform.localPosition = new Vector3(0f, 200f - 200f * i);
             guide.m_guides[i] = C.Button(guide.transform, "Guide" + i);
+            guide.m_guides[i].interactable = false;     // the guide makes each page pressable after a second
             C.Node<Text>(guide.m_guides[i].transform, "Text");
         }
         guide.m_touchToNext = C.Node<Image>(guide.transform, "m_touchToNext");
@@ -193,17 +194,20 @@ public static class GamePrefabs
     {
         var button = Rect<TutorialTouchButton>("TutorialTouchButton", 0f, 0f);
         button.m_transform = button.GetComponent<RectTransform>();
-        button.m_button = C.Rect(C.Node<Button>(button.transform, "m_button").gameObject, 140f, 140f);
+        button.m_button = C.Rect(C.Button(button.transform, "m_button", button.OnButtonClicked).gameObject, 140f, 140f);
 
+        // a touch on the message, or on the how-to-play screen, goes on
         var message = Rect<TutorialHowtoPlayMessage>("TutorialHowtoPlayMessage", 0f, 0f);
         message.m_transform = message.GetComponent<RectTransform>();
         message.m_tutorialText = C.Node<Text>(message.transform, "m_tutorialText");
+        message.gameObject.AddComponent<Button>().onClick.AddListener(message.OnButtonClicked);
 
         var screen = Rect<TutorialHowtoPlayScreen>("TutorialHowtoPlayScreen", 360f, 800f);
         screen.m_transform = screen.GetComponent<RectTransform>();
         screen.m_circle = C.Rect(C.Node<Image>(screen.transform, "m_circle").gameObject, 100f, 100f);
         screen.m_finger = C.Rect(C.Node<Image>(screen.transform, "m_finger").gameObject, 100f, 100f);
         screen.m_blockLayer = C.Node<Image>(screen.transform, "m_blockLayer");
+        screen.gameObject.AddComponent<Button>().onClick.AddListener(screen.OnButtonClicked);
 
         var npc = Rect<TutorialHowtoPlayNPCScreen>("TutorialHowtoPlayNPCScreen", 360f, 800f);
         npc.m_transform = npc.GetComponent<RectTransform>();

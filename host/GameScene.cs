@@ -228,12 +228,32 @@ public static class GameScene
         clear.m_perfectCurrencyCount = C.Node<Text>(clear.m_perfectClear.transform, "m_perfectCurrencyCount");
         C.Node(clear.transform, "AdRewardGems");
         clear.m_gemsAdsButton = C.Button(clear.transform, "m_gemsAdsButton", clear.OnClickGetClearAdsButton).gameObject;
+        C.Button(clear.transform, "NextButton", gui.OnNext);
+        C.Button(clear.transform, "HomeButton", clear.OnHomeButton);
+        ArmoryAndShopButtons(clear.transform, gui, out gui.m_clearNewIcon, out gui.m_clearUpgradeIcon);
         gui.m_gameClear = clear;
-        gui.m_gameLose = Panel<StageLoseUI>(root, "LosePanel", out gui.m_losePanel);
-        gui.m_pause = Panel<PauseUI>(root, "PausePanel", out gui.m_pausePanel);
+        var lose = gui.m_gameLose = Panel<StageLoseUI>(root, "LosePanel", out gui.m_losePanel);
+        C.Button(lose.transform, "RetryButton", lose.OnRetryButton);
+        C.Button(lose.transform, "HomeButton", lose.OnHomeButton);
+        ArmoryAndShopButtons(lose.transform, gui, out gui.m_loseNewIcon, out gui.m_loseUpgradeIcon);
+
+        // pause: the HUD's pause button (the code turns it on and off) and the pause panel's buttons and sound radios
+        gui.m_pauseButton = C.Button(root, "m_pauseButton", gui.ShowPausePanel).gameObject;
+        var pause = gui.m_pause = Panel<PauseUI>(root, "PausePanel", out gui.m_pausePanel);
+        C.Button(pause.transform, "ResumeButton", gui.HidePausePanel);
+        C.Button(pause.transform, "PreTipButton", gui.OnPreTip);
+        C.Button(pause.transform, "NextTipButton", gui.OnNextTip);
+        C.Button(pause.transform, "RetryButton", pause.OnRetryButton);
+        C.Button(pause.transform, "HomeButton", pause.OnHomeButton);
+        gui.m_radioBgmOn = C.Button(pause.transform, "BgmOnButton", gui.OnBGMOn).GetComponent<Image>();
+        gui.m_radioBgmOff = C.Button(pause.transform, "BgmOffButton", gui.OnBGMOff).GetComponent<Image>();
+        gui.m_radioEffectSoundOn = C.Button(pause.transform, "EffectOnButton", gui.OnEffectSoundOn).GetComponent<Image>();
+        gui.m_radioEffectSoundOff = C.Button(pause.transform, "EffectOffButton", gui.OnEffectSoundOff).GetComponent<Image>();
+
         gui.m_levelUp = Panel<LevelUpUI>(root, "LevelUpPanel", out gui.m_levelUpPanel);
         gui.m_levelUp.m_defaultLevelUp = C.Node(gui.m_levelUp.transform, "m_defaultLevelUp");
         C.Node(gui.m_levelUp.m_defaultLevelUp.transform, "RewardGems");
+        C.Button(gui.m_levelUp.transform, "CloseButton", gui.HideLevelUpPanel);
         gui.m_clearTip = C.Node<Text>(clear.transform, "m_clearTip");
         gui.m_loseTip = C.Node<Text>(gui.m_gameLose.transform, "m_loseTip");
         gui.m_pauseTip = C.Node<Text>(gui.m_pause.transform, "m_pauseTip");
@@ -243,6 +263,15 @@ public static class GameScene
         gui.m_infoPanel = TitleScene.BuildInfoPanel(root);
         gui.m_spinnerPanel = C.Node<SpinnerPanel>(root, "m_spinnerPanel", false);
         return gui;
+    }
+
+    // the clear and lose panels' armory button, with its new and upgrade badges, and their shop button
+    static void ArmoryAndShopButtons(Transform panel, GameGUIManager gui, out GameObject newIcon, out GameObject upgradeIcon)
+    {
+        var armory = C.Button(panel, "ArmoryButton", gui.ShowArmoryPanel).transform;
+        newIcon = C.Node(armory, "NewIcon");
+        upgradeIcon = C.Node(armory, "UpgradeIcon");
+        C.Button(panel, "ShopButton", gui.ShowGemsShopPanel);
     }
 
     static T Panel<T>(Transform parent, string name, out CanvasGroup group) where T : Component

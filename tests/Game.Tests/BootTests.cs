@@ -26,7 +26,7 @@ public class BootTests
     public void ASecondStartKeepsChangedValues()
     {
         string prefs = Play.Boot();
-        Play.Do("wait 2", "tap TitleGUIManager.OnBGMOff", "tap TitleGUIManager.OnChangeLanguage 3");
+        Play.Do("wait 2", "tap TitleGUIManager.ShowSettingPanel", "tap TitleGUIManager.OnBGMOff", "tap TitleGUIManager.OnLanguageScroll", "tap Button[JapaneseButton].onClick");
 
         Play.Boot(prefs);
         Play.Do("wait 2");

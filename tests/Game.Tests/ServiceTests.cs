@@ -59,16 +59,20 @@ public class ServiceTests : IDisposable
         Assert.Contains("GameServer health: user " + SystemInfo.deviceUniqueIdentifier, console);
     }
 
-    // J33: back up, spend currency and turn the music off, load: the saved values come back; log out shows its popup.
+    // J33: back up after tutorial 3; on the device wiped, spend currency and turn the music off, load: the saved values
+    // come back and start plays tutorial 4 on its own stage (one line of 8); log out shows its popup.
     [Fact]
     public void CloudLoadRestoresTheBackUp()
     {
-        Play.Boot();
-        Play.Run("wait 3", "tap TitleGUIManager.OnGameDataBackUp", "wait 1");
+        Play.BootWith(("PlayerCurrentClearTutorial", 3));
+        Play.Run("wait 3", "tap TitleGUIManager.ShowSettingPanel", "tap TitleGUIManager.OnGameDataBackUp", "wait 1");
         Assert.Contains("Your progress has been backed up.", Play.Title.m_infoPanel.m_infoText.text);
+        PlayerPrefs.DeleteAll();
+        Play.Boot(StandInSettings.PrefsFile);
+        Play.Do("wait 3");
 
-        string changed = Play.Run("tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem.OnUpgrade", "tap TitleGUIManager.HideArmoryPanel",
-                             "tap TitleGUIManager.OnBGMOff", "screen");
+        string changed = Play.Run("tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem.OnUpgrade", "tap ArmoryPopUp.HideArmoryPanel",
+                             "tap TitleGUIManager.ShowSettingPanel", "tap TitleGUIManager.OnBGMOff", "screen");
         Assert.Contains("m_currency: 200", changed);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerBgmSound"));
 
@@ -84,6 +88,9 @@ public class ServiceTests : IDisposable
         string logout = Play.Run("tap TitleGUIManager.OnLogOut", "screen");
         Assert.Contains("Social: signed out", logout);
         Assert.Contains("InfoPanel/m_infoText: You have signed out.", logout);
+
+        Assert.Contains("m_playerStage: Tutorial 4", Play.Do("tap TitleGUIManager.GameStart", "wait 12", "screen"));
+        Assert.InRange(Play.Zombies.Length, 1, 8);
     }
 
     // J34: the title's trophy and medal buttons open the platform's views; a claymore in a stage reports its achievement.
@@ -108,7 +115,7 @@ public class ServiceTests : IDisposable
     {
         Play.Boot();
 
-        string console = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap TitleGUIManager.HideShopPanel",
+        string console = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopPopUp.HideShopPanel",
                              "tap TitleGUIManager.ShowArmoryPanel", "tap ArmoryScrollviewItem.OnUpgrade");
 
         Assert.Contains("Adjust event 4gilsh", console);

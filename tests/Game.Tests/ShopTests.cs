@@ -68,18 +68,14 @@ public class ShopTests : IDisposable
         Assert.Equal(300, PlayerManager.instance.currency);
     }
 
-    // J26 + J28 in the game: its shop opens on the gem tab and a purchase there ends unpaid, with the failure popup and no gem.
+    // J26 + J28 in the game: the lose panel's shop opens on the gem tab and a purchase there ends unpaid, with the failure popup and no gem.
     [Fact]
     public void TheGameShopsPurchaseEndsUnpaid()
     {
         Play.PointAtFreePort(true);
-        string prefs = Play.Boot();
-        PlayerPrefs.SetInt("PlayerTutorialOver", 1);
-        PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
-        Play.Boot(prefs);
+        Play.StartStage();
 
-        string screen = Play.Do("wait 3", "tap TitleGUIManager.GameStart", "wait 8", "tap GameGUIManager.ShowGemsShopPanel",
-                                "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        string screen = Play.Do("wait 50", "tap GameGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
 
         Assert.Contains("scene Game", screen);
         Assert.Contains("panel GameGUIManager/m_shopPanel alpha 1", screen);
@@ -102,11 +98,24 @@ public class ShopTests : IDisposable
 
         Play.Boot(prefs);
         GameServer.Server.AcceptNextPurchaseForTest();
-        string screen = Play.Do("wait 3", "tap TitleGUIManager.OnClickRetryCashItemVerify", "wait 2", "screen");
+        string screen = Play.Do("wait 3", "tap TitleGUIManager.ShowSettingPanel", "tap TitleGUIManager.OnClickRetryCashItemVerify", "wait 2", "screen");
 
         Assert.Contains("InfoPanel/m_infoText: 1 purchase(s) restored. You got 10 gems.", screen);
         Assert.Empty(PlayerManager.instance.m_playerReceipt);
         Assert.Equal("20", PlayerPrefs.GetString("PlayerGems"));
+    }
+
+    // The host presses only the scene's buttons: a method that no button calls gives no gems and sends no receipt.
+    [Fact]
+    public void NoCommandReachesAMethodThatNoButtonCalls()
+    {
+        Play.Boot();
+
+        string output = Play.Run("wait 2", "tap PlayerManager.InternalAddGems 1000", "tap InAppPurchaserManager.RestorePurchase 1 cz.gems680 x");
+
+        Assert.Contains("no button of the scene calls PlayerManager.InternalAddGems", output);
+        Assert.Contains("no button of the scene calls InAppPurchaserManager.RestorePurchase", output);
+        Assert.Equal("10", PlayerPrefs.GetString("PlayerGems"));
     }
 
     // J29 refused: with no stored receipt there is nothing to restore.
@@ -116,7 +125,7 @@ public class ShopTests : IDisposable
         Play.PointAtFreePort(true);
         Play.Boot();
 
-        string screen = Play.Do("wait 3", "tap TitleGUIManager.OnClickRetryCashItemVerify", "wait 2", "screen");
+        string screen = Play.Do("wait 3", "tap TitleGUIManager.ShowSettingPanel", "tap TitleGUIManager.OnClickRetryCashItemVerify", "wait 2", "screen");
 
         Assert.Contains("InfoPanel/m_infoText: There are no purchases to restore.", screen);
         Assert.Equal(10, PlayerManager.instance.gems);

@@ -206,8 +206,9 @@ public class StageTests
         Assert.Contains("GameStartGuide(Clone)/Guide0/Text: Drag on the screen to aim.", Play.Do("wait 1", "screen"));
         Assert.True(GameManager.GamePaused());
 
-        Assert.Contains("GameStartGuide(Clone)/Guide2/Text:", Play.Do("tap GameStartGuide.OnButtonClicked", "tap GameStartGuide.OnButtonClicked", "screen"));
-        Assert.DoesNotContain("GameStartGuide(Clone)", Play.Do("tap GameStartGuide.OnButtonClicked", "wait 0.1", "screen"));
+        Assert.Contains("the button does not take the press", Play.Do("tap GameStartGuide.OnButtonClicked", "tap GameStartGuide.OnButtonClicked"));   // a page's first second
+        Assert.Contains("GameStartGuide(Clone)/Guide2/Text:", Play.Do("wait 1", "tap GameStartGuide.OnButtonClicked", "screen"));
+        Assert.DoesNotContain("GameStartGuide(Clone)", Play.Do("wait 1", "tap GameStartGuide.OnButtonClicked", "wait 0.1", "screen"));
         Assert.False(GameManager.GamePaused());
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerGuidable"));
     }

@@ -96,7 +96,7 @@ public class TitleTests
         Play.Boot();
         Assert.Contains("m_backup: Back up", Play.Do("wait 2", "tap TitleGUIManager.ShowSettingPanel", "screen"));
 
-        string settings = Play.Do("tap TitleGUIManager.OnLanguageScroll", "tap TitleGUIManager.OnChangeLanguage 1", "screen");
+        string settings = Play.Do("tap TitleGUIManager.OnLanguageScroll", "tap Button[KoreanButton].onClick", "screen");
         Assert.Contains("m_backup: 백업", settings);
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerLanguage"));
 
@@ -115,9 +115,8 @@ public class TitleTests
         Assert.Contains("OpenURL: http://more-games.example/", output);
     }
 
-    // J35 (game part): clearing WAVE 5 asks for a review; its yes opens the store page.
-    [Fact]
-    public void Wave5ClearAsksForAReview()
+    // Plays WAVE 5 from the title, killing each zombie as it comes, until its clear panel has shown.
+    static string ClearWave5()
     {
         Play.StartStage(("PlayerCurrentClearStage", 4), ("PlayerLevel", 30));
         string screen = "";
@@ -126,13 +125,25 @@ public class TitleTests
             Play.KillEveryZombie();
             screen = Play.Do("wait 0.5", "screen");
         }
-        screen = Play.Do("wait 4", "screen");
+        return Play.Do("wait 4", "screen");
+    }
 
+    // J35 (game part): clearing WAVE 5 asks for a review; its yes opens the store page. The back key closes the question
+    // and leaves the clear panel up.
+    [Fact]
+    public void Wave5ClearAsksForAReview()
+    {
+        string screen = ClearWave5();
         string output = Play.Run("tap Button[m_doubleRightButton].onClick");
 
         Assert.Contains("ClearPanel/m_currentStage: WAVE 5", screen);
         Assert.Contains("m_infoText: Enjoying the game? Please leave a review!", screen);
         Assert.Contains("OpenURL: market://details?id=com.example.game", output);
+
+        Assert.Contains("Enjoying the game?", ClearWave5());
+        string back = Play.Do("key escape", "wait 3", "screen");
+        Assert.DoesNotContain("Enjoying the game?", back);
+        Assert.Contains("panel GameGUIManager/ClearPanel", back);
     }
 
     // J36 (title part): the back key closes settings, shop and armory (after its tips), then asks to quit;
@@ -150,6 +161,6 @@ public class TitleTests
         Assert.DoesNotContain("Quit the game?", Play.Do("key escape", "screen"));
         Assert.Contains("Quit the game?", Play.Do("key escape", "screen"));
 
-        Assert.Contains("Application.Quit", Play.Printed(() => Play.Title.m_infoPanel.m_doubleRightButton.onClick.Invoke()));
+        Assert.Contains("Application.Quit", Play.Run("tap Button[m_doubleRightButton].onClick"));
     }
 }

@@ -6,7 +6,8 @@ public class TutorialTests
 {
     const string Message = "tap TutorialHowtoPlayMessage.OnButtonClicked";
 
-    // J6: a fresh start plays tutorial 1 through its messages and the NPC's shot and saves it; tutorial 5 leads to stage 1.
+    // J6: a fresh start plays tutorial 1 through its messages and the NPC's shot, saves it and goes on to tutorial 2;
+    // tutorial 5 leads to stage 1.
     [Fact]
     public void TutorialsAreClearedOnTheirStepsThenTheStagesBegin()
     {
@@ -21,6 +22,7 @@ public class TutorialTests
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerCurrentClearTutorial"));
         Assert.Contains("TutorialHowtoPlayScreen(Clone) alpha 1", Play.Do(Message, "wait 8", "screen"));
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerCurrentClearTutorial"));
+        Assert.Contains("m_playerStage: Tutorial 2", Play.Do("wait 4", "screen"));
 
         Play.BootWith(("PlayerCurrentClearTutorial", 4));
         Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8", Message, "wait 1");
@@ -43,21 +45,31 @@ public class TutorialTests
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerCurrentClearTutorial"));
     }
 
-    // J38: clearing stage 1000, with the ending not yet seen, the next button shows the Ending; a touch goes back to the title.
-    [Fact]
-    public void EndingIsReachedAfterStage1000AndATouchGoesToTitle()
+    // Kills each zombie as it comes until the clear panel shows, and waits for its animation.
+    static void ClearStage()
     {
-        Play.StartStage(("PlayerCurrentClearStage", 1000), ("PlayerAlreadySeenEnding", 1001), ("PlayerLevel", 30));
-        Assert.Contains("m_playerStage: WAVE 1000", Play.Do("wait 8", "screen"));
-        string screen = "";
-        for (int i = 0; i < 400 && !screen.Contains("ClearPanel/m_currentStage"); i++)
-        {
+        for (int i = 0; i < 400 && !Play.Do("wait 0.5", "screen").Contains("ClearPanel/m_currentStage"); i++)
             Play.KillEveryZombie();
-            screen = Play.Do("wait 0.5", "screen");
-        }
+        Play.Do("wait 4");
+    }
 
-        Assert.Contains("scene Ending", Play.Do("wait 4", "tap GameGUIManager.OnNext", "wait 8", "screen"));
+    // J38: a player who has cleared stage 999 clears stage 1000, and its next button shows the Ending; a touch goes back
+    // to the title. The Ending shows once: a second clear of stage 1000 plays it again.
+    [Fact]
+    public void EndingIsReachedOnceAfterStage1000AndATouchGoesToTitle()
+    {
+        Play.StartStage(("PlayerCurrentClearStage", 999), ("PlayerLevel", 30));
+        Assert.Contains("m_playerStage: WAVE 1000", Play.Do("wait 8", "screen"));
+        ClearStage();
+
+        Assert.Contains("scene Ending", Play.Do("tap GameGUIManager.OnNext", "wait 8", "screen"));
         Assert.Equal(1000, PlayerPrefs.GetInt("PlayerAlreadySeenEnding"));
         Assert.Contains("scene Title", Play.Do("tap EndingSceneManager.OnScreenTouch", "wait 4", "screen"));
+
+        Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8");
+        ClearStage();
+        string again = Play.Do("tap GameGUIManager.OnNext", "wait 8", "screen");
+        Assert.Contains("scene Game", again);
+        Assert.Contains("m_playerStage: WAVE 1000", again);
     }
 }

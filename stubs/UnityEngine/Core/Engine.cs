@@ -79,6 +79,9 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) => Input.Press(key);
 
+        // What a press of a button calls: the listeners of its click, for the host to find the button that calls a method.
+        public static Delegate[] Listeners(Events.UnityEventBase click) => click.Calls();
+
         // One frame: physics, Start, Update, coroutines, afterUpdate, pending Destroy, pending LoadScene, input end.
         public static void Step()
         {

@@ -28,7 +28,7 @@ public class PlayerManager : Singleton<PlayerManager>
         if (Util.IsNull(instance) == false)
         {
             int number = instance.InternalGetEndingStageNumber();
-            if (number > 1000)
+            if (number < 1000)
             {
                 instance.InternalSetEndingStageNumber(1000);
                 return false;

@@ -1751,6 +1751,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         if (m_infoPanel != null)
         {
             m_infoPanel.Display(font, textSize, label, buttonClbk, noButtonText);
+            m_isDisplayInfoPanel = true;
         }
     }
 

@@ -1493,7 +1493,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
                 int defaultTutorial = DataManager.GetPlayerCurrentClearTutorial();
                 int nextTutorial = Mathf.Clamp(defaultTutorial + 1, 1, 5);
                 TutorialSystemManager.GenerateSequence(nextTutorial);
-                bool isClear = Singleton<StageSystemManager>.instance.GenerateTutorialStage(PlayerManager.instance.currentTutorial);
+                bool isClear = Singleton<StageSystemManager>.instance.GenerateTutorialStage(nextTutorial);
                 PlayerManager.instance.currentTutorial = nextTutorial;
             }
         }

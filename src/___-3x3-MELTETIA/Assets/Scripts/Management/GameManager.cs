@@ -138,7 +138,7 @@ public class GameManager : Singleton<GameManager>
 			TutorialSystemManager.GenerateSequence(loadStageNumber);
 			StageSystemManager stageSystem = Singleton<StageSystemManager>.instance;
 			bool generateTutorialSuccess = stageSystem.GenerateTutorialStage(loadStageNumber);
-			Singleton<PlayerManager>.instance.currentTutorial = tutorial;
+			Singleton<PlayerManager>.instance.currentTutorial = loadStageNumber;
 			}
 		// 튜토리얼 후 스테이지 세팅.
 		else {
