@@ -52,9 +52,18 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
         instance.transform.SetParent(parent);
         return instance;
     }
-    public static T Instantiate<T>(T prefab, Vector3 position) where T : ManagedGameObject => Instantiate<T>((ManagedGameObject)prefab, position, null);
-    public static T Instantiate<T>(T prefab, Vector3 position, Quaternion rotation, Transform parent = null) where T : ManagedGameObject => Instantiate<T>((ManagedGameObject)prefab, position, rotation, parent);
-    public static T Instantiate<T>(T prefab, Transform parent) where T : ManagedGameObject => Instantiate<T>((ManagedGameObject)prefab, parent);
+    public static T Instantiate<T>(T prefab, Vector3 position) where T : ManagedGameObject
+    {
+        return Instantiate<T>((ManagedGameObject)prefab, position, null);
+    }
+    public static T Instantiate<T>(T prefab, Vector3 position, Quaternion rotation, Transform parent = null) where T : ManagedGameObject
+    {
+        return Instantiate<T>((ManagedGameObject)prefab, position, rotation, parent);
+    }
+    public static T Instantiate<T>(T prefab, Transform parent) where T : ManagedGameObject
+    {
+        return Instantiate<T>((ManagedGameObject)prefab, parent);
+    }
     public static T Instantiate<T>(ManagedGameObject prefab, Transform parent) where T : ManagedGameObject
     {
         var instance = Instantiate<T>(prefab);

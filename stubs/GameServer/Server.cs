@@ -21,7 +21,7 @@ namespace GameServer
         // forced in version_info: 1 = the update can't be closed.
         public static int Forced { get; set; }
         // payment_log in version_info: 1 = the client sends its payment log.
-        public static int PaymentLog { get; set; } = 1;
+        public static int PaymentLog { get; } = 1;
 
         public static void Start(int port)
         {

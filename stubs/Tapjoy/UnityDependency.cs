@@ -1,4 +1,4 @@
-// Stand-in for the Tapjoy SDK's Unity bindings (TapjoyUnity.Internal): the engine hooks TapjoyUnityInit installs, and the scene it tracks.
+// Stand-in for the Tapjoy SDK's Unity bindings (TapjoyUnity.Internal): the engine hooks TapjoyUnityInit installs, which the stand-in SDK does not use.
 using System;
 using TapjoyUnity.Internal.UnityCompat;
 
@@ -6,11 +6,8 @@ namespace TapjoyUnity.Internal
 {
     public static class ApiBindingAndroid
     {
-        public static bool installed { get; private set; }
-
         public static void Install()
         {
-            installed = true;
         }
     }
 
@@ -21,23 +18,16 @@ namespace TapjoyUnity.Internal
         public static Func<int, SceneCompat> GetSceneAt;
         public static Func<object, string> ToJson;
 
-        public static SceneCompat activeScene { get; private set; }
-
         public static void OnActiveSceneChanged(SceneCompat oldScene, SceneCompat newScene)
         {
-            activeScene = newScene;
         }
 
         public static void OnSceneLoaded(SceneCompat scene, int mode)
         {
-            if (GetActiveScene != null)
-                activeScene = GetActiveScene();
         }
 
         public static void OnSceneUnloaded(SceneCompat scene)
         {
-            if (activeScene != null && activeScene.name == scene.name)
-                activeScene = null;
         }
     }
 }
@@ -48,17 +38,6 @@ namespace TapjoyUnity.Internal.UnityCompat
     {
         public SceneCompat(object scene, bool isValid, int buildIndex, string name, string path)
         {
-            this.scene = scene;
-            this.isValid = isValid;
-            this.buildIndex = buildIndex;
-            this.name = name;
-            this.path = path;
         }
-
-        public object scene { get; private set; }
-        public bool isValid { get; private set; }
-        public int buildIndex { get; private set; }
-        public string name { get; private set; }
-        public string path { get; private set; }
     }
 }

@@ -66,28 +66,22 @@ public static class Play
         Do("wait 2", "tap TitleGUIManager.GameStart");
     }
 
-    // Host commands, with what the game and the stand-ins print on the console.
+    // Host commands, with what the game and the stand-ins print on the console while they run.
     public static string Run(params string[] commands)
-    {
-        string host = null;
-        return Printed(() => host = Do(commands)) + host;
-    }
-
-    // What the game and the stand-ins print on the console while the action runs.
-    public static string Printed(Action action)
     {
         var console = new StringWriter();
         TextWriter old = Console.Out;
         Console.SetOut(console);
+        string host;
         try
         {
-            action();
+            host = Do(commands);
         }
         finally
         {
             Console.SetOut(old);
         }
-        return console.ToString();
+        return console.ToString() + host;
     }
 
     // Points StandInSettings.ServerUrl at a free port and, if asked, starts the in-process server stand-in on it.

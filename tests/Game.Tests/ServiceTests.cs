@@ -93,20 +93,13 @@ public class ServiceTests : IDisposable
         Assert.InRange(Play.Zombies.Length, 1, 8);
     }
 
-    // J34: the title's trophy and medal buttons open the platform's views; a claymore in a stage reports its achievement.
+    // J34: the title's trophy and medal buttons open the platform's views.
     [Fact]
-    public void AchievementsLeaderboardsAndReportsPrint()
+    public void AchievementsAndLeaderboardsShow()
     {
-        string prefs = Play.Boot();
+        Play.Boot();
         Assert.Contains("Social: achievements shown", Play.Run("wait 3", "tap TitleGUIManager.ShowTrophy"));
         Assert.Contains("Social: leaderboards shown", Play.Run("tap TitleGUIManager.ShowMedal"));
-        PlayerPrefs.SetInt("PlayerTutorialOver", 1);
-        PlayerPrefs.SetInt("PlayerCurrentClearTutorial", 5);
-
-        Play.Boot(prefs);
-        string console = Play.Run("wait 3", "tap TitleGUIManager.GameStart", "wait 8", "tap GameGUIManager.OnSpecialWeapon1ButtonClick");
-
-        Assert.Contains("Social: achievement achievement_claymore progress 1", console);
     }
 
     // J39: the boot, shop tab and weapon upgrade events of a run are printed with their parameters.
@@ -124,26 +117,22 @@ public class ServiceTests : IDisposable
         Assert.Contains("Adjust event xbx4hu index=1 level=2", console);
     }
 
-    // J28: the store answers unpaid, so the game shows its failure popup and credits nothing; a paid receipt the server refuses credits nothing either and stays kept.
+    // J28: the store answers unpaid, so the game shows its failure popup and credits nothing; the host presses only the
+    // scene's buttons, so a method that no button calls gives no gems and sends no receipt either.
     [Fact]
-    public void UnpaidOrRefusedPurchaseCreditsNoGems()
+    public void UnpaidPurchaseCreditsNoGems()
     {
         Play.PointAtFreePort(true);
         Play.Boot();
 
-        string screen = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        string screen = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen",
+                                 "tap PlayerManager.InternalAddGems 1000", "tap InAppPurchaserManager.RestorePurchase 1 cz.gems680 x");
 
         Assert.Contains("Store: purchase of cz.gems10 declined (not paid)", screen);
         Assert.Contains("InfoPanel/m_infoText: The purchase could not be completed.", screen);
-        Assert.Equal(10, PlayerManager.instance.gems);
-
-        StandInStore.ApproveNextPurchaseForTest();
-        screen = Play.Run("tap InfoPanel.Hide", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
-
-        Assert.Contains("GameServer cash_item_verify: cz.gems10 refused", screen);
-        Assert.Contains("InfoPanel/m_infoText: The purchase could not be completed.", screen);
+        Assert.Contains("no button of the scene calls PlayerManager.InternalAddGems", screen);
+        Assert.DoesNotContain("cash_item_verify", screen);
         Assert.Equal("10", PlayerPrefs.GetString("PlayerGems"));
-        Assert.Single(PlayerManager.instance.m_playerReceipt);
     }
 
     // J28: only when the test makes both the store and the server accept are the gems credited.

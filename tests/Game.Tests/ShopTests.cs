@@ -92,7 +92,9 @@ public class ShopTests : IDisposable
         Play.PointAtFreePort(true);
         string prefs = Play.Boot();
         StandInStore.ApproveNextPurchaseForTest();
-        Play.Do("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2");
+        string refused = Play.Run("wait 3", "tap TitleGUIManager.ShowGemsShopPanel", "tap ShopGemScrollViewItem[1].OnClick", "wait 2", "screen");
+        Assert.Contains("GameServer cash_item_verify: cz.gems10 refused", refused);
+        Assert.Contains("InfoPanel/m_infoText: The purchase could not be completed.", refused);
         Assert.Single(PlayerManager.instance.m_playerReceipt);
         Assert.Equal(10, PlayerManager.instance.gems);
 
@@ -103,19 +105,6 @@ public class ShopTests : IDisposable
         Assert.Contains("InfoPanel/m_infoText: 1 purchase(s) restored. You got 10 gems.", screen);
         Assert.Empty(PlayerManager.instance.m_playerReceipt);
         Assert.Equal("20", PlayerPrefs.GetString("PlayerGems"));
-    }
-
-    // The host presses only the scene's buttons: a method that no button calls gives no gems and sends no receipt.
-    [Fact]
-    public void NoCommandReachesAMethodThatNoButtonCalls()
-    {
-        Play.Boot();
-
-        string output = Play.Run("wait 2", "tap PlayerManager.InternalAddGems 1000", "tap InAppPurchaserManager.RestorePurchase 1 cz.gems680 x");
-
-        Assert.Contains("no button of the scene calls PlayerManager.InternalAddGems", output);
-        Assert.Contains("no button of the scene calls InAppPurchaserManager.RestorePurchase", output);
-        Assert.Equal("10", PlayerPrefs.GetString("PlayerGems"));
     }
 
     // J29 refused: with no stored receipt there is nothing to restore.

@@ -12,19 +12,20 @@ public class SkillTests
         Play.Do("wait 8");
     }
 
-    // J10: the claymore costs 2 gems, the next one 3; its bullets hit with the level 20 row's damage.
+    // J10: the claymore costs 2 gems, the next one 3; its bullets hit with the level 20 row's damage; its achievement is reported (J34).
     [Fact]
     public void ClaymorePaysGemsAndHitsZombies()
     {
         StartStage(50);
 
-        string screen = Play.Do("tap GameGUIManager.OnSpecialWeapon1ButtonClick", "wait 0.8", "screen");
+        string screen = Play.Run("tap GameGUIManager.OnSpecialWeapon1ButtonClick", "wait 0.8", "screen");
 
         Assert.Contains("m_playerRuby: 48", screen);
         Assert.Contains("ClaymoreSlot/m_cost: 3", screen);
         Assert.Contains("DamageTextController(Clone): 135", screen);
         Assert.Equal("48", PlayerPrefs.GetString("PlayerGems"));
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerClaymoreCount"));
+        Assert.Contains("Social: achievement achievement_claymore progress 1", screen);
     }
 
     // J11: the flame thrower costs 3 gems, the next one 4; its flame ticks the level 20 row's damage.

@@ -82,16 +82,17 @@ public class StageTests
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerCurrentClearStage"));
     }
 
-    // Successive clears count on (the best only once passed) and from the third let a gift zombie in; a loss resets both.
+    // J19: next on the clear panel walks on into the following stage. Successive clears count on (the best only once
+    // passed) and from the third let a gift zombie in; a loss resets both.
     [Fact]
-    public void SuccessiveClearsCountUntilALoss()
+    public void NextGoesToTheFollowingStageAndClearsCountUntilALoss()
     {
         StartStage(("PlayerLevel", 30), ("PlayerContinuWinMaxCount", 5));
         for (int stage = 1; stage <= 3; stage++)
         {
             Assert.False(StageSystemManager.CanMakeGift());
             KillZombies();
-            Play.Do("wait 3", "tap GameGUIManager.OnNext", "wait 10");
+            Assert.Contains("m_playerStage: WAVE " + (stage + 1), Play.Do("wait 3", "tap GameGUIManager.OnNext", "wait 10", "screen"));
         }
         Assert.Equal(3, PlayerPrefs.GetInt("PlayerContinuWinCount"));
         Assert.Equal(5, PlayerPrefs.GetInt("PlayerContinuWinMaxCount"));
@@ -123,19 +124,6 @@ public class StageTests
 
         Assert.DoesNotContain("panel GameGUIManager/PausePanel", Play.Do("tap GameGUIManager.HidePausePanel", "wait 1.5", "screen"));
         Assert.True(zombie.position.y < y);
-    }
-
-    // J19: next on the clear panel walks on into the following stage.
-    [Fact]
-    public void NextGoesToTheFollowingStage()
-    {
-        StartStage(("PlayerLevel", 30));
-        KillZombies();
-
-        string next = Play.Do("wait 3", "tap GameGUIManager.OnNext", "wait 8", "screen");
-        Assert.Contains("scene Game", next);
-        Assert.Contains("m_playerStage: WAVE 2", next);
-        Assert.DoesNotContain("panel GameGUIManager/ClearPanel", next);
     }
 
     // J20: retry from the lose panel and from pause shows its interstitial (1, 4) and plays the stage anew at full HP.

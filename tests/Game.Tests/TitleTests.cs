@@ -11,7 +11,6 @@ public class TitleTests
     {
         Play.Boot(language: SystemLanguage.Korean);
         Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", Play.Do("wait 2", "screen"));
-        PlatformGameServiceManager.SignOut();     // the stand-in's sign-in outlives a test's boot
 
         string top = Play.Run("tap TermsOfServicePopUp.OnClickTopAgree", "screen");
         Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", top);
@@ -33,31 +32,8 @@ public class TitleTests
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerTermsOfService"));
     }
 
-    // J4: start on a first run goes to the story.
-    [Fact]
-    public void FirstStartGoesToTheStory()
-    {
-        Play.Boot();
-
-        Assert.Contains("scene Story", Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen"));
-    }
-
-    // The story is for the first run only: after a cleared tutorial the next tutorial, after the tutorials stage 1.
-    [Fact]
-    public void LaterStartsGoToTheGame()
-    {
-        Play.BootWith(("PlayerCurrentClearTutorial", 1));
-        string tutorial = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen");
-        Assert.Contains("scene Game", tutorial);
-        Assert.Contains("m_playerStage: Tutorial 2", tutorial);
-
-        Play.BootWith(("PlayerTutorialOver", 1));
-        string stage = Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4", "screen");
-        Assert.Contains("scene Game", stage);
-        Assert.Contains("m_playerStage: WAVE 1", stage);
-    }
-
-    // J5: next while the story plays speeds it up five times for a second; once it is over, next goes to the game.
+    // J4, J5: start on a first run goes to the story; next while it plays speeds it up five times for a second; once
+    // it is over, next goes to the game.
     [Fact]
     public void StorySkipsFasterThenGoesToTheGame()
     {

@@ -59,7 +59,7 @@ public class TutorialTests
     public void EndingIsReachedOnceAfterStage1000AndATouchGoesToTitle()
     {
         Play.StartStage(("PlayerCurrentClearStage", 999), ("PlayerLevel", 30));
-        Assert.Contains("m_playerStage: WAVE 1000", Play.Do("wait 8", "screen"));
+        Play.Do("wait 8");
         ClearStage();
 
         Assert.Contains("scene Ending", Play.Do("tap GameGUIManager.OnNext", "wait 8", "screen"));

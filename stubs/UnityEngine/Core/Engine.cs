@@ -53,14 +53,6 @@ namespace UnityEngine
                 builders.Add(build);
         }
 
-        public static void ClearRegistry()
-        {
-            s_scenes.Clear();
-            s_sceneOrder.Clear();
-            s_prefabBuilders.Clear();
-            s_prefabRoots.Clear();
-        }
-
         public static void LoadFirstScene(string name)
         {
             s_sceneOrder.Remove(name);
@@ -87,7 +79,6 @@ namespace UnityEngine
         {
             s_frame++;
             Time.s_time += Time.deltaTime;
-            Time.s_realtime += FrameStep;
             Physics2D.Simulate(Time.deltaTime);
             RunStarts();
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
@@ -113,6 +104,7 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // A fresh start for the next test: no objects, time or scene, and no sign-in or purchase approval left in the stand-ins.
         public static void Reset()
         {
             s_pendingScene = null;
@@ -129,12 +121,13 @@ namespace UnityEngine
             s_prefabRoots.Clear();
             Resources.s_placeholders.Clear();
             Time.s_time = 0;
-            Time.s_realtime = 0;
             Time.timeScale = 1f;
             s_frame = 0;
             s_activeScene = null;
             s_dragging = false;
             Input.EndFrame();
+            Purchasing.StandInStore.s_approvedForTest = 0;     // a test's approval that no purchase used
+            Social.s_localUser.m_authenticated = false;         // the platform's sign-in
             onReset?.Invoke();
         }
 

@@ -4,7 +4,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_time;
-        internal static double s_realtime;
 
         public static float timeScale { get; set; } = 1f;
 
@@ -12,10 +11,6 @@ namespace UnityEngine
 
         public static float smoothDeltaTime => deltaTime;
 
-        public static float unscaledDeltaTime => Engine.FrameStep;
-
         public static float time => (float)s_time;
-
-        public static float realtimeSinceStartup => (float)s_realtime;
     }
 }

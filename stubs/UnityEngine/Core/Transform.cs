@@ -22,10 +22,6 @@ namespace UnityEngine
 
         public Transform root => m_parent == null ? this : m_parent.root;
 
-        public int childCount => m_children.Count;
-
-        public Transform GetChild(int index) => m_children[index];
-
         public void SetParent(Transform parent) => SetParent(parent, true);
 
         public void SetParent(Transform parent, bool worldPositionStays)

@@ -116,7 +116,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; private set; }
         public bool availableToPurchase { get { return true; } }
         public string receipt { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
     }
 
     public class ProductCollection

@@ -6,7 +6,7 @@ namespace UnityEngine.Purchasing
 {
     public class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
     {
-        static int s_approvedForTest;
+        internal static int s_approvedForTest;
 
         readonly IStoreListener m_listener;
         readonly ProductCollection m_products;

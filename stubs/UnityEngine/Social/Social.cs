@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Social
     {
-        static readonly LocalUser s_localUser = new LocalUser();
+        internal static readonly LocalUser s_localUser = new LocalUser();
 
         public static ILocalUser localUser { get { return s_localUser; } }
 
@@ -62,7 +62,7 @@ namespace UnityEngine.SocialPlatforms.Impl
     // The device's player: its id is stable (made from the device id) and known once signed in.
     public class LocalUser : ILocalUser
     {
-        bool m_authenticated;
+        internal bool m_authenticated;
 
         public bool authenticated { get { return m_authenticated; } }
 
