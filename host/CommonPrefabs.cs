@@ -156,13 +156,16 @@ public static class CommonPrefabs
         popUp.m_note = note.gameObject;
         popUp.m_noteText = Node<Text>(Button(note, "NoteLinkButton", popUp.OnClickedNoteLinkButton).transform, "m_noteText");
 
-        var currencyTab = Node<ShopCurrencyTabController>(root, "m_tabCurrency");
+        // the two tabs lie in one area, its own canvas: the tab shown is sent to the front and covers the other
+        var tabs = Rect(Node(root, "Tabs"), ItemWidth, 900f);
+        tabs.gameObject.AddComponent<Canvas>();
+        var currencyTab = Node<ShopCurrencyTabController>(tabs, "m_tabCurrency");
         Rect(currencyTab.gameObject, ItemWidth, 900f);
         currencyTab.m_scrollViewContent = Node(currencyTab.transform, "m_scrollViewContent");
         Rect(currencyTab.m_scrollViewContent, ItemWidth, 0f);
         popUp.m_tabCurrency = currencyTab;
 
-        var gemTab = Node<ShopGemTabController>(root, "m_tabGems");
+        var gemTab = Node<ShopGemTabController>(tabs, "m_tabGems");
         Rect(gemTab.gameObject, ItemWidth, 900f);
         gemTab.m_scrollViewContent = Node(gemTab.transform, "m_scrollViewContent");
         Rect(gemTab.m_scrollViewContent, ItemWidth, 0f);

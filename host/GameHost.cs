@@ -40,10 +40,10 @@ public static class GameHost
                     break;
                 case "touch":
                     Vector2 p = new Vector2(Number(words[2]), Number(words[3]));
-                    if (words[1] == "down") Engine.PointerDown(p);
-                    else if (words[1] == "drag") Engine.PointerDrag(p);
-                    else if (words[1] == "up") Engine.PointerUp(p);
-                    else output.WriteLine("  unknown touch: " + words[1]);
+                    bool reached = words[1] == "down" ? Engine.PointerDown(p) : words[1] == "drag" ? Engine.PointerDrag(p)
+                        : words[1] == "up" ? Engine.PointerUp(p) : throw new ArgumentException("unknown touch: " + words[1]);
+                    if (!reached)
+                        output.WriteLine("  nothing under the touch takes it");
                     break;
                 case "key":
                     if (words[1] != "escape")
@@ -72,7 +72,7 @@ public static class GameHost
 
     // Presses a button of the scene: Type.Method (Type[n].Method, Type[name].Method) the one whose click listener is that method
     // of the n-th (from 0) active component of that type, or of the one on the object of that name; Button[name].onClick the
-    // button of that name. As in Unity, only an active, enabled and interactable button takes the press.
+    // button of that name. As in Unity, only an active, enabled and interactable button that nothing covers takes the press.
     static void Tap(string target, TextWriter output)
     {
         int dot = target.LastIndexOf('.');
@@ -109,6 +109,11 @@ public static class GameHost
         if (button == null)
         {
             output.WriteLine("  the button does not take the press");
+            return;
+        }
+        if (!Engine.Reaches(button))
+        {
+            output.WriteLine("  the button is covered: the press does not reach it");
             return;
         }
         button.onClick.Invoke();

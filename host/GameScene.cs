@@ -46,6 +46,7 @@ public static class GameScene
 
         var bottomUI = C.Rect(C.Node(null, "BottomUI"), 720f, BottomUIHeight);
         var equipment = BuildPlayer(camera, bottomUI);
+        var pad = C.Node<UserTouchpad>(null, "UserTouchpad");      // the touch pad over the field (J8), drawn under the GUI
         var gui = BuildGUI(equipment, bottomUI);
 
         // the life line: zombies that reach it blow up on the player (J13)
@@ -56,8 +57,6 @@ public static class GameScene
         life.onTakeDamage.AddListener(gui.PlayerTakeDamage);
         background.m_barricadeRenderer = C.Node<SpriteRenderer>(life.transform, "Barricade");
 
-        // the touch pad over the field (J8)
-        var pad = C.Node<UserTouchpad>(null, "UserTouchpad");
         pad.m_onPointerDown = new UEventVector2();
         pad.m_onPointerDown.AddListener(gui.OnPointerDown);
         pad.m_onBeginDrag = new UEventVector2();
@@ -185,12 +184,16 @@ public static class GameScene
         var root = gui.transform;
         gui.m_guiUpperLowerGroupEase = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
         gui.m_rectTransformBottomUI = bottomUI;
-        bottomUI.transform.SetParent(root, false);
+
+        // the HUD, in the GUI's group (its touches are turned off during the tutorial intros), drawn under the panels
+        gui.m_guiFadeGroup = C.Node<CanvasGroup>(root, "m_guiFadeGroup");
+        var hud = gui.m_guiFadeGroup.transform;
+        bottomUI.transform.SetParent(hud, false);
 
         // the pocket counters the currency and gem effects fly to (GameObject.Find by these names)
-        gui.m_playerCurrency = C.Node<Text>(root, "m_playerCurrency");
+        gui.m_playerCurrency = C.Node<Text>(hud, "m_playerCurrency");
         gui.m_playerCurrency.transform.position = new Vector3(120f, 1240f);
-        gui.m_playerRuby = C.Node<Text>(root, "m_playerRuby");
+        gui.m_playerRuby = C.Node<Text>(hud, "m_playerRuby");
         gui.m_playerRuby.transform.position = new Vector3(300f, 1240f);
 
         gui.m_playerRifleGunController = equipment.m_playerRifleGun;
@@ -198,7 +201,8 @@ public static class GameScene
         gui.m_playerMachineGunController = equipment.m_playerMachineGun;
         gui.m_playerRadialClaymoreController = equipment.m_playerRadialClayMore;
         gui.m_playerFlameThrowerController = equipment.m_playerFlameThrower;
-        gui.m_hpProgressbarUI = C.Node<ProgressBar>(root, "m_hpProgressbarUI");
+        gui.m_hpProgressbarUI = C.Node<ProgressBar>(hud, "m_hpProgressbarUI");
+        gui.m_pauseButton = C.Button(hud, "m_pauseButton", gui.ShowPausePanel).gameObject;     // the code turns it on and off
 
         // slots 0-2 the weapons, 3 claymore, 4 flame thrower (GameGUIManager.OnButtonClick's indexes)
         var lower = bottomUI.transform;
@@ -211,7 +215,7 @@ public static class GameScene
             gui.m_playerFlameSlot = EquipmentSlot(lower, "FlameSlot", 4, gui.OnSpecialWeapon2ButtonClick, out gui.m_flameCost),
         };
 
-        // panels: hidden until GameGUIManager shows them; each panel's CanvasGroup sits on its UI
+        // panels: hidden until GameGUIManager shows them, each over the whole screen; each panel's CanvasGroup sits on its UI
         var clear = Panel<StageClearUI>(root, "ClearPanel", out gui.m_clearPanel);
         clear.m_defaultClear = C.Node(clear.transform, "m_defaultClear");
         C.Node(clear.m_defaultClear.transform, "RewardGems");
@@ -237,8 +241,7 @@ public static class GameScene
         C.Button(lose.transform, "HomeButton", lose.OnHomeButton);
         ArmoryAndShopButtons(lose.transform, gui, out gui.m_loseNewIcon, out gui.m_loseUpgradeIcon);
 
-        // pause: the HUD's pause button (the code turns it on and off) and the pause panel's buttons and sound radios
-        gui.m_pauseButton = C.Button(root, "m_pauseButton", gui.ShowPausePanel).gameObject;
+        // pause: the pause panel's buttons and sound radios
         var pause = gui.m_pause = Panel<PauseUI>(root, "PausePanel", out gui.m_pausePanel);
         C.Button(pause.transform, "ResumeButton", gui.HidePausePanel);
         C.Button(pause.transform, "PreTipButton", gui.OnPreTip);
@@ -277,6 +280,7 @@ public static class GameScene
     static T Panel<T>(Transform parent, string name, out CanvasGroup group) where T : Component
     {
         group = C.Node<CanvasGroup>(parent, name, false);
+        C.Rect(group.gameObject, 720f, 1280f);
         return group.gameObject.AddComponent<T>();
     }
 

@@ -60,7 +60,8 @@ public static class TitleScene
         var moreGames = CommonPrefabs.Button(lower, "OpenMoreGames");
         moreGames.onClick.AddListener(moreGames.gameObject.AddComponent<OpenMoreGames>().OnClicked);
 
-        // panels, all hidden until TitleGUIManager.ShowPanel; the armory and shop popups are instantiated into theirs
+        // panels, all hidden until TitleGUIManager.ShowPanel, each over the whole screen and drawn over the GUI; the armory and
+        // shop popups (the size of the screen) are instantiated into theirs
         gui.m_armoryPanel = CommonPrefabs.Node<CanvasGroup>(root, "m_armoryPanel", false);
         gui.m_shopPanel = CommonPrefabs.Node<CanvasGroup>(root, "m_shopPanel", false);
         BuildSettingPanel(gui, root);
@@ -74,6 +75,7 @@ public static class TitleScene
     static void BuildSettingPanel(TitleGUIManager gui, Transform parent)
     {
         var panel = CommonPrefabs.Node<CanvasGroup>(parent, "SettingPanel", false);
+        CommonPrefabs.Rect(panel.gameObject, 720f, 1280f);
         var popUp = panel.gameObject.AddComponent<SettingPopUp>();
         var root = panel.transform;
         gui.m_settingPanel = panel;
@@ -103,6 +105,7 @@ public static class TitleScene
     static void BuildTermsOfServicePanel(TitleGUIManager gui, Transform parent)
     {
         var panel = CommonPrefabs.Node<CanvasGroup>(parent, "TermsOfServicePanel", false);
+        CommonPrefabs.Rect(panel.gameObject, 720f, 1280f);
         var popUp = panel.gameObject.AddComponent<TermsOfServicePopUp>();
         gui.m_termsOfServicePanel = panel;
         popUp.m_topAgreeImage = CommonPrefabs.Button(panel.transform, "m_topAgreeImage", popUp.OnClickTopAgree).GetComponent<Image>();
@@ -112,6 +115,7 @@ public static class TitleScene
     static void BuildVersionInfoPanel(TitleGUIManager gui, Transform parent)
     {
         var panel = CommonPrefabs.Node<CanvasGroup>(parent, "VersionInfoPanel", false);
+        CommonPrefabs.Rect(panel.gameObject, 720f, 1280f);
         var popUp = panel.gameObject.AddComponent<VersionInfoPanel>();
         gui.m_versionInfoPanel = panel;
         gui.m_versionPoUp = popUp;
@@ -120,10 +124,11 @@ public static class TitleScene
         popUp.m_buttonText = CommonPrefabs.Node<Text>(popUp.m_storeButton.transform, "m_buttonText");
     }
 
-    // the info popup: its buttons' listeners are set by InfoPanel.Display; each button carries its label
+    // the info popup, over the whole screen: its buttons' listeners are set by InfoPanel.Display; each button carries its label
     internal static InfoPanel BuildInfoPanel(Transform parent)
     {
         var panel = CommonPrefabs.Node<InfoPanel>(parent, "InfoPanel", false);
+        CommonPrefabs.Rect(panel.gameObject, 720f, 1280f);
         panel.m_singleButton = LabelButton(panel.transform, "m_singleButton", "ok");
         panel.m_doubleLeftButton = LabelButton(panel.transform, "m_doubleLeftButton", "no");
         panel.m_doubleRightButton = LabelButton(panel.transform, "m_doubleRightButton", "yes");

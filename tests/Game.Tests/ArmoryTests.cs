@@ -143,7 +143,7 @@ public class ArmoryTests
 
         Assert.Contains("LosePanel alpha 1", screen);
         Assert.Contains("LeftWeaponSlot/m_level: Lv.2", screen);
-        Assert.Contains("GameGUIManager/m_playerCurrency: 200", screen);
+        Assert.Contains("GameGUIManager/m_guiFadeGroup/m_playerCurrency: 200", screen);
         Assert.Equal(2, PlayerPrefs.GetInt("1_1_upgrade_level"));
     }
 }

@@ -13,7 +13,8 @@ public class ServiceTests : IDisposable
         GameServer.Server.Forced = 0;
     }
 
-    // J3: a newer forced version on the server shows the update panel without its close button; the back key leaves it; the store button opens the store.
+    // J3: a newer forced version on the server shows the update panel without its close button; the back key leaves it; it
+    // covers the title's buttons; the store button opens the store.
     [Fact]
     public void NewerForcedVersionShowsTheUpdatePanel()
     {
@@ -26,6 +27,7 @@ public class ServiceTests : IDisposable
 
         Assert.Contains("VersionInfoPanel/m_infoText: A new version is available. Please update.", screen);
         Assert.False(Play.Title.m_versionPoUp.m_closeButton.activeSelf);
+        Assert.Contains("the button is covered", Play.Do("tap TitleGUIManager.GameStart"));
         Assert.Contains("OpenURL: market://details?id=com.example.game", Play.Run("tap VersionInfoPanel.OnClickStore"));
         Assert.False(Play.Title.m_versionPoUp.gameObject.activeSelf);
     }
@@ -85,11 +87,12 @@ public class ServiceTests : IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("1_1_upgrade_level"));
         Assert.Equal(300, PlayerManager.instance.currency);
 
-        string logout = Play.Run("tap TitleGUIManager.OnLogOut", "screen");
+        string logout = Play.Run("tap Button[m_singleButton].onClick", "tap TitleGUIManager.OnLogOut", "screen");
         Assert.Contains("Social: signed out", logout);
         Assert.Contains("InfoPanel/m_infoText: You have signed out.", logout);
 
-        Assert.Contains("m_playerStage: Tutorial 4", Play.Do("tap TitleGUIManager.GameStart", "wait 12", "screen"));
+        Assert.Contains("m_playerStage: Tutorial 4", Play.Do("tap Button[m_singleButton].onClick", "tap TitleGUIManager.HideSettingPanel",
+                                                              "tap TitleGUIManager.GameStart", "wait 12", "screen"));
         Assert.InRange(Play.Zombies.Length, 1, 8);
     }
 

@@ -36,13 +36,15 @@ public class ShopTests : IDisposable
         Assert.Equal(0f, Shop.m_tabGems.m_contents.color.a);
     }
 
-    // J27: a gold pack costs its gems once the confirm popup is answered yes.
+    // J27: a gold pack costs its gems once the confirm popup is answered yes; the gem tab's items lie behind the gold tab.
     [Fact]
     public void GoldIsBoughtWithGemsAfterTheConfirm()
     {
         Play.Boot();
 
-        string screen = Play.Do("wait 2", "tap TitleGUIManager.ShowCurrencyShopPanel", "tap ShopCurrencyScrollViewItem[0].OnClick", "screen");
+        string screen = Play.Do("wait 2", "tap TitleGUIManager.ShowCurrencyShopPanel", "tap ShopGemScrollViewItem[1].OnClick",
+                                "tap ShopCurrencyScrollViewItem[0].OnClick", "screen");
+        Assert.Contains("the button is covered", screen);
         Assert.Contains("InfoPanel/m_infoText: Buy gold for 10 gems?", screen);
         Assert.Equal("10", PlayerPrefs.GetString("PlayerGems"));
 

@@ -67,7 +67,7 @@ public class StageTests
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerPerfectClearCount"));
     }
 
-    // J16: a loss shows the lose panel and ends the win streak (its best stays); the stage stays uncleared.
+    // J16: a loss shows the lose panel, over the pause button, and ends the win streak (its best stays); the stage stays uncleared.
     [Fact]
     public void LossShowsTheLosePanelAndEndsTheStreak()
     {
@@ -77,6 +77,7 @@ public class StageTests
         string screen = Play.Do("wait 3", "screen");
         Assert.Contains("panel GameGUIManager/LosePanel", screen);
         Assert.Contains("LosePanel/m_currentStage: WAVE 2", screen);
+        Assert.Contains("the button is covered", Play.Do("tap GameGUIManager.ShowPausePanel"));
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerContinuWinCount"));
         Assert.Equal(2, PlayerPrefs.GetInt("PlayerContinuWinMaxCount"));
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerCurrentClearStage"));
@@ -104,8 +105,8 @@ public class StageTests
         Assert.False(StageSystemManager.CanMakeGift());
     }
 
-    // J18: pause stops the zombies and shows a tip; next and previous turn the tips (five nexts come round); resume fades
-    // the panel out and the zombies walk on.
+    // J18: pause stops the zombies and shows a tip; a touch on the field under it fires nothing; next and previous turn the
+    // tips (five nexts come round); resume fades the panel out and the zombies walk on.
     [Fact]
     public void PauseShowsTipsAndResumes()
     {
@@ -114,7 +115,7 @@ public class StageTests
         Assert.Contains("panel GameGUIManager/PausePanel", paused);
         Transform zombie = UnityEngine.Object.FindObjectOfType<ZombieController>().transform;
         float y = zombie.position.y;
-        Play.Do("wait 2");
+        Assert.Contains("nothing under the touch takes it", Play.Do("touch down 360 1000", "touch up 360 1000", "wait 2"));
         Assert.Equal(y, zombie.position.y);
 
         string tip = PauseTip(paused);
@@ -124,6 +125,7 @@ public class StageTests
 
         Assert.DoesNotContain("panel GameGUIManager/PausePanel", Play.Do("tap GameGUIManager.HidePausePanel", "wait 1.5", "screen"));
         Assert.True(zombie.position.y < y);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<BulletController>());
     }
 
     // J20: retry from the lose panel and from pause shows its interstitial (1, 4) and plays the stage anew at full HP.

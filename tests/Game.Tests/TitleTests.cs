@@ -5,15 +5,17 @@ using Xunit;
 // From boot to the title screen and its jobs (issue 6), through the title as the host joins it.
 public class TitleTests
 {
-    // J2: on a Korean device the terms are shown; one tick keeps them, both ticks hide them, keep the agreement and sign in.
+    // J2: on a Korean device the terms are shown over the title's buttons; one tick keeps them, both ticks hide them, keep the
+    // agreement and sign in.
     [Fact]
     public void KoreanDeviceAcceptsTheTermsWithBothTicks()
     {
         Play.Boot(language: SystemLanguage.Korean);
         Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", Play.Do("wait 2", "screen"));
 
-        string top = Play.Run("tap TermsOfServicePopUp.OnClickTopAgree", "screen");
+        string top = Play.Run("tap TermsOfServicePopUp.OnClickTopAgree", "tap TitleGUIManager.GameStart", "screen");
         Assert.Contains("panel TitleGUIManager/TermsOfServicePanel", top);
+        Assert.Contains("the button is covered", top);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerTermsOfService"));
 
         string both = Play.Run("tap TermsOfServicePopUp.OnBottomClickAgree", "screen");

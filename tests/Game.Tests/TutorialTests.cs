@@ -25,7 +25,9 @@ public class TutorialTests
         Assert.Contains("m_playerStage: Tutorial 2", Play.Do("wait 4", "screen"));
 
         Play.BootWith(("PlayerCurrentClearTutorial", 4));
-        Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 8", Message, "wait 1");
+        // the intro turns the HUD's touches off
+        Assert.Contains("the button is covered", Play.Do("wait 2", "tap TitleGUIManager.GameStart", "wait 4.5", "tap GameGUIManager.OnRightWeaponSlot"));
+        Play.Do("wait 3.5", Message, "wait 1");
         Assert.Contains("BottomUI/TutorialTouchButton(Clone) alpha 1", Play.Do("screen"));
         Play.Do("tap TutorialTouchButton.OnButtonClicked", "wait 4", Message, "wait 10");
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerTutorialOver"));

@@ -131,36 +131,92 @@ namespace UnityEngine
             onReset?.Invoke();
         }
 
-        // Touches, to every active IPointerDown/Up/BeginDrag/Drag handler.
-        public static void PointerDown(Vector2 position)
+        // Touches, to every active IPointerDown/Up/BeginDrag/Drag handler that the touch reaches; false when none does.
+        public static bool PointerDown(Vector2 position)
         {
             s_dragging = false;
-            foreach (IPointerDownHandler h in Object.FindObjectsOfType<MonoBehaviour>().Handlers<IPointerDownHandler>())
+            List<IPointerDownHandler> handlers = Handlers<IPointerDownHandler>();
+            foreach (IPointerDownHandler h in handlers)
                 h.OnPointerDown(new PointerEventData { position = position });
+            return handlers.Count > 0;
         }
 
-        public static void PointerDrag(Vector2 position)
+        public static bool PointerDrag(Vector2 position)
         {
             if (!s_dragging)
-                foreach (IBeginDragHandler h in Object.FindObjectsOfType<MonoBehaviour>().Handlers<IBeginDragHandler>())
+                foreach (IBeginDragHandler h in Handlers<IBeginDragHandler>())
                     h.OnBeginDrag(new PointerEventData { position = position });
             s_dragging = true;
-            foreach (IDragHandler h in Object.FindObjectsOfType<MonoBehaviour>().Handlers<IDragHandler>())
+            List<IDragHandler> handlers = Handlers<IDragHandler>();
+            foreach (IDragHandler h in handlers)
                 h.OnDrag(new PointerEventData { position = position });
+            return handlers.Count > 0;
         }
 
-        public static void PointerUp(Vector2 position)
+        public static bool PointerUp(Vector2 position)
         {
             s_dragging = false;
-            foreach (IPointerUpHandler h in Object.FindObjectsOfType<MonoBehaviour>().Handlers<IPointerUpHandler>())
+            List<IPointerUpHandler> handlers = Handlers<IPointerUpHandler>();
+            foreach (IPointerUpHandler h in handlers)
                 h.OnPointerUp(new PointerEventData { position = position });
+            return handlers.Count > 0;
         }
 
-        private static IEnumerable<T> Handlers<T>(this MonoBehaviour[] all)
+        private static List<T> Handlers<T>()
         {
-            foreach (MonoBehaviour mb in all)
-                if (mb is T h && mb.enabled)
-                    yield return h;
+            List<T> found = new List<T>();
+            foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
+                if (mb is T h && mb.enabled && Reaches(mb))
+                    found.Add(h);
+            return found;
+        }
+
+        // Whether a press gets through to its target as Unity's UI raycast would let it: not when a CanvasGroup that holds
+        // it blocks raycasts, nor when an active object drawn over it, that does not hold it, covers the canvas that both
+        // lie in (the screen, when that is a root canvas or none): an open panel over the screen, or a tab in front of another.
+        public static bool Reaches(Component target)
+        {
+            Transform t = target.transform;
+            for (Transform p = t; p != null; p = p.m_parent)
+                if (p.gameObject.GetComponent<CanvasGroup>() is CanvasGroup g && g.enabled && !g.blocksRaycasts)
+                    return false;
+            List<Transform> drawn = new List<Transform>();
+            foreach (GameObject go in s_objects)
+                if (go.transform.m_parent == null)
+                    DrawOrder(go.transform, drawn);
+            for (int i = drawn.IndexOf(t) + 1; i < drawn.Count; i++)
+                if (!Holds(drawn[i], t) && Covers((RectTransform)drawn[i], t))
+                    return false;
+            return true;
+        }
+
+        // The active objects in the order Unity draws them: each after its parent and the siblings before it.
+        private static void DrawOrder(Transform t, List<Transform> drawn)
+        {
+            if (!t.gameObject.m_activeSelf)
+                return;
+            drawn.Add(t);
+            foreach (Transform child in t.m_children)
+                DrawOrder(child, drawn);
+        }
+
+        private static bool Holds(Transform holder, Transform t)
+        {
+            for (; t != null; t = t.m_parent)
+                if (t == holder)
+                    return true;
+            return false;
+        }
+
+        // A root canvas is the screen; a canvas inside another is the size of its rect.
+        private static bool Covers(RectTransform over, Transform t)
+        {
+            Transform canvas = over.m_parent;
+            while (canvas != null && canvas.gameObject.GetComponent<Canvas>() == null)
+                canvas = canvas.m_parent;
+            if (canvas == null || canvas.m_parent == null)
+                return over.sizeDelta.x >= Screen.width && over.sizeDelta.y >= Screen.height;
+            return Holds(canvas, t) && over.sizeDelta.x >= ((RectTransform)canvas).sizeDelta.x && over.sizeDelta.y >= ((RectTransform)canvas).sizeDelta.y;
         }
 
         internal static void RequestLoad(string name) => s_pendingScene = name;
