@@ -769,9 +769,6 @@ public class StageSystemManager : Singleton<StageSystemManager> {
             int orderListLen = orderList.Length;
 
             for (int i = 0; i < lineNumber; ++i) {
-                var normalizedIndex = i % orderList.Length;
-                stageNumberLineArray[i] = orderList[normalizedIndex];
-
                 // 데이터를 처음으로 다 사용한 후, 순서를 섞는 다.
                 if (0 != i && 0 == i % orderListLen) {
                     for (int j = 0; j < orderListLen; ++j) {
@@ -779,6 +776,9 @@ public class StageSystemManager : Singleton<StageSystemManager> {
                         Util.Swap(orderList, j, swapIndex);   
                     }
                 }
+
+                var normalizedIndex = i % orderList.Length;
+                stageNumberLineArray[i] = orderList[normalizedIndex];
             }
         }
 

@@ -91,7 +91,7 @@ public class ZombieController : ManagedGameObject
 	{
 		float resultDamage = 0.0f;
 
-		if(this.m_essentialComponentHp != null)
+		if(this.m_essentialComponentDie != null)
 		{
 			resultDamage = this.m_essentialComponentDie.SelfDestruct ();
 		}

@@ -42,7 +42,8 @@ public class ZombieDieGift : ZombieDieBase
 
 			GameGUIManager.instance.GainExperience(1);
 			GameGUIManager.ShowCurrencyEffect(m_owner.transform.position, Vector2.zero, "Screen", true, m_giftCurrency);
-			GameGUIManager.ShowGemsEffect(m_owner.transform.position, Vector2.zero, "Screen", true);
+			for (int i = 0; i < m_giftGems; ++i)
+				GameGUIManager.ShowGemsEffect(m_owner.transform.position, Vector2.zero, "Screen", true);
 			GameGUIManager.instance.ShowPlayerLevel(PlayerManager.instance.level);
 			GameGUIManager.instance.ShowPlayerExp(PlayerManager.instance.currExp, PlayerManager.instance.reqExp);
 

@@ -64,6 +64,10 @@ public class PlayTests
         Assert.Contains("DamageTextController(Clone): 25", seen);
         Assert.NotEqual(360f, Object.FindObjectOfType<PlayerController>().transform.position.x);   // moved after the volley
         Assert.DoesNotContain("m_playerCurExp: 0", Play.Do("screen"));
+
+        // a drag down into the bottom UI lets go of the aim in its own frame: the prediction line ends nowhere
+        Play.Do("wait 2", "touch down 312 1000", "touch drag 312 100", "wait 0.017");
+        Assert.Equal(-1000f, Object.FindObjectOfType<PredictionLineController>().m_predictionLineMain.m_endPoint.transform.position.x);
     }
 
     // J9: the right slot switches to the machine gun, whose bullets do 12.

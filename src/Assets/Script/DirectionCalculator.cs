@@ -45,7 +45,7 @@ public class DirectionCalculator : MonoBehaviour
 		}
 		
 		//BottomUI 영역을 넘어가려면 포커스 해제하기
-		else if (m_TouchPos.y <= m_bottomUI.rect.height)
+		else if (v.y <= m_bottomUI.rect.height)
 		{
 			m_isfocus = false;
 			return Vector2.zero;

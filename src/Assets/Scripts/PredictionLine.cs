@@ -42,6 +42,7 @@ public class PredictionLine : MonoBehaviour
             float angle = Mathf.Atan2(dir.normalized.y, dir.normalized.x) * Mathf.Rad2Deg;
             m_endPoint.transform.rotation = Quaternion.Euler(0, 0, angle - 90);
 
+            _reflVec = Vector2.zero;
             RaycastHit2D[] hit = Physics2D.RaycastAll(m_transform.position, dir, distance);
             foreach (RaycastHit2D hitInfo in hit)
             {

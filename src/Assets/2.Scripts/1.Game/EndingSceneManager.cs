@@ -10,6 +10,9 @@ public class EndingSceneManager : MonoBehaviour
     public Image m_fadeImage;
     public Text m_scriptText;
 
+    private Sequence m_openingSeq;
+    private bool m_isLoading;
+
     private void Start()
     {
         Sequence mySeq = DOTween.Sequence();
@@ -22,10 +25,16 @@ public class EndingSceneManager : MonoBehaviour
 
         mySeq.Append(fadeEffect);
         mySeq.Join(scriptSeq);
+        m_openingSeq = mySeq;
     }
 
     public void OnScreenTouch()
     {
+        if (m_isLoading)
+            return;
+        m_isLoading = true;
+        m_openingSeq.Kill();
+
         var loadingSeq = DOTween.Sequence();
         var fadeIn = m_fadeImage.DOFade(1f, 2f);
         loadingSeq.Append(fadeIn);

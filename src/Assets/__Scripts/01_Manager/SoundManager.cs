@@ -112,7 +112,7 @@ public class SoundManager : Singleton<SoundManager>
 
     public static void PlayEffectZombieHowl()
     {
-        int randomSoundEffectIndex = Random.Range(23, 35);
+        int randomSoundEffectIndex = Random.Range(23, 34);
         Singleton<SoundManager>.instance.InternalPlaySoundEffect(randomSoundEffectIndex);
     }
     

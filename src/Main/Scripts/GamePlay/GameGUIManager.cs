@@ -1505,9 +1505,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
         ChangedWeaponSlot(item.GetWeaponTypeIndex(), item.weaponItemInfo);
         m_armoryPopUp.ChangeWeaponWithSlot(item.GetWeaponTypeIndex(), item.weaponItemInfo);
         m_armoryPopUp.TotalDamage();
+        SetWeaponBuff();
         SetPlayerHp(Singleton<PlayerManager>.instance.currHp, Singleton<PlayerManager>.instance.maxHp);
         ShowPlayerHp(Singleton<PlayerManager>.instance.currHp, Singleton<PlayerManager>.instance.maxHp);
-        SetWeaponBuff();
     }
 
     public void AddMaxHp(float addHp)

@@ -50,6 +50,10 @@ public class TutorialHowtoPlayNPCScreen : ManagedGameObject
 
     private void Initialize()
     {
+        m_visibleLine = false;
+        m_producingStart = false;
+        Image finger = m_finger.GetComponent<Image>();
+        finger.color = new Color(finger.color.r, finger.color.g, finger.color.b, 1f);
     }
     private void Disable()
     {

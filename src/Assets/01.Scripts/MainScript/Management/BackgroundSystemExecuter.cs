@@ -62,7 +62,8 @@ public class BackgroundSystemExecuter : ManagedGameObject
 
     private void InitializeBackground()
     {
-        m_backgroundTopSpriteRenderers = GetComponentsInChildren<SpriteRenderer>();
+        if (m_backgroundTopSpriteRenderers == null)
+            m_backgroundTopSpriteRenderers = GetComponentsInChildren<SpriteRenderer>();
 
         foreach (var item in m_backgroundTopSpriteRenderers)
         {
@@ -73,6 +74,8 @@ public class BackgroundSystemExecuter : ManagedGameObject
     private void InitializeBackgroundObjects()
     {
         var prefab = ResourceManager.GetPrefabInCommon<BackgroundController>();
+        foreach (var spawned in m_backgroundTopSpriteRenderers[0].GetComponentsInChildren<BackgroundController>())
+            Destroy(spawned.gameObject);
 
         int count = Random.Range(4, 6);
         var positions = m_backgroundBottomPositions.ToList();

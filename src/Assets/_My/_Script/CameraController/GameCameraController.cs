@@ -34,7 +34,7 @@ public class GameCameraController : ManagedGameObject {
 				m_transform.position = m_oldPosition;
 				m_isCameraShake = true;
 			})
-			.Append (m_transform.DOMove (shakeDirection * 3f, 0.1f).SetRelative (true).SetLoops (1, LoopType.Yoyo).SetEase (Ease.OutQuad))
+			.Append (m_transform.DOMove (shakeDirection * 3f, 0.1f).SetRelative (true).SetLoops (2, LoopType.Yoyo).SetEase (Ease.OutQuad))
 			.OnComplete (() => {
 				m_transform.position = m_oldPosition;
 				m_isCameraShake = false;

@@ -28,7 +28,7 @@ public class InfoPanel : ManagedGameObject {
 	}
 
 	public void Display(Font font, int textSize, string info, Action buttonClbk) {
-		m_panelCount++;
+		int panel = ++m_panelCount;
 		// 중점 정렬
 		m_infoText.alignment = TextAnchor.MiddleCenter;
 
@@ -50,8 +50,7 @@ public class InfoPanel : ManagedGameObject {
 		}
 		m_singleButton.onClick.AddListener (() => {
 			SoundManager.PlayEffectBtnTouch ();
-			m_panelCount--;
-			if(m_panelCount < 1) {
+			if(m_panelCount == panel) {
 				gameObject.SetActive (false);
 			}
 		});
@@ -60,7 +59,7 @@ public class InfoPanel : ManagedGameObject {
 	}
 
 	public void Display(Font font, int textSize, string info, Action buttonClbk, Action buttonClbk2) {
-		m_panelCount++;
+		int panel = ++m_panelCount;
 		// 중점 정렬
 		m_infoText.alignment = TextAnchor.MiddleCenter;
 
@@ -82,14 +81,14 @@ public class InfoPanel : ManagedGameObject {
 		if (buttonClbk2 != null)
 			m_doubleRightButton.onClick.AddListener (() => buttonClbk2 ());
 		
-		m_doubleLeftButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch(); m_panelCount--; if(m_panelCount < 1) { gameObject.SetActive (false); }});
-		m_doubleRightButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch();  m_panelCount--; if(m_panelCount < 1) { gameObject.SetActive (false);}});
+		m_doubleLeftButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch(); if(m_panelCount == panel) { gameObject.SetActive (false); }});
+		m_doubleRightButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch();  if(m_panelCount == panel) { gameObject.SetActive (false);}});
 		
 		gameObject.SetActive (true);
 	}
 
 	public void Display(Font font, int textSize, string info, Action buttonClbk, string buttonText) {
-		m_panelCount++;
+		int panel = ++m_panelCount;
 		// 중점 정렬
 		m_infoText.alignment = TextAnchor.MiddleCenter;
 
@@ -109,8 +108,8 @@ public class InfoPanel : ManagedGameObject {
 		if( buttonClbk != null )
 			m_doubleRightButton.onClick.AddListener(() => buttonClbk ());
 		
-		m_doubleLeftButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch(); m_panelCount--; if(m_panelCount < 1) { gameObject.SetActive (false); }});
-		m_doubleRightButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch();  m_panelCount--; if(m_panelCount < 1) { gameObject.SetActive (false);}});
+		m_doubleLeftButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch(); if(m_panelCount == panel) { gameObject.SetActive (false); }});
+		m_doubleRightButton.onClick.AddListener(() => {SoundManager.PlayEffectBtnTouch();  if(m_panelCount == panel) { gameObject.SetActive (false);}});
 		
 		gameObject.SetActive (true);
 	}

@@ -204,7 +204,8 @@ public class GameFXManager : Singleton<GameFXManager>
             SeldevelExploBulletHoleFX effectfx = ObjectPoolManager.Instantiate<SeldevelExploBulletHoleFX>(m_bulletHoleFXPrefab, point, null);
             if (!Util.IsNull(effectfx))
             {
-                m_bulletHoleFXControllers.Add(effectfx);
+                if (!m_bulletHoleFXControllers.Contains(effectfx))
+                    m_bulletHoleFXControllers.Add(effectfx);
                 m_bulletHoleFXEnable = false;
             }
         }
@@ -220,7 +221,8 @@ public class GameFXManager : Singleton<GameFXManager>
             SeldevelBulletWSparkFX effectfx = ObjectPoolManager.Instantiate<SeldevelBulletWSparkFX>(m_bulletSparkFXPrefab, point, null);
             if (!Util.IsNull(effectfx))
             {
-                m_bulletSparkFXControllers.Add(effectfx);
+                if (!m_bulletSparkFXControllers.Contains(effectfx))
+                    m_bulletSparkFXControllers.Add(effectfx);
                 m_bulletSparkFXEnable = false;
             }
         }

@@ -100,21 +100,27 @@ namespace Jallanor.LOS.tmp
             m_fillValue = value;
             if (m_fillValue <= 0)
             {
+                m_fillValue = 0;
+                m_currAmount = 0;
                 if (!m_arrivedZero)
                 {
-                    m_fillValue = 0;
                     m_arrivedZero = true;
                     OnArrivedZeroAmount();
                 }
             }
             if (m_fillValue >= 1)
             {
+                m_fillValue = 1;
+                m_currAmount = m_maxAmount;
                 if (!m_arrivedFull)
                 {
-                    m_currAmount = m_maxAmount;
                     m_arrivedFull = true;
                     OnArrivedFullAmount();
                 }
+            }
+            else
+            {
+                m_arrivedFull = false;
             }
 
             OnChangedValue(m_fillValue);
