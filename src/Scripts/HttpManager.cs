@@ -49,7 +49,7 @@ public class HttpManager : Singleton<HttpManager>
 
 	public static void SetInsertLogState(string logState)
     {
-		instance?.InternalSetSeverUrl(logState);
+		instance?.InternalSetInsertLogState(int.Parse(logState));
 	}
 
 	public static void SetInsertLogState(int logState)

@@ -18,10 +18,13 @@ public abstract class ManagedFXGameObject : ManagedGameObject
     }
     public override void OnDisabled()
     {
-        foreach (var renderer in m_renderers)
+        if (m_renderers != null)
         {
-            renderer.sortingLayerName = "Default";
-            renderer.sortingOrder -= m_sortingLayerOrder;
+            foreach (var renderer in m_renderers)
+            {
+                renderer.sortingLayerName = "Default";
+                renderer.sortingOrder -= m_sortingLayerOrder;
+            }
         }
         m_renderers = null;
     }

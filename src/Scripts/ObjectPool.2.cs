@@ -69,7 +69,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
         var instance = Instantiate<T>(prefab);
         instance.transform.localPosition = Vector3.zero;
         instance.transform.localRotation = Quaternion.identity;
-        instance.transform.SetParent(parent);
+        instance.transform.SetParent(parent, false);
         return instance;
     }
     public static T Instantiate<T>(ManagedGameObject prefab) where T : ManagedGameObject
@@ -152,6 +152,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
     }
     public static void Destroy<T>(T managedGameObject, float time) where T : ManagedGameObject
     {
+        if (managedGameObject.destroyHandle != null)
+            instance.StopCoroutine(managedGameObject.destroyHandle);
         managedGameObject.destroyHandle = instance.DelayDestroy(managedGameObject, time);
         instance.StartCoroutine(managedGameObject.destroyHandle);
     }
@@ -205,7 +207,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
                             StopCoroutine(asset.destroyHandle);
                             asset.destroyHandle = null;
                         }
-                        managedAssetsList.RegistManagedObject(asset);
+                        managedAssetsList.RemoveManagedObject(asset);
                         DestroyImmediate(asset, true);
                     }
                 }

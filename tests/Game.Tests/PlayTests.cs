@@ -140,12 +140,20 @@ public class PlayTests
         Assert.Contains("m_playerCurrency: " + currency, Play.Do("screen"));
     }
 
-    // J12: a bomb zombie (every third stage) blows up the zombies next to it; each counts as a kill.
+    // J12: a bomb zombie (every third stage) blows up the zombies next to it; each counts as a kill. Its idle effect's
+    // timer, started again, runs from then; the effect played out, the bomb still blows up.
     [Fact]
     public void BombZombieBlowsUpItsNeighbours()
     {
         Play.StartStage(("PlayerCurrentClearStage", 2));
         ZombieController bomb = Find<ZombieDieBomb>();
+        SeldevelBombIdleFX idle = bomb.GetComponentInChildren<SeldevelBombIdleFX>();
+        ObjectPoolManager.Destroy(idle, 0.1f);
+        ObjectPoolManager.Destroy(idle, 1.5f);
+        Play.Do("wait 0.2");
+        Assert.True(idle.ActiveSelf);
+        Play.Do("wait 1.4");
+        Assert.False(idle.ActiveSelf);
         Vector3 at = bomb.transform.position;
         int neighbours = Play.Zombies.Count(z => z != bomb && Vector2.Distance(z.transform.position, at) < 100f);
         Assert.True(neighbours > 0);

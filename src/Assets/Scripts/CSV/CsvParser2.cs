@@ -32,8 +32,10 @@ public static class CsvParser2 {
 			} else if (c == '\r' || c == '\n') {
 				if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
 					++i;
-				row.Add(cell.ToString());
-				rows.Add(row.ToArray());
+				if (started) {
+					row.Add(cell.ToString());
+					rows.Add(row.ToArray());
+				}
 				row.Clear();
 				cell.Length = 0;
 				started = false;

@@ -109,7 +109,7 @@ namespace Eppy {
         }
 
         public override bool Equals(object o) {
-            if (o.GetType() != typeof(Tuple<T1, T2, T3, T4>)) {
+            if (object.ReferenceEquals(o, null) || o.GetType() != typeof(Tuple<T1, T2, T3, T4>)) {
                 return false;
             }
 
@@ -120,6 +120,9 @@ namespace Eppy {
         public static bool operator ==(Tuple<T1, T2, T3, T4> a, Tuple<T1, T2, T3, T4> b) {
             if (object.ReferenceEquals(a, null)) {
                 return object.ReferenceEquals(b, null);
+            }
+            if (object.ReferenceEquals(b, null)) {
+                return false;
             }
             if (object.ReferenceEquals(a.item1, null)) {
                 if (!object.ReferenceEquals(b.item1, null)) {
@@ -142,7 +145,7 @@ namespace Eppy {
                 }
             }
 
-            return a.item1.Equals(b.item1) && a.item2.Equals(b.item2) && a.item3.Equals(b.item3) && a.item4.Equals(b.item4);
+            return object.Equals(a.item1, b.item1) && object.Equals(a.item2, b.item2) && object.Equals(a.item3, b.item3) && object.Equals(a.item4, b.item4);
         }
 
         public static bool operator !=(Tuple<T1, T2, T3, T4> a, Tuple<T1, T2, T3, T4> b) {

@@ -31,8 +31,16 @@ public static class Util
     /// <param name="hex"> "#000000", "FF0000FF","00FF00FF"" R,G,B,A, 6자 혹은 8자</param>
     public static bool TryParseHexToColor(string hex, out Color color)
     {
-        color = HexToColor(hex);
-        return true;
+        try
+        {
+            color = HexToColor(hex);
+            return true;
+        }
+        catch (Exception)
+        {
+            color = default(Color);
+            return false;
+        }
     }
 
     /// <summary>
