@@ -18,13 +18,10 @@ public abstract class ManagedFXGameObject : ManagedGameObject
     }
     public override void OnDisabled()
     {
-        if (m_renderers != null)
+        foreach (var renderer in m_renderers ?? new Renderer[0])
         {
-            foreach (var renderer in m_renderers)
-            {
-                renderer.sortingLayerName = "Default";
-                renderer.sortingOrder -= m_sortingLayerOrder;
-            }
+            renderer.sortingLayerName = "Default";
+            renderer.sortingOrder -= m_sortingLayerOrder;
         }
         m_renderers = null;
     }
