@@ -46,12 +46,12 @@ public class BackgroundSystemExecuter : ManagedGameObject
 
     private void Initialize()
     {
-        InitialzeTheme();
+        InitializeTheme();
         InitializeBackground();
         InitializeBackgroundObjects();
     }
 
-    private void InitialzeTheme()
+    private void InitializeTheme()
     {
         m_backgroundSprites = StageSystemManager.GetSelectedBackgrounds();
         m_backgroundObjectsSprites = StageSystemManager.GetSelectedBackgroundObjects();
@@ -90,11 +90,11 @@ public class BackgroundSystemExecuter : ManagedGameObject
             var controller = UnityEngine.Object.Instantiate(prefab, pos, Quaternion.identity
                 , m_backgroundTopSpriteRenderers[0].transform);
 
-            var renderer = controller.GetComponent<BackgroundController>();
+            var background = controller.GetComponent<BackgroundController>();
 
             var spriteIndex = Random.Range(0, sprites.Count);
-            renderer.renderer.sprite = sprites[spriteIndex];
-            renderer.renderer.sortingLayerName = "Background Bottom";
+            background.renderer.sprite = sprites[spriteIndex];
+            background.renderer.sortingLayerName = "Background Bottom";
             sprites.RemoveAt(spriteIndex);
         }
     }

@@ -51,10 +51,10 @@ public class GameMgr : MonoBehaviour {
                     );
             }
 
-            GameObject rObjLeftBackScissor = (GameObject)Instantiate(m_objBackScissor);
+            GameObject rObjLeftBackScissor = Instantiate(m_objBackScissor);
             rObjLeftBackScissor.GetComponent<Camera>().rect = new Rect(0.0f, 0.0f, Screen.width * rfGap / Screen.width, 1.0f);
 
-            GameObject rObjRightBackScissor = (GameObject)Instantiate(m_objBackScissor);
+            GameObject rObjRightBackScissor = Instantiate(m_objBackScissor);
             rObjRightBackScissor.GetComponent<Camera>().rect = new Rect((Screen.width - Screen.width * rfGap) / Screen.width, 0.0f, Screen.width * rfGap / Screen.width, 1.0f);
         }
         else if (rfScreenWidth < rfScreenHeight)
@@ -74,10 +74,10 @@ public class GameMgr : MonoBehaviour {
                     );
             }
 
-            GameObject rObjDownBackScissor = (GameObject)Instantiate(m_objBackScissor);
+            GameObject rObjDownBackScissor = Instantiate(m_objBackScissor);
             rObjDownBackScissor.GetComponent<Camera>().rect = new Rect(0.0f, 0.0f, 1.0f, Screen.height * rfGap / Screen.height);
 
-            GameObject rObjUpBackScissor = (GameObject)Instantiate(m_objBackScissor);
+            GameObject rObjUpBackScissor = Instantiate(m_objBackScissor);
             rObjUpBackScissor.GetComponent<Camera>().rect = new Rect(0.0f, (Screen.height - Screen.height * rfGap) / Screen.height, 1.0f, Screen.height * rfGap / Screen.height);
         }
     }
