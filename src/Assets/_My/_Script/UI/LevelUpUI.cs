@@ -23,12 +23,12 @@ public class LevelUpUI : ManagedPanel {
 	public Text m_levelupWeaponOpenGems;
 	public Text m_openWeapon;
 
-	CanvasGroup m_canvasGrop;
+	CanvasGroup m_canvasGroup;
 	Transform m_transform;
 	long m_gems = 0;
 
 	void Awake() {
-		m_canvasGrop = GetComponent <CanvasGroup>();
+		m_canvasGroup = GetComponent <CanvasGroup>();
 		m_transform = transform;
 	}
 
@@ -82,14 +82,14 @@ public class LevelUpUI : ManagedPanel {
 	{
 		canHidePanel = false;
 
-		m_canvasGrop.alpha = 0f;
-		m_canvasGrop.transform.localScale = Vector3.one * 0.5f;
+		m_canvasGroup.alpha = 0f;
+		m_canvasGroup.transform.localScale = Vector3.one * 0.5f;
 
 		Sequence sequence = DOTween.Sequence();
 		sequence.OnStart(() => {
 		});
-		sequence.Append(m_canvasGrop.DOFade(1.0f, 0.3F).SetEase(Ease.Linear));
-		sequence.Join (m_canvasGrop.transform.DOScale (1.0f, 0.3F).SetEase(Ease.InExpo));
+		sequence.Append(m_canvasGroup.DOFade(1.0f, 0.3F).SetEase(Ease.Linear));
+		sequence.Join (m_canvasGroup.transform.DOScale (1.0f, 0.3F).SetEase(Ease.InExpo));
 		sequence.OnComplete (() => {
 			GameObject gemsSpawnPointTrail = m_defaultLevelUp.transform.FindChild( "RewardGems" ).gameObject;
 			Vector3 defaultGemsSpawnPoint = gemsSpawnPointTrail.transform.position;

@@ -19,8 +19,8 @@ public class ManagedGradeStar : ManagedGameObject {
 	{
 	}
 
-	protected void InternalShowWeaponGrade(int startCount) {
-		if (startCount == 1) {
+	protected void InternalShowWeaponGrade(int starCount) {
+		if (starCount == 1) {
 			bool[] bools = new bool[9] { 
 				false,	false,	false, 
 				false,  true,	false, 
@@ -31,7 +31,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_yellowStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 2) {
+		} else if (starCount == 2) {
 			bool[] bools = new bool[9] { 
 				false,	false,	false, 
 				 true,  false,	true , 
@@ -42,7 +42,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_yellowStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 3) {
+		} else if (starCount == 3) {
 			bool[] bools = new bool[9] { 
 				false,	false,	 true, 
 				false,  true,	false, 
@@ -53,7 +53,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_yellowStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 4) {
+		} else if (starCount == 4) {
 			bool[] bools = new bool[9] { 
 				false,		 true,		false, 
 				 true,  	false,		 true , 
@@ -64,7 +64,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_yellowStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 5) {
+		} else if (starCount == 5) {
 			bool[] bools = new bool[9] { 
 				true	, false,	true, 
 				false   , true,		false , 
@@ -75,7 +75,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_yellowStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 6) {
+		} else if (starCount == 6) {
 			bool[] bools = new bool[9] { 
 				false,	false,	false, 
 				false,  true,	false, 
@@ -86,7 +86,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_greenStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 7) {
+		} else if (starCount == 7) {
 			bool[] bools = new bool[9] { 
 				false,	false,	false, 
 				 true,  false,	true , 
@@ -97,7 +97,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_greenStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 8) {
+		} else if (starCount == 8) {
 			bool[] bools = new bool[9] { 
 				false,	false,	 true, 
 				false,  true,	false, 
@@ -108,7 +108,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_greenStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 9) {
+		} else if (starCount == 9) {
 			bool[] bools = new bool[9] { 
 				false,		 true,		false, 
 				 true,  	false,		 true , 
@@ -119,7 +119,7 @@ public class ManagedGradeStar : ManagedGameObject {
 					m_starImg[i].sprite = m_greenStar;
 				m_starImg [i].SetEnable (bools[i]);
 			}
-		} else if (startCount == 10) {
+		} else if (starCount == 10) {
 			bool[] bools = new bool[9] { 
 				true	, false,	true, 
 				false   , true,		false , 

@@ -7,11 +7,11 @@ public class PauseUI : ManagedPanel {
 		set;
 	}
 
-	CanvasGroup m_canvasGrop;
+	CanvasGroup m_canvasGroup;
 	Transform m_transform;
 
 	public void Awake() {
-		m_canvasGrop = GetComponent <CanvasGroup>();
+		m_canvasGroup = GetComponent <CanvasGroup>();
 		m_transform = transform;
 	}
 
@@ -32,14 +32,14 @@ public class PauseUI : ManagedPanel {
 	{
 		canHidePanel = false;
 
-		m_canvasGrop.alpha = 0f;
-		m_canvasGrop.transform.localScale = Vector3.one * 0.5f;
+		m_canvasGroup.alpha = 0f;
+		m_canvasGroup.transform.localScale = Vector3.one * 0.5f;
 
 		Sequence sequence = DOTween.Sequence();
 		sequence.OnStart(() => {
 		});
-		sequence.Append(m_canvasGrop.DOFade(1.0f, 0.3F).SetEase(Ease.Linear));
-		sequence.Join (m_canvasGrop.transform.DOScale (1.0f, 0.3F).SetEase(Ease.InExpo));
+		sequence.Append(m_canvasGroup.DOFade(1.0f, 0.3F).SetEase(Ease.Linear));
+		sequence.Join (m_canvasGroup.transform.DOScale (1.0f, 0.3F).SetEase(Ease.InExpo));
 		sequence.OnComplete (() => {
 			canHidePanel = true;
 		});
@@ -47,10 +47,10 @@ public class PauseUI : ManagedPanel {
 	}
 
 	public void OnRetryButton() {
-		GameGUIManager.OnRetryButton (4);
+		GameGUIManager.OnRetryButton (Constants.ADS_INTERSTITIAL_PAUSE_RETRY);
 	}
 
 	public void OnHomeButton() {
-		GameGUIManager.OnHomeButton (3);
+		GameGUIManager.OnHomeButton (Constants.ADS_INTERSTITIAL_PAUSE_HOME);
 	}
 }

@@ -61,7 +61,6 @@ public class GemsController : ManagedGameObject {
 		} else {
 			Vector2 currentPositionXY = m_transform.position.XY ();
 			Vector2 toPositionXY = m_gemsTrailDestination.position.XY ();
-			Vector2 dirXY = (toPositionXY - currentPositionXY).normalized;
 
 			currentPositionXY += m_floatingSpeed * InternalGetDeltaTime() * Vector2.up;
 			m_transform.position = new Vector3 (currentPositionXY.x, currentPositionXY.y, m_transform.position.z);

@@ -27,25 +27,25 @@ public class GameTextUI : ManagedGameObject {
 	{
 	}
 
-	public DamageTextController TakeDamage(Vector3 montserPosition, float damage) {
-		DamageTextController damageText = ObjectPoolManager.Instantiate<DamageTextController> (m_damagePrefab, montserPosition, Quaternion.identity, m_transform);
+	public DamageTextController TakeDamage(Vector3 monsterPosition, float damage) {
+		DamageTextController damageText = ObjectPoolManager.Instantiate<DamageTextController> (m_damagePrefab, monsterPosition, Quaternion.identity, m_transform);
 		damageText.SetDamageText(damage);
 		return damageText;
 	}
 
-	public void TakeBounce(Vector3 montserPosition, int bounceCount) {
-		BounceTextController bounceText = ObjectPoolManager.Instantiate<BounceTextController> (m_bouncePrefab, montserPosition, Quaternion.identity, m_transform);
+	public void TakeBounce(Vector3 monsterPosition, int bounceCount) {
+		BounceTextController bounceText = ObjectPoolManager.Instantiate<BounceTextController> (m_bouncePrefab, monsterPosition, Quaternion.identity, m_transform);
 		bounceText.SetBounceText(bounceCount);
 	}
 
-	public MissTextController TakeMiss(Vector3 montserPosition, float damage = 0f) {
-		MissTextController missText = ObjectPoolManager.Instantiate<MissTextController> (m_missPrefab, montserPosition, Quaternion.identity, m_transform);
-		missText.SetMiessText("Miss");
+	public MissTextController TakeMiss(Vector3 monsterPosition, float damage = 0f) {
+		MissTextController missText = ObjectPoolManager.Instantiate<MissTextController> (m_missPrefab, monsterPosition, Quaternion.identity, m_transform);
+		missText.SetMissText("Miss");
 		return missText;
 	}
 
-	public void PlayerHit(Vector3 montserPosition, float hitDamage) {
-		PlayerHitTextController hitText = ObjectPoolManager.Instantiate<PlayerHitTextController> (m_playerHitPrefab, montserPosition, Quaternion.identity, m_transform);
+	public void PlayerHit(Vector3 monsterPosition, float hitDamage) {
+		PlayerHitTextController hitText = ObjectPoolManager.Instantiate<PlayerHitTextController> (m_playerHitPrefab, monsterPosition, Quaternion.identity, m_transform);
 		hitText.SetHitText(hitDamage);
 	}
 }

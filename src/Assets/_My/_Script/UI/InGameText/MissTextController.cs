@@ -36,7 +36,7 @@ public class MissTextController : ManagedGameObject {
 		m_transform.localScale = Vector2.one;
 	}
 
-	public void SetMiessText(string str = "Miss") {
+	public void SetMissText(string str = "Miss") {
 		m_text.text = str;
 	}
 }
