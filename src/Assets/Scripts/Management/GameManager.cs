@@ -38,8 +38,7 @@ public class GameManager : Singleton<GameManager>
 	}
 	public static bool GamePaused() {
 		GameManager instance = Singleton<GameManager>.instance;
-        bool isNull = Util.IsNull(instance);
-		if(isNull)
+		if(Util.IsNull(instance))
 			return false;
 		return instance.InternalGamePaused();
 	}
@@ -136,13 +135,12 @@ public class GameManager : Singleton<GameManager>
 			int tutorial = PlayerManager.GetPlayerCurrentClearTutorial();
 			int loadStageNumber = Mathf.Clamp(tutorial + 1, 1, 5);
 			TutorialSystemManager.GenerateSequence(loadStageNumber);
-			StageSystemManager stageSystem = Singleton<StageSystemManager>.instance;
-			bool generateTutorialSuccess = stageSystem.GenerateTutorialStage(loadStageNumber);
+			bool generateTutorialSuccess = Singleton<StageSystemManager>.instance.GenerateTutorialStage(loadStageNumber);
 			Singleton<PlayerManager>.instance.currentTutorial = loadStageNumber;
 			}
 		// 튜토리얼 후 스테이지 세팅.
 		else {
-			int loadStageNumber = Mathf.Clamp(Singleton<PlayerManager>.instance.GetPlayerCurrentClearStage() + 1, 1, 1000);
+			int loadStageNumber = Mathf.Clamp(Singleton<PlayerManager>.instance.GetPlayerCurrentClearStage() + 1, 1, Constants.MAX_STAGE);
 			bool generateStageSuccess = StageSystemManager.GenerateStage(loadStageNumber);
 			Singleton<PlayerManager>.instance.currentStage = loadStageNumber;
 		}
@@ -166,10 +164,10 @@ public class GameManager : Singleton<GameManager>
 		bool endingStageClear = IsEndingStage();
 		
 		if(Singleton<PlayerManager>.instance.hitCount > 0x00) {
-			Singleton<GameGUIManager>.instance.ShowClearPanel(Singleton<PlayerManager>.instance.currentStage, Singleton<PlayerManager>.instance.acquiredCurrency, (long)clearStageReward, reward, false, endingStageClear);
+			Singleton<GameGUIManager>.instance.ShowClearPanel(Singleton<PlayerManager>.instance.currentStage, Singleton<PlayerManager>.instance.acquiredCurrency, clearStageReward, reward, false, endingStageClear);
 		}
 		else {
-			Singleton<GameGUIManager>.instance.ShowClearPanel(Singleton<PlayerManager>.instance.currentStage, Singleton<PlayerManager>.instance.acquiredCurrency, (long)clearStageReward, reward, true, endingStageClear);
+			Singleton<GameGUIManager>.instance.ShowClearPanel(Singleton<PlayerManager>.instance.currentStage, Singleton<PlayerManager>.instance.acquiredCurrency, clearStageReward, reward, true, endingStageClear);
 			int perfectClearCount = DataManager.GetPerfectClearCount();
 			DataManager.SetPerfectClearCount(perfectClearCount + 0x01);
 			PlatformGameServiceManager.ReportPerfectClear(perfectClearCount + 0x01);
@@ -330,11 +328,11 @@ public class GameManager : Singleton<GameManager>
 	public void DisablePauseButton() {
 		GameGUIManager.SetActivePauseButton(false);
 	}
-	public void EnalePauseButton() {
+	public void EnablePauseButton() {
 		GameGUIManager.SetActivePauseButton(true);
 	}
 	public bool IsEndingStage() {
-        return Singleton<PlayerManager>.instance.GetPlayerCurrentClearStage() == 1000;
+        return Singleton<PlayerManager>.instance.GetPlayerCurrentClearStage() == Constants.MAX_STAGE;
     }
 	public bool AlreadySeenEnding() {
 		return PlayerManager.AlreadySeenEnding();

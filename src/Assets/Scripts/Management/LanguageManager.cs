@@ -10,9 +10,9 @@ public class LanguageManager : Singleton<LanguageManager>
     Dictionary<int, LanguageDataProperties> m_languageData;
     Dictionary<int, PauseTipProperties> m_pauseTip;
 
-	public static void SetManagedFonts(Dictionary<int, Font> managedFonts) { Singleton<LanguageManager>.instance?.InternalSetManagedmanagedFonts(managedFonts); }
-	public static void SetManagedlanguageData(Dictionary<int, LanguageDataProperties> languageData) { Singleton<LanguageManager>.instance?.InternalSetManagedlanguageData(languageData); }
-	public static void SetpauseTip(Dictionary<int, PauseTipProperties> pauseTip) { Singleton<LanguageManager>.instance?.InternalSetpauseTip(pauseTip); }
+	public static void SetManagedFonts(Dictionary<int, Font> managedFonts) { Singleton<LanguageManager>.instance?.InternalSetManagedFonts(managedFonts); }
+	public static void SetManagedLanguageData(Dictionary<int, LanguageDataProperties> languageData) { Singleton<LanguageManager>.instance?.InternalSetManagedLanguageData(languageData); }
+	public static void SetPauseTip(Dictionary<int, PauseTipProperties> pauseTip) { Singleton<LanguageManager>.instance?.InternalSetPauseTip(pauseTip); }
     public static int GetPauseTipCount() { 
 		if(Singleton<LanguageManager>.instance == null)
 			return 0x00;
@@ -45,15 +45,15 @@ public class LanguageManager : Singleton<LanguageManager>
         return null;
     }
 
-	private void InternalSetManagedmanagedFonts(Dictionary<int, Font> managedFonts) {
+	private void InternalSetManagedFonts(Dictionary<int, Font> managedFonts) {
         m_managedFonts = managedFonts;
     }
 
-    private void InternalSetManagedlanguageData(Dictionary<int, LanguageDataProperties> languageData) {
+    private void InternalSetManagedLanguageData(Dictionary<int, LanguageDataProperties> languageData) {
         m_languageData = languageData;
     }
 
-    private void InternalSetpauseTip(Dictionary<int, PauseTipProperties> pauseTip) {
+    private void InternalSetPauseTip(Dictionary<int, PauseTipProperties> pauseTip) {
         m_pauseTip = pauseTip;
     }
 
@@ -88,9 +88,9 @@ public class LanguageManager : Singleton<LanguageManager>
         LanguageDataProperties resultValue = default(LanguageDataProperties);
         bool isOk = m_languageData.TryGetValue(index, out resultValue);
         if(isOk == true) {
-            if(language == 1) resultText = resultValue.m_kr;
-            else if(language == 2) resultText = resultValue.m_en;
-            else if(language == 3) resultText = resultValue.m_jp;
+            if(language == Constants.LANGUAGE_REGION_KR) resultText = resultValue.m_kr;
+            else if(language == Constants.LANGUAGE_REGION_EN) resultText = resultValue.m_en;
+            else if(language == Constants.LANGUAGE_REGION_JP) resultText = resultValue.m_jp;
             resultText = resultText.Replace("\\n", "\n");
             return resultText;
         }
@@ -102,9 +102,9 @@ public class LanguageManager : Singleton<LanguageManager>
         LanguageDataProperties resultValue = default(LanguageDataProperties);
         bool isOk = m_languageData.TryGetValue(index, out resultValue);
         if(isOk == true) {
-            if(language == 1) resultSize = resultValue.m_krSize;
-            else if(language == 2) resultSize = resultValue.m_enSize;
-            else if(language == 3) resultSize = resultValue.m_jpSize;
+            if(language == Constants.LANGUAGE_REGION_KR) resultSize = resultValue.m_krSize;
+            else if(language == Constants.LANGUAGE_REGION_EN) resultSize = resultValue.m_enSize;
+            else if(language == Constants.LANGUAGE_REGION_JP) resultSize = resultValue.m_jpSize;
             return resultSize;
         }
         return resultSize;

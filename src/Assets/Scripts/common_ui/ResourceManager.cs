@@ -184,13 +184,13 @@ public partial class ResourceManager : Singleton<ResourceManager>
         TextAsset csvLanguage = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_language_data");
         LanguageDataPropertiesParser languageParser = new LanguageDataPropertiesParser(csvLanguage);
         var languageData = languageParser.Parse();
-        LanguageManager.SetManagedlanguageData(languageData);
+        LanguageManager.SetManagedLanguageData(languageData);
 
         /// pause tip
         TextAsset csvPauseTips = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_pause_tip");
         PauseTipPropertiesParser pauseTipParser = new PauseTipPropertiesParser(csvPauseTips);
         var pauseTipData = pauseTipParser.Parse();
-        LanguageManager.SetpauseTip(pauseTipData);
+        LanguageManager.SetPauseTip(pauseTipData);
 
         ///locale weapon
 
