@@ -9,7 +9,7 @@ public class PlayerController : ManagedGameObject
     private Transform m_transform;
     private bool m_canShoot;
     private bool m_showPredictionLine;
-    private Vector2 m_oldTouchPostion;
+    private Vector2 m_oldTouchPosition;
     private bool m_isPlayerSelectWeapon;
 
     public UEvent onEventplayerMoveDone = null;
@@ -23,9 +23,9 @@ public class PlayerController : ManagedGameObject
 
     void Update()
     {
-        if (Util.IsNull(m_oldTouchPostion) == false && m_showPredictionLine)
+        if (Util.IsNull(m_oldTouchPosition) == false && m_showPredictionLine)
         {
-            m_playerEquipment.ShowPredictionLine (m_oldTouchPostion);
+            m_playerEquipment.ShowPredictionLine (m_oldTouchPosition);
         }
     }
 
@@ -56,7 +56,7 @@ public class PlayerController : ManagedGameObject
 
     public void PointerDown(Vector2 v)
     {
-        m_oldTouchPostion = v;
+        m_oldTouchPosition = v;
         m_showPredictionLine = true;
         m_playerEquipment.PlayerPointerDown(v);
     }
@@ -91,7 +91,7 @@ public class PlayerController : ManagedGameObject
 
     public void Drag(Vector2 v)
     {
-        m_oldTouchPostion = v;
+        m_oldTouchPosition = v;
         m_showPredictionLine = true;
     }
 
@@ -101,12 +101,12 @@ public class PlayerController : ManagedGameObject
         m_isPlayerSelectWeapon = true;
         if (m_showPredictionLine)
         {
-            PointerDown(m_oldTouchPostion);
+            PointerDown(m_oldTouchPosition);
         }
 
         if (m_playerEquipment.CanOtherEquipment())
         {
-            InternalWeaponChangeImage(CommonData.WEAPON_TYPE_RIFFLE, weapon.m_index);
+            InternalWeaponChangeImage(CommonData.WEAPON_TYPE_RIFLE, weapon.m_index);
         }
     }
 
@@ -116,7 +116,7 @@ public class PlayerController : ManagedGameObject
         m_isPlayerSelectWeapon = true;
         if (m_showPredictionLine)
         {
-            PointerDown(m_oldTouchPostion);
+            PointerDown(m_oldTouchPosition);
         }
 
         if (m_playerEquipment.CanOtherEquipment())
@@ -131,7 +131,7 @@ public class PlayerController : ManagedGameObject
         m_isPlayerSelectWeapon = true;
         if (m_showPredictionLine)
         {
-            PointerDown(m_oldTouchPostion);
+            PointerDown(m_oldTouchPosition);
         }
 
         if (m_playerEquipment.CanOtherEquipment())
@@ -172,7 +172,7 @@ public class PlayerController : ManagedGameObject
         }
 
 		float margin = 67.0f;
-		float randomPosition = Random.Range (margin, 720.0f - margin);
+		float randomPosition = Random.Range (margin, Constants.SCREEN_RESOLUTION_WIDTH - margin);
 
 		Sequence moveSeq = 
             DOTween.Sequence().Append(
@@ -200,7 +200,7 @@ public class PlayerController : ManagedGameObject
         if (nextIndex > CommonData.WEAPON_COUNT)
             nextIndex -= CommonData.WEAPON_COUNT;
 
-        if (nextIndex == CommonData.WEAPON_TYPE_RIFFLE)
+        if (nextIndex == CommonData.WEAPON_TYPE_RIFLE)
         {
             GameGUIManager.instance.OnLeftWeaponSlot ();
         }
@@ -214,12 +214,12 @@ public class PlayerController : ManagedGameObject
         }
     }
 
-    private int InternalGetWeaponImageOder(bool weaponAbove)
+    private int InternalGetWeaponImageOrder(bool weaponAbove)
     {
-        int spriteOrder = 3;
+        int spriteOrder = Constants.WEAPON_IMAGE_DOWN;
         if (weaponAbove)
         {
-            spriteOrder = 5;
+            spriteOrder = Constants.WEAPON_IMAGE_UP;
         }
         return spriteOrder;
     }
@@ -227,6 +227,6 @@ public class PlayerController : ManagedGameObject
     private void InternalWeaponChangeImage(int weaponType, int weaponIndex)
     {
         m_playerWeapon.sprite = PlayerManager.instance.GetWeaponImage (weaponType, weaponIndex);
-        m_playerWeapon.sortingOrder = InternalGetWeaponImageOder (PlayerManager.instance.GetPlayerWeaponInfo (weaponType, weaponIndex).m_weaponAbove); 
+        m_playerWeapon.sortingOrder = InternalGetWeaponImageOrder (PlayerManager.instance.GetPlayerWeaponInfo (weaponType, weaponIndex).m_weaponAbove); 
     }
 }

@@ -75,10 +75,10 @@ public class PlayerRClaymoreController : ManagedGameObject, IPlayerEquipment
 
     }
 
-    public void SetRadialClaymoreLevelData(float damage, float size, float speed, int count, float m_angle, float time)
+    public void SetRadialClaymoreLevelData(float damage, float size, float speed, int count, float angle, float time)
     {
         m_radialAmmoCount = count;
-        m_maxAngle = m_angle;
+        m_maxAngle = angle;
 
         m_radialWeapon.m_damage = damage;
         m_radialWeapon.m_ammoSize = size;
@@ -120,7 +120,7 @@ public class PlayerRClaymoreController : ManagedGameObject, IPlayerEquipment
     {
         List<Vector2> dirList = new List<Vector2> (AmmoCount);
         float nowAngle = Mathf.Atan2 (dir.y, dir.x) * Mathf.Rad2Deg;
-        float tempAngle = Mathf.Clamp (m_maxAngle / (float)AmmoCount, 0.0f, m_maxAngle);
+        float tempAngle = Mathf.Clamp (m_maxAngle / AmmoCount, 0.0f, m_maxAngle);
         int testCount;
         Vector2 tempDir = Vector2.zero;
 

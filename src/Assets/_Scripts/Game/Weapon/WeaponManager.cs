@@ -16,9 +16,9 @@ public class WeaponManager : Singleton<WeaponManager>
 	public Dictionary<int, Dictionary<int, WeaponUpgradeProperties>> weaponUpgrade { get; set;}
 
     private Dictionary<int, Dictionary<int, Sprite>> playerWeaponImage = null;
-	private Dictionary<int, Sprite> weaponBuffSlotIamge = null;
-	private Dictionary<int, Sprite> weaponBulletIamge = null;
-	private Dictionary<int, Sprite> weaponBulletTailIamge = null;
+	private Dictionary<int, Sprite> weaponBuffSlotImage = null;
+	private Dictionary<int, Sprite> weaponBulletImage = null;
+	private Dictionary<int, Sprite> weaponBulletTailImage = null;
 
     protected override void Awake()
     {
@@ -44,7 +44,7 @@ public class WeaponManager : Singleton<WeaponManager>
 
 	public Dictionary<int, WeaponProperties> GetWeaponInfo(int weaponType)
 	{
-		if (weaponType == CommonData.WEAPON_TYPE_RIFFLE)
+		if (weaponType == CommonData.WEAPON_TYPE_RIFLE)
 		{
 			return weaponRifle;
 		}
@@ -133,8 +133,8 @@ public class WeaponManager : Singleton<WeaponManager>
 
 	public void InitializeWeaponSetSlotImage(Dictionary<int, Sprite> img, Dictionary<int, WeaponSetSlotProperties> setslot)
 	{
-		if (Util.IsNull (weaponBuffSlotIamge)) {
-			weaponBuffSlotIamge = new Dictionary<int, Sprite> ();
+		if (Util.IsNull (weaponBuffSlotImage)) {
+			weaponBuffSlotImage = new Dictionary<int, Sprite> ();
 		}
 
 		Sprite sprite = null;
@@ -144,7 +144,7 @@ public class WeaponManager : Singleton<WeaponManager>
 
 			if (exists) {
 
-				weaponBuffSlotIamge.Add (entry.Value.m_setIndex, sprite);
+				weaponBuffSlotImage.Add (entry.Value.m_setIndex, sprite);
 			}
 		}
 	}
@@ -152,7 +152,7 @@ public class WeaponManager : Singleton<WeaponManager>
 	public Sprite GetWeaponSetSlotImage(int setIndex) {
 		Sprite sprite = null;
 
-		bool exists = weaponBuffSlotIamge.TryGetValue (setIndex, out sprite);
+		bool exists = weaponBuffSlotImage.TryGetValue (setIndex, out sprite);
 
 		if (exists)
 			return sprite;
@@ -222,19 +222,19 @@ public class WeaponManager : Singleton<WeaponManager>
         return openedWeapon;
     }
 
-    public void InitializeWeaponSetAmmoImage(Dictionary<int, Sprite> img, Dictionary<int, WeaponBulletProperties> weaopnAmmo)
+    public void InitializeWeaponSetAmmoImage(Dictionary<int, Sprite> img, Dictionary<int, WeaponBulletProperties> weaponAmmo)
     {
-        if (Util.IsNull (weaponBulletIamge)) {
-			weaponBulletIamge = new Dictionary<int, Sprite> ();
+        if (Util.IsNull (weaponBulletImage)) {
+			weaponBulletImage = new Dictionary<int, Sprite> ();
         }
 
         Sprite sprite = null;
 
-        foreach (KeyValuePair<int,WeaponBulletProperties> entry in weaopnAmmo) {
+        foreach (KeyValuePair<int,WeaponBulletProperties> entry in weaponAmmo) {
 			bool exists = img.TryGetValue (entry.Value.m_imageIndex, out sprite);
 
             if (exists) {
-                weaponBulletIamge.Add (entry.Value.m_ammoType, sprite);
+                weaponBulletImage.Add (entry.Value.m_ammoType, sprite);
             }
         }
     }
@@ -243,7 +243,7 @@ public class WeaponManager : Singleton<WeaponManager>
     {
         Sprite sprite = null;
 
-        bool exists = weaponBulletIamge.TryGetValue (ammoType, out sprite);
+        bool exists = weaponBulletImage.TryGetValue (ammoType, out sprite);
 
         if (exists)
             return sprite;
@@ -251,19 +251,19 @@ public class WeaponManager : Singleton<WeaponManager>
         return sprite;
     }
 
-    public void InitializeWeaponSetAmmoTailImage(Dictionary<int, Sprite> img, Dictionary<int, WeaponBulletProperties> weaopnAmmo)
+    public void InitializeWeaponSetAmmoTailImage(Dictionary<int, Sprite> img, Dictionary<int, WeaponBulletProperties> weaponAmmo)
     {
-        if (Util.IsNull (weaponBulletTailIamge)) {
-            weaponBulletTailIamge = new Dictionary<int, Sprite> ();
+        if (Util.IsNull (weaponBulletTailImage)) {
+            weaponBulletTailImage = new Dictionary<int, Sprite> ();
         }
 
         Sprite sprite = null;
 
-        foreach (KeyValuePair<int,WeaponBulletProperties> entry in weaopnAmmo) {
+        foreach (KeyValuePair<int,WeaponBulletProperties> entry in weaponAmmo) {
 			bool exists = img.TryGetValue (entry.Value.m_imageIndex, out sprite);
 
             if (exists) {
-                weaponBulletTailIamge.Add (entry.Value.m_ammoType, sprite);
+                weaponBulletTailImage.Add (entry.Value.m_ammoType, sprite);
             }
         }
     }
@@ -272,7 +272,7 @@ public class WeaponManager : Singleton<WeaponManager>
     {
         Sprite sprite = null;
 
-        bool exists = weaponBulletTailIamge.TryGetValue (ammoType, out sprite);
+        bool exists = weaponBulletTailImage.TryGetValue (ammoType, out sprite);
 
         if (exists)
             return sprite;
@@ -299,7 +299,7 @@ public class WeaponManager : Singleton<WeaponManager>
 			m_weaponBuff = new Dictionary<int, int> ();
 		}
 
-		if (m_weaponBuff.Count != 3) {
+		if (m_weaponBuff.Count != Constants.WEAPON_MAX_COUNT) {
 			return false;
 		}
 
