@@ -19,8 +19,7 @@ public class TutorialHowtoPlayNPCScreen : ManagedGameObject
         m_sequence = DOTween.Sequence();
         m_sequence.Pause();
 
-        var middle = Produce();
-        m_sequence.Append(middle);
+        m_sequence.Append(Produce());
 
         m_sequence.OnComplete(() =>
         {

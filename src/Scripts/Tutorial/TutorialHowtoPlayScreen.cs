@@ -24,8 +24,7 @@ public class TutorialHowtoPlayScreen : ManagedGameObject
 
         this.m_sequence = DOTween.Sequence();
         this.m_sequence.Pause();
-        Tween procedure = this.Produce();
-        this.m_sequence.Append(procedure);
+        this.m_sequence.Append(this.Produce());
 
         this.m_sequence.SetLoops(-1);
         this.m_sequence.Play();

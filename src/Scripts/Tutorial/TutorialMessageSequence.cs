@@ -20,12 +20,12 @@ public class TutorialMessageSequence : ISequence
         get { return (int) ETutorialSequenceType.SHOW_MESSAGE; }
     }
 
-    public TutorialMessageSequence(TutorialSystemManager owner, Eppy.Tuple<Font, int, string> paramters)
+    public TutorialMessageSequence(TutorialSystemManager owner, Eppy.Tuple<Font, int, string> parameters)
     {
         this.m_owner = owner;
-        this.m_font = paramters.Item1;
-        this.m_fontSize = paramters.Item2;
-        this.m_message = paramters.Item3;
+        this.m_font = parameters.Item1;
+        this.m_fontSize = parameters.Item2;
+        this.m_message = parameters.Item3;
         this.m_playing = false;
     }
 

@@ -177,24 +177,24 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 			{
 				SeldevelUserEventManager.AddEvent("tyjyzd");
 			}));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10003)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10004)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10005)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10006)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10007)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_WHAT_THE_HELL)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_DEFENSE_WALL)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_TOUCH_THE_SCREEN)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_USE_WALL_SPECIFIC)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_I_WILL_SHOW_YOU)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialHowtoPlayNPCSequence(this));
 			m_tutorialSequenceQueue.Enqueue(new TutorialWaitTime(this, 2f));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10008)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_DO_IT)));
 			m_generated = true;
 			m_tutorialFastForwardSpeed = 6.5f;
 		}
 		else if (tutorialIndex == 2)
 		{
 			m_tutorialSequenceQueue.Enqueue(new TutorialHowtoPlaySequence(this));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10009)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10010)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_SHOOT_AND_RELOAD)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_HEAVY)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialHowtoPlaySequence(this));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10011)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_VERY_MANY_WAEPON_IN_ARMORY)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialEventSequence(this, delegate
 			{
 				SeldevelUserEventManager.AddEvent("b1mu4g");
@@ -204,11 +204,11 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		}
 		else if (tutorialIndex == 3)
 		{
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10012)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10013)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, 2));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_THAT_POLICE_OFFICERS)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_MACHIN_GUN)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, Constants.SLOT_TYPE_MACHINE));
 			m_tutorialSequenceQueue.Enqueue(new TutorialHowtoPlaySequence(this));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10014)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_GOOD_MACHIN_GUN)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialEventSequence(this, delegate
 			{
 				SeldevelUserEventManager.AddEvent("bu3ugh");
@@ -218,10 +218,10 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		}
 		else if (tutorialIndex == 4)
 		{
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10015)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, 3));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_CLAYMORE)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, Constants.SLOT_TYPE_CLAYMORE));
 			m_tutorialSequenceQueue.Enqueue(new TutorialWaitTime(this, 3f));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10016)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_AWESOME)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialEventSequence(this, delegate
 			{
 				SeldevelUserEventManager.AddEvent("xs5lgj");
@@ -231,10 +231,10 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		}
 		else if (tutorialIndex == 5)
 		{
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10017)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, 4));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_FIRETHROWER)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, Constants.SLOT_TYPE_FLAME));
 			m_tutorialSequenceQueue.Enqueue(new TutorialWaitTime(this, 3f));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguegeScripts(10018)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_THATS_ENOUGH)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialEventSequence(this, delegate
 			{
 				SeldevelUserEventManager.AddEvent("vq90wp");
@@ -274,10 +274,10 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		tutorialHowtoPlayNPCScreen.m_transform.localPosition = m_howtoPlayNPCScreenPrefab.m_transform.position;
 		m_clonedObjectStore = new Dictionary<int, ManagedGameObject>
 		{
-			{ 1, tutorialHowtoPlayMessage },
-			{ 2, tutorialHowtoPlayScreen },
-			{ 3, tutorialTouchButton },
-			{ 6, tutorialHowtoPlayNPCScreen }
+			{ Constants.TUTORIAL_FLOW_TYPE_MESSAGE, tutorialHowtoPlayMessage },
+			{ Constants.TUTORIAL_FLOW_TYPE_HOWTOPLAY, tutorialHowtoPlayScreen },
+			{ Constants.TUTORIAL_FLOW_TYPE_BUTTON, tutorialTouchButton },
+			{ Constants.TUTORIAL_FLOW_TYPE_NPC, tutorialHowtoPlayNPCScreen }
 		};
 	}
 
@@ -287,7 +287,7 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 
 	public void InternalComplusionTouchArea(int currentTutorialIndex)
 	{
-		if (!m_clonedObjectStore.ContainsKey(3))
+		if (!m_clonedObjectStore.ContainsKey(Constants.TUTORIAL_FLOW_TYPE_BUTTON))
 		{
 			return;
 		}
@@ -297,7 +297,7 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		{
 			return;
 		}
-		TutorialTouchButton component = m_clonedObjectStore[3].GetComponent<TutorialTouchButton>();
+		TutorialTouchButton component = m_clonedObjectStore[Constants.TUTORIAL_FLOW_TYPE_BUTTON].GetComponent<TutorialTouchButton>();
 		if (component == null)
 		{
 			return;
@@ -309,12 +309,12 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 
 	public void InternalHowtoPlayMessage(Font font, int fontSize, string message)
 	{
-		if (!m_clonedObjectStore.ContainsKey(1))
+		if (!m_clonedObjectStore.ContainsKey(Constants.TUTORIAL_FLOW_TYPE_MESSAGE))
 		{
 			return;
 		}
 		GameGUIManager.BlockTutorialTouch();
-		TutorialHowtoPlayMessage component = m_clonedObjectStore[1].GetComponent<TutorialHowtoPlayMessage>();
+		TutorialHowtoPlayMessage component = m_clonedObjectStore[Constants.TUTORIAL_FLOW_TYPE_MESSAGE].GetComponent<TutorialHowtoPlayMessage>();
 		if (!(component == null))
 		{
 			TutorialHowtoPlayMessage tutorialHowtoPlayMessage = ObjectPoolManager.Instantiate<TutorialHowtoPlayMessage>(m_howtoPlayMessagePrefab);
@@ -328,12 +328,12 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 
 	public void InternalDrawPredictionLine()
 	{
-		if (!m_clonedObjectStore.ContainsKey(2))
+		if (!m_clonedObjectStore.ContainsKey(Constants.TUTORIAL_FLOW_TYPE_HOWTOPLAY))
 		{
 			return;
 		}
 		GameGUIManager.BlockTutorialTouch();
-		TutorialHowtoPlayScreen component = m_clonedObjectStore[2].GetComponent<TutorialHowtoPlayScreen>();
+		TutorialHowtoPlayScreen component = m_clonedObjectStore[Constants.TUTORIAL_FLOW_TYPE_HOWTOPLAY].GetComponent<TutorialHowtoPlayScreen>();
 		if (!(component == null))
 		{
 			component.ActiveSelf = true;
@@ -344,12 +344,12 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 
 	public void InternalHowtoPlayNPCDrawPredictionLine()
 	{
-		if (!m_clonedObjectStore.ContainsKey(6))
+		if (!m_clonedObjectStore.ContainsKey(Constants.TUTORIAL_FLOW_TYPE_NPC))
 		{
 			return;
 		}
 		GameGUIManager.BlockTutorialTouch();
-		TutorialHowtoPlayNPCScreen component = m_clonedObjectStore[6].GetComponent<TutorialHowtoPlayNPCScreen>();
+		TutorialHowtoPlayNPCScreen component = m_clonedObjectStore[Constants.TUTORIAL_FLOW_TYPE_NPC].GetComponent<TutorialHowtoPlayNPCScreen>();
 		if (!(component == null))
 		{
 			component.ActiveSelf = true;
@@ -364,7 +364,7 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		{
 			return;
 		}
-		TutorialHowtoPlayScreen component = m_clonedObjectStore[2].GetComponent<TutorialHowtoPlayScreen>();
+		TutorialHowtoPlayScreen component = m_clonedObjectStore[Constants.TUTORIAL_FLOW_TYPE_HOWTOPLAY].GetComponent<TutorialHowtoPlayScreen>();
 		if (component == null || !component.ActiveSelf)
 		{
 			return;
@@ -386,11 +386,11 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 	{
 		if (m_currentSequence != null)
 		{
-			if (m_currentSequence.Type == 2)
+			if (m_currentSequence.Type == Constants.TUTORIAL_FLOW_TYPE_HOWTOPLAY)
 			{
 				m_currentSequence?.PlayOver();
 			}
-			else if (m_currentSequence.Type == 6)
+			else if (m_currentSequence.Type == Constants.TUTORIAL_FLOW_TYPE_NPC)
 			{
 				m_currentSequence?.PlayOver();
 			}
@@ -415,24 +415,24 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		return m_generated;
 	}
 
-	private Font InternalGetFontByLanguegeScripts()
+	private Font InternalGetFontByLanguageScripts()
 	{
 		return LanguageManager.GetFont(Singleton<PlayerManager>.instance.language);
 	}
 
-	private int InternalGetFontSizeByLanguegeScripts(int index)
+	private int InternalGetFontSizeByLanguageScripts(int index)
 	{
 		return LanguageManager.GetSize(index, Singleton<PlayerManager>.instance.language);
 	}
 
-	private string InternalGetMessageByLanguegeScripts(int index)
+	private string InternalGetMessageByLanguageScripts(int index)
 	{
 		return LanguageManager.GetLanguageData(index, Singleton<PlayerManager>.instance.language);
 	}
 
-	private Tuple<Font, int, string> InternalGetScriptByLanguegeScripts(int index)
+	private Tuple<Font, int, string> InternalGetScriptByLanguageScripts(int index)
 	{
-		return new Tuple<Font, int, string>(InternalGetFontByLanguegeScripts(), InternalGetFontSizeByLanguegeScripts(index), InternalGetMessageByLanguegeScripts(index));
+		return new Tuple<Font, int, string>(InternalGetFontByLanguageScripts(), InternalGetFontSizeByLanguageScripts(index), InternalGetMessageByLanguageScripts(index));
 	}
 
 	private bool InternalGuidable()
