@@ -57,7 +57,7 @@ public class GameStartGuide : ManagedGameObject
     private void Initialize()
     {
         m_guideIndex = 0;
-        InitilizeTexts();
+        InitializeTexts();
         RemoveEvents();
         AddEvents();
         TurnOn(m_guideIndex);
@@ -99,13 +99,13 @@ public class GameStartGuide : ManagedGameObject
         }
     }
 
-    private void InitilizeTexts()
+    private void InitializeTexts()
     {
         for (int i = 0; i < m_guides.Length; ++i)
         {
-            m_guides[i].GetComponentInChildren<Text>(true).fontSize = LanguageManager.GetSize(20000 + i, PlayerManager.instance.language);
+            m_guides[i].GetComponentInChildren<Text>(true).fontSize = LanguageManager.GetSize(Constants.LANGUAGE_GUIDE_SCRIPT + i, PlayerManager.instance.language);
             m_guides[i].GetComponentInChildren<Text>(true).font = LanguageManager.GetFont(PlayerManager.instance.language);
-            m_guides[i].GetComponentInChildren<Text>(true).text = LanguageManager.GetLanguageData(20000 + i, PlayerManager.instance.language);
+            m_guides[i].GetComponentInChildren<Text>(true).text = LanguageManager.GetLanguageData(Constants.LANGUAGE_GUIDE_SCRIPT + i, PlayerManager.instance.language);
         }
     }
 

@@ -37,7 +37,7 @@ public class StageClearUI : ManagedPanel
 
     private bool m_successCallback;
 
-    private long m_perpectRewardGems;
+    private long m_perfectRewardGems;
     private long m_acquiredCurrency;
 
     void Awake()
@@ -54,8 +54,8 @@ public class StageClearUI : ManagedPanel
 
             SeldevelAdsManager.OnSuccessPostProcessRewardedAds("game_clear_ui", m_rewardGems);
 
-            Transform m_rewardGemsTransform = transform.FindChild("AdRewardGems");
-            Vector3 gemsStartPosition = m_rewardGemsTransform.position;
+            Transform rewardGemsTransform = transform.FindChild("AdRewardGems");
+            Vector3 gemsStartPosition = rewardGemsTransform.position;
 
             for (int i = 0; i < m_rewardGems; ++i)
             {
@@ -92,25 +92,25 @@ public class StageClearUI : ManagedPanel
     public void SetCurrentLanguage(int language)
     {
         m_currency.font = LanguageManager.GetFont(language);
-        m_currency.fontSize = LanguageManager.GetSize(4000, language);
-        m_currency.text = LanguageManager.GetLanguageData(4000, language);
+        m_currency.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_ACQUIRED_CURRENCY, language);
+        m_currency.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_ACQUIRED_CURRENCY, language);
 
         m_perfectCurrency.font = LanguageManager.GetFont(language);
-        m_perfectCurrency.fontSize = LanguageManager.GetSize(4000, language);
-        m_perfectCurrency.text = LanguageManager.GetLanguageData(4000, language);
+        m_perfectCurrency.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_ACQUIRED_CURRENCY, language);
+        m_perfectCurrency.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_ACQUIRED_CURRENCY, language);
     }
 
     public void ShowStageClearUI(int stageNum ,long acquiredCurrency,  long reward, long perfectReward, bool isPerfect, bool isEnding)
     {
         m_rewardGems = reward;
         m_isPerfect = isPerfect;
-        m_perpectRewardGems = perfectReward;
+        m_perfectRewardGems = perfectReward;
         m_acquiredCurrency = acquiredCurrency;
 
         m_currentStage.text = string.Format("WAVE {0}", stageNum);
         m_clearDefaultReward.text = string.Format("+{0}", m_rewardGems);
         m_perfectClearDefaultReward.text = string.Format("+{0}", m_rewardGems);
-        m_perfectClearReward.text = string.Format("+{0}", m_perpectRewardGems);
+        m_perfectClearReward.text = string.Format("+{0}", m_perfectRewardGems);
         m_currencyCount.text = string.Format("+{0}", m_acquiredCurrency);
         m_perfectCurrencyCount.text = string.Format("+{0}", m_acquiredCurrency);
         m_clearAdsReward.text = string.Format("+{0}", m_rewardGems);
@@ -161,40 +161,40 @@ public class StageClearUI : ManagedPanel
 
             if (m_isPerfect)
             {
-                Transform m_rewardGemsTransform = m_perfectClear.transform.FindChild("RewardGems");
-                Vector3 gemsStartPosition = m_rewardGemsTransform.position;
+                Transform rewardGemsTransform = m_perfectClear.transform.FindChild("RewardGems");
+                Vector3 gemsStartPosition = rewardGemsTransform.position;
 
 
-                Transform m_perfectGemsTransform = m_perfectClear.transform.FindChild("PerfectGems");
-                Vector3 perfectgemsStartPosition = m_perfectGemsTransform.position;
+                Transform perfectGemsTransform = m_perfectClear.transform.FindChild("PerfectGems");
+                Vector3 perfectGemsStartPosition = perfectGemsTransform.position;
 
 
-                Transform m_perfectCurrencyTransform = m_perfectClear.transform.FindChild("PerfectCurrency");
-                Vector3 perfectcurrenctStartPosition = m_perfectCurrencyTransform.position;
+                Transform perfectCurrencyTransform = m_perfectClear.transform.FindChild("PerfectCurrency");
+                Vector3 perfectCurrencyStartPosition = perfectCurrencyTransform.position;
 
                 for (int i = 0; i < m_rewardGems; ++i)
                 {
                     GameGUIManager.ShowGemsEffect(gemsStartPosition, new Vector2(Random.Range(-1.0f, 1.0f) * 30, Random.Range(-1.0f, 1.0f) * 30), "UI Top", false);
                 }
 
-                for (int i = 0; i < m_perpectRewardGems; ++i)
+                for (int i = 0; i < m_perfectRewardGems; ++i)
                 {
-                    GameGUIManager.ShowGemsEffect(perfectgemsStartPosition, new Vector2(Random.Range(-1.0f, 1.0f) * 30, Random.Range(-1.0f, 1.0f) * 30), "UI Top", false);
+                    GameGUIManager.ShowGemsEffect(perfectGemsStartPosition, new Vector2(Random.Range(-1.0f, 1.0f) * 30, Random.Range(-1.0f, 1.0f) * 30), "UI Top", false);
                 }
 
                 for (int i = 0; i < 30; ++i)
                 {
-                    GameGUIManager.ShowCurrencyEffect(perfectcurrenctStartPosition, new Vector2(Random.Range(-2.0f, 2.0f) * 30, Random.Range(-2.0f, 2.0f) * 30), "UI Top", false);
+                    GameGUIManager.ShowCurrencyEffect(perfectCurrencyStartPosition, new Vector2(Random.Range(-2.0f, 2.0f) * 30, Random.Range(-2.0f, 2.0f) * 30), "UI Top", false);
                 }
 
             }
             else
             {
-                Transform m_rewardGemsTransform = m_defaultClear.transform.FindChild("RewardGems");
-                Vector3 gemsStartPosition = m_rewardGemsTransform.position;
+                Transform rewardGemsTransform = m_defaultClear.transform.FindChild("RewardGems");
+                Vector3 gemsStartPosition = rewardGemsTransform.position;
 
                 Transform currencyTransform = m_defaultClear.transform.FindChild("Currency");
-                Vector3 currenctStartPosition = currencyTransform.position;
+                Vector3 currencyStartPosition = currencyTransform.position;
 
                 for (int i = 0; i < m_rewardGems; ++i)
                 {
@@ -204,7 +204,7 @@ public class StageClearUI : ManagedPanel
 
                 for (int i = 0; i < 30; ++i)
                 {
-                    GameGUIManager.ShowCurrencyEffect(currenctStartPosition, new Vector2(Random.Range(-2.0f, 2.0f) * 30, Random.Range(-2.0f, 2.0f) * 30), "UI Top", false);
+                    GameGUIManager.ShowCurrencyEffect(currencyStartPosition, new Vector2(Random.Range(-2.0f, 2.0f) * 30, Random.Range(-2.0f, 2.0f) * 30), "UI Top", false);
                 }
             }
 
@@ -220,11 +220,11 @@ public class StageClearUI : ManagedPanel
 
     public void OnClickGetClearAdsButton()
     {
-        GameGUIManager.ShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5008, PlayerManager.instance.language), LanguageManager.GetLanguageData(5008, PlayerManager.instance.language), null, () =>
+        GameGUIManager.ShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_AD_REWARD, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_REWARD, PlayerManager.instance.language), null, () =>
         {
             if (Application.internetReachability != NetworkReachability.NotReachable)
             {
-                SeldevelAdsManager.ShowRewardedAds(2, (int code, bool success) =>
+                SeldevelAdsManager.ShowRewardedAds(Constants.ADS_REWARDED_CLEAR_X2_BONUS, (int code, bool success) =>
                 {
                     if (success)
                     {
@@ -238,7 +238,7 @@ public class StageClearUI : ManagedPanel
             }
             else
             {
-                GameGUIManager.ShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5013, PlayerManager.instance.language), LanguageManager.GetLanguageData(5013, PlayerManager.instance.language), null);
+                GameGUIManager.ShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, PlayerManager.instance.language), null);
             }
         });
     }

@@ -71,11 +71,11 @@ public class StageLoseUI : ManagedPanel
 
     public void OnRetryButton()
     {
-        GameGUIManager.OnRetryButton(1);
+        GameGUIManager.OnRetryButton(Constants.ADS_INTERSTITIAL_FAIL_RETRY);
     }
 
     public void OnHomeButton()
     {
-        GameGUIManager.OnHomeButton(2);
+        GameGUIManager.OnHomeButton(Constants.ADS_INTERSTITIAL_FAIL_HOME);
     }
 }
