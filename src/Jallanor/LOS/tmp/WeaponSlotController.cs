@@ -11,7 +11,7 @@ namespace Jallanor.LOS.tmp
         /// </summary>
         public Image m_cooltime;
         private float m_maxAmount;
-        private float m_curreAmount;
+        private float m_currAmount;
 
         public abstract void ChangeWeaponInfo(WeaponProperties weapon);
         public abstract void SetInteractable(bool flag);
@@ -38,7 +38,7 @@ namespace Jallanor.LOS.tmp
         public void SetMaxAmmoCount(float ammoCount)
         {
             m_maxAmount = ammoCount;
-            m_curreAmount = m_maxAmount;
+            m_currAmount = m_maxAmount;
             m_cooltime.fillAmount = 0f;
         }
         /// <summary>
@@ -47,8 +47,8 @@ namespace Jallanor.LOS.tmp
         /// <param name="ammoCount">변경될 사용가능 허용량</param>
         public void SetCurrentAmmoCount(float ammoCount)
         {
-            m_curreAmount = ammoCount;
-            m_cooltime.fillAmount = 1 - (m_curreAmount / m_maxAmount);
+            m_currAmount = ammoCount;
+            m_cooltime.fillAmount = 1 - (m_currAmount / m_maxAmount);
         }
 
         public void DisableImage()
@@ -99,7 +99,7 @@ namespace Jallanor.LOS.tmp
         /// </summary>
         public WeaponProperties weaponInfo { get; set; }
         private Transform m_transform;
-        private bool m_relaodFlag;
+        private bool m_reloadFlag;
 
         private void Awake()
         {
@@ -123,19 +123,19 @@ namespace Jallanor.LOS.tmp
             m_level.text = string.Format("Lv.{0}", Singleton<PlayerManager>.instance.GetPlayerWeaponLevel(this.weaponInfo.m_weaponType, this.weaponInfo.m_index));
             InternalShowWeaponGrade(weapon.m_grade);
 
-            float m_fAmmoCount = weaponInfo.m_ammoCount;
-            if (Singleton<WeaponManager>.instance.ActivateWeaponBuff() == true && this.weaponInfo.m_buffIndex == 5)
+            float ammoCount = weaponInfo.m_ammoCount;
+            if (Singleton<WeaponManager>.instance.ActivateWeaponBuff() == true && this.weaponInfo.m_buffIndex == Constants.BUFF_AMMOCOUNT)
             {
-                m_fAmmoCount = Mathf.Ceil(m_fAmmoCount * this.weaponInfo.m_buffPercent);
+                ammoCount = Mathf.Ceil(ammoCount * this.weaponInfo.m_buffPercent);
             }
 
-            SetMaxAmmoCount(m_fAmmoCount);
+            SetMaxAmmoCount(ammoCount);
         }
 
         public override void OnInitialize()
         {
             base.OnInitialize();
-            m_relaodFlag = false;
+            m_reloadFlag = false;
         }
 
         public override void OnRecycled(ManagedGameObject prefab)
@@ -168,14 +168,14 @@ namespace Jallanor.LOS.tmp
             {
                 m_selectedGreen.color = new Color32(255, 255, 255, 0);
                 m_selectedRed.color = new Color32(255, 255, 255, 255);
-                m_relaodFlag = true;
+                m_reloadFlag = true;
             }
             else
             {
-                if (m_relaodFlag)
+                if (m_reloadFlag)
                 {
                     DoneReload();
-                    m_relaodFlag = !m_relaodFlag;
+                    m_reloadFlag = !m_reloadFlag;
                 }
                 
                 m_selectedGreen.color = new Color32(255, 255, 255, 255);

@@ -10,7 +10,7 @@ public class HpSquare : UIBaseProgress
     public SpriteRenderer m_hpBack;
 
     private Color m_color;
-    private float m_duation = 0;
+    private float m_duration = 0;
     private float m_time = 0;
 
     private bool m_beaten = false;
@@ -25,12 +25,12 @@ public class HpSquare : UIBaseProgress
             {
                 m_time += GameManager.GetDeltaTime();
 
-                if (m_time > m_duation)
+                if (m_time > m_duration)
                 {
                     m_animating = false;
                 }
 
-                m_color.a = m_time * (1f / m_duation);
+                m_color.a = m_time * (1f / m_duration);
 
                 m_hpSquare.color = m_color;
                 m_hpBar.color = m_color;
@@ -96,7 +96,7 @@ public class HpSquare : UIBaseProgress
 
         m_beaten = false;
         m_animating = true;
-        m_duation = 0.3f;
+        m_duration = 0.3f;
         m_time = 0;
     }
 
