@@ -148,10 +148,10 @@ public class GameManager : Singleton<GameManager>
 		SceneManager.LoadScene("Game");
 	}
 	public bool IsClear() {
-		List<ZombieController> zombieController = ObjectPoolManager.GetManagedObjects<ZombieController>(false);
+		List<ZombieController> zombieControllers = ObjectPoolManager.GetManagedObjects<ZombieController>(false);
 		bool isClear = false;
-		if(zombieController != null) {
-			if(StageSystemManager.GetRemainZombieLineCount() <= 0 && zombieController.Count <= 0x00)
+		if(zombieControllers != null) {
+			if(StageSystemManager.GetRemainZombieLineCount() <= 0 && zombieControllers.Count <= 0x00)
 				isClear = true;
 		}
 		return isClear;

@@ -31,10 +31,10 @@ public class BoardSystem : ManagedGameObject
                 var waypoint = waypoints[y];
                 waypoint.name = $"Waypoint_{x}_{y}";
 
-                var zOffset = waypoint.transform.localPosition;
+                var localPosition = waypoint.transform.localPosition;
                 // -0.001f keeps waypoints of the same row from sharing one z-order.
-                zOffset.z = -x + -0.001f * y;
-                waypoint.transform.localPosition = zOffset;
+                localPosition.z = -x + -0.001f * y;
+                waypoint.transform.localPosition = localPosition;
 
                 m_waypoints[x * columnLength + y] = waypoint;
             }
