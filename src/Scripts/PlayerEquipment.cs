@@ -36,19 +36,19 @@ public class PlayerEquipment : ManagedGameObject
     public void ChangeRifleWeapon(WeaponProperties weapon)
     {
         m_playerRifleGun.ChangeWeapon(weapon);
-        selectWeaponSlotType = 1;
+        selectWeaponSlotType = Constants.WEAPON_TYPE_RIFLE;
     }
 
     public void ChangeHeavyWeapon(WeaponProperties weapon)
     {
         m_playerHeavyGun.ChangeWeapon(weapon);
-        selectWeaponSlotType = 2;
+        selectWeaponSlotType = Constants.WEAPON_TYPE_HEAVY;
     }
 
     public void ChangeMachineWeapon(WeaponProperties weapon)
     {
         m_playerMachineGun.ChangeWeapon(weapon);
-        selectWeaponSlotType = 3;
+        selectWeaponSlotType = Constants.WEAPON_TYPE_MACHINE;
     }
 
     public bool ShootPlayerGun(Vector2 to)
@@ -181,15 +181,15 @@ public class PlayerEquipment : ManagedGameObject
 
     private PlayerGunController GetPlayerGun(int weaponType)
     {
-        if (weaponType == 1)
+        if (weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             return m_playerRifleGun;
         }
-        else if (weaponType == 2)
+        else if (weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             return m_playerHeavyGun;
         }
-        else if (weaponType == 3)
+        else if (weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             return m_playerMachineGun;
         }
@@ -199,7 +199,7 @@ public class PlayerEquipment : ManagedGameObject
 
     private void InternalInitialize()
     {
-        selectWeaponSlotType = 1;
+        selectWeaponSlotType = Constants.WEAPON_TYPE_RIFLE;
         m_playerEquipment = GetPlayerGun(selectWeaponSlotType);
     }
 
