@@ -18,16 +18,16 @@ public class BulletController : ManagedGameObject
     private BulletController m_bulletControllerPrefab;
     public TrailRenderer m_trailRenderer;
 
-    private bool m_previousPausState;
+    private bool m_previousPauseState;
     private Vector3 m_svaeVelocity;
     private float m_svaeAngularVelocity;
 
     private void Update()
     {
-        if (m_previousPausState != GameManager.GamePaused())
+        if (m_previousPauseState != GameManager.GamePaused())
         {
-            m_previousPausState = GameManager.GamePaused();
-            if (m_previousPausState)
+            m_previousPauseState = GameManager.GamePaused();
+            if (m_previousPauseState)
             {
                 m_svaeVelocity = m_rigidbody.velocity;
                 m_svaeAngularVelocity = m_rigidbody.angularVelocity;

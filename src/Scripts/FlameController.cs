@@ -16,7 +16,7 @@ public class FlameController : ManagedGameObject
     public Transform transform { get; private set; }
     public UEventFlameController onDoneEvent { get; set; }
 
-    private bool m_previousPausState;
+    private bool m_previousPauseState;
     private bool m_flameDone;
 
     private void Awake()
@@ -26,10 +26,10 @@ public class FlameController : ManagedGameObject
 
     private void Update()
     {
-        if (m_previousPausState != GameManager.GamePaused())
+        if (m_previousPauseState != GameManager.GamePaused())
         {
-            m_previousPausState = GameManager.GamePaused();
-            if (m_previousPausState)
+            m_previousPauseState = GameManager.GamePaused();
+            if (m_previousPauseState)
             {
                 m_flameThrowerFX?.PauseFx();
             }

@@ -17,7 +17,7 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
     private float m_weaponReloadTime;
     private float m_reloadTime;
 
-    private bool m_previousPausState;
+    private bool m_previousPauseState;
 
     private void Awake()
     {
@@ -26,10 +26,10 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
 
     private void Update()
     {
-        if (m_previousPausState != GameManager.GamePaused())
+        if (m_previousPauseState != GameManager.GamePaused())
         {
-            m_previousPausState = GameManager.GamePaused();
-            if (m_previousPausState)
+            m_previousPauseState = GameManager.GamePaused();
+            if (m_previousPauseState)
             {
                 m_gunFireFX?.PauseFx();
             }
