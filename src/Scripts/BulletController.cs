@@ -19,8 +19,8 @@ public class BulletController : ManagedGameObject
     public TrailRenderer m_trailRenderer;
 
     private bool m_previousPauseState;
-    private Vector3 m_svaeVelocity;
-    private float m_svaeAngularVelocity;
+    private Vector3 m_saveVelocity;
+    private float m_saveAngularVelocity;
 
     private void Update()
     {
@@ -29,15 +29,15 @@ public class BulletController : ManagedGameObject
             m_previousPauseState = GameManager.GamePaused();
             if (m_previousPauseState)
             {
-                m_svaeVelocity = m_rigidbody.velocity;
-                m_svaeAngularVelocity = m_rigidbody.angularVelocity;
+                m_saveVelocity = m_rigidbody.velocity;
+                m_saveAngularVelocity = m_rigidbody.angularVelocity;
                 m_rigidbody.simulated = false;
             }
             else
             {
                 m_rigidbody.simulated = true;
-                m_rigidbody.velocity = m_svaeVelocity;
-                m_rigidbody.angularVelocity = m_svaeAngularVelocity;
+                m_rigidbody.velocity = m_saveVelocity;
+                m_rigidbody.angularVelocity = m_saveAngularVelocity;
                 m_rigidbody.WakeUp();
             }
         }
@@ -51,32 +51,32 @@ public class BulletController : ManagedGameObject
 
     private void OnCollisionEnter2D(Collision2D col)
     {
-        var collder = col.collider;
-        if (collder.CompareTag("Ground"))
+        var collider = col.collider;
+        if (collider.CompareTag("Ground"))
         {
             InternalDie();
         }
-        else if (collder.CompareTag("Wall"))
+        else if (collider.CompareTag("Wall"))
         {
             GameFXManager.RequestBulletSparkFX(col.contacts[0].point);
         }
-        else if (collder.CompareTag("Enemy"))
+        else if (collider.CompareTag("Enemy"))
         {
             SoundManager.PlayEffectBulletHit();
             if (m_ammoType != 3)
             {
-                TakableDamage takeDamage = collder.GetComponent<TakableDamage>();
+                TakableDamage takeDamage = collider.GetComponent<TakableDamage>();
                 if (!Util.IsNull(takeDamage))
                     takeDamage?.TakeDamage(m_damage);
             }
 
-            if (collder.gameObject.layer == 12) //slime
+            if (collider.gameObject.layer == Layers.SLIMENumber) //slime
             {
-                GameFXManager.RequestSlimeBulletHoleFX(collder.transform);
+                GameFXManager.RequestSlimeBulletHoleFX(collider.transform);
                 GameFXManager.RequestBulletHoleFX(col.contacts[0].point);
                 InternalDie();
             }
-            else if (collder.gameObject.layer == 13)
+            else if (collider.gameObject.layer == Layers.FREEZENumber)
             {
                 GameFXManager.RequestBulletSparkFX(col.contacts[0].point);
             }
@@ -86,21 +86,21 @@ public class BulletController : ManagedGameObject
             }
         }
 
-        if (collder.gameObject.layer != 12)
+        if (collider.gameObject.layer != Layers.SLIMENumber)
         {
             if (m_ammoType == 1)
             {
             }
             else if (m_ammoType == 2)
             {
-                if (collder.CompareTag("Enemy") || collder.CompareTag("Wall"))
+                if (collider.CompareTag("Enemy") || collider.CompareTag("Wall"))
                 {
                     ObjectPoolManager.Destroy(this);
                 }
             }
             else if (m_ammoType == 3)
             {
-                if (collder.CompareTag("Enemy") || collder.CompareTag("Wall"))
+                if (collider.CompareTag("Enemy") || collider.CompareTag("Wall"))
                 {
                     if (m_bounceCount == 0)
                     {
@@ -150,7 +150,7 @@ public class BulletController : ManagedGameObject
 
         if (Singleton<WeaponManager>.instance.ActivateWeaponBuff())
         {
-            if (weapon.m_buffIndex == 1)
+            if (weapon.m_buffIndex == Constants.BUFF_DAMAGE)
             {
                 m_damage = Mathf.Ceil(ammoDamage * weapon.m_buffPercent);
             }
