@@ -98,10 +98,10 @@ public abstract class Constants
     public const int LANGUAGE_INDEX_LETS_DO_IT = 10008;
     public const int LANGUAGE_INDEX_SHOOT_AND_RELOAD = 10009;
     public const int LANGUAGE_INDEX_LETS_USE_HEAVY = 10010;
-    public const int LANGUAGE_INDEX_VERY_MANY_WAEPON_IN_ARMORY = 10011;
+    public const int LANGUAGE_INDEX_VERY_MANY_WEAPON_IN_ARMORY = 10011;
     public const int LANGUAGE_INDEX_THAT_POLICE_OFFICERS = 10012;
-    public const int LANGUAGE_INDEX_LETS_USE_MACHIN_GUN = 10013;
-    public const int LANGUAGE_INDEX_GOOD_MACHIN_GUN = 10014;
+    public const int LANGUAGE_INDEX_LETS_USE_MACHINE_GUN = 10013;
+    public const int LANGUAGE_INDEX_GOOD_MACHINE_GUN = 10014;
     public const int LANGUAGE_INDEX_LETS_USE_CLAYMORE = 10015;
     public const int LANGUAGE_INDEX_AWESOME = 10016;
     public const int LANGUAGE_INDEX_LETS_USE_FIRETHROWER = 10017;
@@ -116,7 +116,7 @@ public abstract class Constants
 
     //for PlayerManager__________________________________________
     public const int BUFF_DAMAGE = 1;
-	public const int BUFF_REALOD = 2;
+	public const int BUFF_RELOAD = 2;
 	public const int BUFF_GOLD = 3;
     public const int BUFF_HP = 4;
     public const int BUFF_AMMOCOUNT = 5;
@@ -165,7 +165,7 @@ public abstract class Constants
     public const int ZOMBIE_APPEAR_METHOD_RANDOM = 2;
 
     public const int ZOMBIE_BOSS_APPEAR_METHOD_FIXED   = 1;
-    public const int ZOMBIE_BOSS_APPEAR_METHOD_SIDEAWAY  = 2;
+    public const int ZOMBIE_BOSS_APPEAR_METHOD_SIDEWAY  = 2;
     public const int ZOMBIE_BOSS_APPEAR_METHOD_TWIN    = 3;
     public const int ZOMBIE_BOSS_APPEAR_METHOD_2LAYER    = 4;
 
@@ -180,7 +180,7 @@ public abstract class Constants
 
     public const int COUNT_SUCCESSIVE_CLEAR_GIFT_ZOMBIE = 3;
 	public const int COUNT_MAKE_WAVES_BOMB_ZOMBIE = 3;      
-    public const float ZOMBIE_MAKING_DEFUALT_WAIT_TIME = 4f;
+    public const float ZOMBIE_MAKING_DEFAULT_WAIT_TIME = 4f;
  
 	//Tutorial Manager---------------------------------------------
 
@@ -210,8 +210,8 @@ public abstract class Constants
     public const int DATA_TYPE_ERROR = -1;
    
     //Zombie Number List Index(Bulk.Zombie)------------------ 
-    public const int ZOMBIE_SPEICIAL_INDEX_BOMB = 9;
-    public const int ZOMBIE_SPEICIAL_INDEX_GIFT = 10;
+    public const int ZOMBIE_SPECIAL_INDEX_BOMB = 9;
+    public const int ZOMBIE_SPECIAL_INDEX_GIFT = 10;
 
     public const int SHOP_REWARDED_VIDEO_COOLTIME = 300;
 

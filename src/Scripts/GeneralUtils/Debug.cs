@@ -129,7 +129,7 @@ public class Debug
     }
 
     [Conditional("ENABLE_LOG")]
-    public static void Assert(bool condition, string messsage)
+    public static void Assert(bool condition, string message)
     {
 
     }

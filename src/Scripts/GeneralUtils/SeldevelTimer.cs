@@ -43,7 +43,7 @@ public class SeldevelTimer
         this.Reset();
     }
 
-    public bool IsElasped()
+    public bool IsElapsed()
     {
         if (!this.stop)
         {

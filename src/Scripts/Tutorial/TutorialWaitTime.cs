@@ -20,7 +20,7 @@ public class TutorialWaitTime : ISequence
 
     public bool IsPlaying()
     {
-        return !this.m_timer.IsElasped();
+        return !this.m_timer.IsElapsed();
     }
 
     public void PlayOver()
