@@ -5,7 +5,7 @@ public class PlayerFlameThrowerController : ManagedGameObject, IPlayerEquipment
 {
     public float reloadTime { get; set; }
     public float remainReloadingTime { get; set; }
-    public bool isFalmeReload { get; private set; }
+    public bool isFlameReload { get; private set; }
     public bool flameShootDone { get; set; }
     public UEventPlayerFlameController onChangeCurrentAmount { get; set; }
 
@@ -21,13 +21,13 @@ public class PlayerFlameThrowerController : ManagedGameObject, IPlayerEquipment
 
     private void Update()
     {
-        if (IsReloading() && isFalmeReload)
+        if (IsReloading() && isFlameReload)
         {
             remainReloadingTime -= GameManager.GetDeltaTime();
             if (remainReloadingTime < 0f)
             {
                 remainReloadingTime = 0;
-                isFalmeReload = false;
+                isFlameReload = false;
             }
             onChangeCurrentAmount?.Invoke(this);
         }
@@ -94,7 +94,7 @@ public class PlayerFlameThrowerController : ManagedGameObject, IPlayerEquipment
 
     private void OnFlameDestroy(FlameController flame)
     {
-        isFalmeReload = true;
+        isFlameReload = true;
         m_canOtherEquipment = true;
         flameShootDone = true;
     }

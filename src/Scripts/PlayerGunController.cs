@@ -62,7 +62,7 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
 
         if (Singleton<WeaponManager>.instance.ActivateWeaponBuff())
         {
-            if (m_currentWeapon.m_buffIndex == 5)
+            if (m_currentWeapon.m_buffIndex == Constants.BUFF_AMMOCOUNT)
             {
                 m_currentWeapon.m_ammoCount = Mathf.Ceil(m_currentWeapon.m_ammoCount * m_currentWeapon.m_buffPercent);
             }
@@ -76,7 +76,7 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
 
         if (Singleton<WeaponManager>.instance.ActivateWeaponBuff())
         {
-            if(m_currentWeapon.m_buffIndex == 2)
+            if(m_currentWeapon.m_buffIndex == Constants.BUFF_RELOAD)
             {
                 m_weaponReloadTime -= m_weaponReloadTime * m_currentWeapon.m_buffPercent;
             }
@@ -108,14 +108,14 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
 
         m_reloadTime = m_weaponReloadTime;
         // shoot and reloading.
-        if (m_currentWeapon.m_shootType == 1)
+        if (m_currentWeapon.m_shootType == ShootType.NORMAL)
         {
             StartCoroutine(ShootBullet(to, 
 
 
                 true, 0f));
         }
-        else if (m_currentWeapon.m_shootType == 2)
+        else if (m_currentWeapon.m_shootType == ShootType.RADIAL)
         {
             float angle = Mathf.Atan2(to.y, to.x) * Mathf.Rad2Deg;
             Vector2 shootingDirectionL = to;
@@ -130,7 +130,7 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
             StartCoroutine(ShootBullet(shootingDirectionL, false, 0f));
             StartCoroutine(ShootBullet(shootingDirectionR, false, 0f));
         }
-        else if (m_currentWeapon.m_shootType == 3)
+        else if (m_currentWeapon.m_shootType == ShootType.SHAKE)
         {
             StartCoroutine(ShootBullet(to, true, 2));
         }
