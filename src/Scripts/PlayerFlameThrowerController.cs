@@ -60,7 +60,7 @@ public class PlayerFlameThrowerController : ManagedGameObject, IPlayerEquipment
         return true;
     }
 
-    public float GetExcuteTime()
+    public float GetExecuteTime()
     {
         return 0f;
     }

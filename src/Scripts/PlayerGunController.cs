@@ -91,7 +91,7 @@ public class PlayerGunController : ManagedGameObject, IPlayerEquipment
         return true;
     }
 
-    public float GetExcuteTime()
+    public float GetExecuteTime()
     {
         return 0f;
     }

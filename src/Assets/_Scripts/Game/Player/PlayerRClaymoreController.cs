@@ -46,7 +46,7 @@ public class PlayerRClaymoreController : ManagedGameObject, IPlayerEquipment
         return true;
     }
 
-    public float GetExcuteTime()
+    public float GetExecuteTime()
     {
         return 0.0f;
     }
