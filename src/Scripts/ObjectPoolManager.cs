@@ -24,8 +24,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 
     public static void Purge()
     {
-        var manager = Singleton<ObjectPoolManager>.instance;
-        manager?.PurgePool();
+        instance?.PurgePool();
     }
 
     public static T Instantiate<T>(ManagedGameObject prefab, Vector3 position, Quaternion rotation, Transform parent = null) where T : ManagedGameObject
@@ -257,10 +256,9 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
     #region 남은 시간 후 제거
     IEnumerator DelayDestroy<T>(T managedGameObject, float time) where T : ManagedGameObject
     {
-        var _time = time;
-        while (_time > 0)
+        while (time > 0)
         {
-            _time -= Time.smoothDeltaTime * m_timeScale;
+            time -= Time.smoothDeltaTime * m_timeScale;
             yield return null;
         }
 
@@ -306,9 +304,9 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
     #endregion
 
     #region 게임 시간 제어
-    private void InternalSetTimeScaleEvents(UEventFloat events, float tiemScale)
+    private void InternalSetTimeScaleEvents(UEventFloat events, float timeScale)
     {
-        InternalSetTimeScale(tiemScale);
+        InternalSetTimeScale(timeScale);
         events.AddListener(InternalSetTimeScale);
     }
     private void InternalSetTimeScale(float timeScale)
