@@ -1,4 +1,4 @@
-// The game's missing PlatformGameServiceManager: sign-in, achievements and leaderboards over Social, the cloud copy of the save over SavedGames.
+// PlatformGameServiceManager: sign-in, achievements and leaderboards over Social, the cloud copy of the save over SavedGames.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,7 +17,7 @@ public class PlatformGameServiceManager
     public const string LEADERBOARD_KILL_ZOMBIE = "leaderboard_kill_zombie";
 
     public static UEvent onSignOut { get; set; }
-    public static UEvent onSaveDataProccess { get; set; }
+    public static UEvent onSaveDataProcess { get; set; }
     public static UEvent onDoneSaveData { get; set; }
     public static UEvent onDoneFailEvent { get; set; }
     public static UEventIDictionary onLoadData { get; set; }
@@ -25,7 +25,7 @@ public class PlatformGameServiceManager
     public static void Initialize()
     {
         onSignOut = onSignOut ?? new UEvent();
-        onSaveDataProccess = onSaveDataProccess ?? new UEvent();
+        onSaveDataProcess = onSaveDataProcess ?? new UEvent();
         onDoneSaveData = onDoneSaveData ?? new UEvent();
         onDoneFailEvent = onDoneFailEvent ?? new UEvent();
         onLoadData = onLoadData ?? new UEventIDictionary();
@@ -61,7 +61,7 @@ public class PlatformGameServiceManager
         {
             if (success)
             {
-                onSaveDataProccess?.Invoke();
+                onSaveDataProcess?.Invoke();
             }
             else
             {
@@ -160,7 +160,7 @@ public class PlatformGameServiceManager
         InternalReportProgress(ACHIEVEMENT_KILL_ZOMBIE, v);
     }
 
-    public static void ReportKillZombieLeder(int v)
+    public static void ReportKillZombieLeaderboard(int v)
     {
         InternalReportScore(LEADERBOARD_KILL_ZOMBIE, v);
     }

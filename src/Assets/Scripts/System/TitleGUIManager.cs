@@ -316,8 +316,8 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         InternalShowSpinner();
-        PlatformGameServiceManager.onSaveDataProccess?.RemoveAllListeners();
-        PlatformGameServiceManager.onSaveDataProccess?.AddListener (SavePlayerData);
+        PlatformGameServiceManager.onSaveDataProcess?.RemoveAllListeners();
+        PlatformGameServiceManager.onSaveDataProcess?.AddListener (SavePlayerData);
         PlatformGameServiceManager.onDoneFailEvent.RemoveAllListeners();
         PlatformGameServiceManager.onDoneFailEvent.AddListener (DoneFailSavePlayerDat);
         PlatformGameServiceManager.StartSaveProcess();

@@ -1757,7 +1757,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void InternalReportKillZombie(int killCount)
     {
-        PlatformGameServiceManager.ReportKillZombieLeder(killCount);
+        PlatformGameServiceManager.ReportKillZombieLeaderboard(killCount);
         PlatformGameServiceManager.ReportKillZombie(killCount);
         
     }
