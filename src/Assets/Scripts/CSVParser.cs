@@ -56,8 +56,8 @@ public class StageBackgroundThemePropertiesParser
             {
                 StageBackgroundThemeProperties stageBackgroundThemeProperties = new StageBackgroundThemeProperties();
                 var b = Util.TryParseToInt(data.stage_index, out stageBackgroundThemeProperties.m_index);
-                b = Util.TryParseStirngToIntArray(data.background_index_array, out stageBackgroundThemeProperties.m_backgroundArray);
-                b = Util.TryParseStirngToIntArray(data.object_index_array, out stageBackgroundThemeProperties.m_objectsArray);
+                b = Util.TryParseStringToIntArray(data.background_index_array, out stageBackgroundThemeProperties.m_backgroundArray);
+                b = Util.TryParseStringToIntArray(data.object_index_array, out stageBackgroundThemeProperties.m_objectsArray);
                 b = Util.TryParseToInt(data.barricade_index, out stageBackgroundThemeProperties.m_barricadeIndex);
                 b = Util.TryParseHexToColor(data.overlay_color, out stageBackgroundThemeProperties.m_overlayColor);
                 
@@ -388,8 +388,8 @@ public class ZombieLinePropertiesParser
             {
                 ZombieLineProperties zombieLineProperties = new ZombieLineProperties();
                 var b = Util.TryParseToInt(data.line_type, out zombieLineProperties.m_index);
-                b = Util.TryParseStirngToIntArray(data.random, out zombieLineProperties.m_randomTable);
-                b = Util.TryParseStirngToIntArray(data.zmb_type, out zombieLineProperties.m_zombieType);
+                b = Util.TryParseStringToIntArray(data.random, out zombieLineProperties.m_randomTable);
+                b = Util.TryParseStringToIntArray(data.zmb_type, out zombieLineProperties.m_zombieType);
                 if (!b)
                 {
                     zombieLineProperties.m_zombieType = new int[1];
@@ -427,7 +427,7 @@ public class ZombieLookPropertiesParser
             {
                 ZombieLookProperties zombieLookProperties = new ZombieLookProperties();
                 var b = Util.TryParseToInt(data.index, out zombieLookProperties.m_index);
-                b = Util.TryParseStirngToIntArray(data.image_index_array, out zombieLookProperties.m_imageIndexArray);
+                b = Util.TryParseStringToIntArray(data.image_index_array, out zombieLookProperties.m_imageIndexArray);
                 b = Util.TryParseToInt(data.behaviour, out zombieLookProperties.m_behaviourType);
                 b = Util.TryParseToInt(data.costume, out zombieLookProperties.m_costumeType);
                 b = Util.TryParseToInt(data.costume_variation, out zombieLookProperties.m_costumeVariationType);
@@ -468,10 +468,10 @@ public class ZombieWavePropertiesParser
                 b = Util.TryParseToLong(data.standard_curruncy, out zombieWaveProperties.m_standardCurrency);
                 b = Util.TryParseToInt(data.appear_method, out zombieWaveProperties.m_appearMethod);
 
-                b = Util.TryParseStirngToIntArray(data.appear_type, out zombieWaveProperties.m_appearType);
+                b = Util.TryParseStringToIntArray(data.appear_type, out zombieWaveProperties.m_appearType);
 
                 b = Util.TryParseToInt(data.boss_type, out zombieWaveProperties.m_bossType);
-                b = Util.TryParseStirngToIntArray(data.boss_line_type, out zombieWaveProperties.m_bossLineType);
+                b = Util.TryParseStringToIntArray(data.boss_line_type, out zombieWaveProperties.m_bossLineType);
                 b = Util.TryParseToInt(data.boss_standard_hp, out zombieWaveProperties.m_bossStandardZombieHp);                
 
                 b = Util.TryParseToFloat(data.hp_percentage, out zombieWaveProperties.m_hpPercentage);

@@ -46,13 +46,13 @@ public static class Util
     /// <summary>
     /// 문자열의 값을 int[]값으로 변환함
     /// </summary>
-    public static bool TryParseStirngToIntArray(string s, out int[] result)
+    public static bool TryParseStringToIntArray(string s, out int[] result)
     {
         string[] split = s.Split(',');
 
         if (split.Length > 1)
         {
-            int[] convertededResult = new int[split.Length];
+            int[] convertedResults = new int[split.Length];
 
             for (int i = 0; i < split.Length; i++)
             {
@@ -62,11 +62,11 @@ public static class Util
 
                 if (TryParseToInt(indexs, out convertedNumber))
                 {
-                    convertededResult[i] = convertedNumber;
+                    convertedResults[i] = convertedNumber;
 
                 }
             }
-            result = convertededResult;
+            result = convertedResults;
             return true;
         }
         else // single
@@ -127,9 +127,9 @@ public static class Util
 
     public static void Swap<T>(T[] data, int index1, int index2)
     {
-        T tempt = data[index1];
+        T temp = data[index1];
         data[index1] = data[index2];
-        data[index2] = tempt;
+        data[index2] = temp;
     }
 
     //Gold 단위표시 변환
