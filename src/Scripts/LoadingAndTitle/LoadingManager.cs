@@ -38,7 +38,7 @@ public class LoadingManager : Singleton<LoadingManager>
 
     public void ProcessLoading()
     {
-        ResourceManager.LoadPersistantAssets();
+        ResourceManager.LoadPersistentAssets();
         PlayerManager.DataInit();
         HttpManager.StartSession();
         HttpManager.StartPaymentState();

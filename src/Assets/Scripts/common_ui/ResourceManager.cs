@@ -62,9 +62,9 @@ public partial class ResourceManager : Singleton<ResourceManager>
         return default(T);
     }
 
-    public static void LoadPersistantAssets()
+    public static void LoadPersistentAssets()
     {
-        instance.LoadCommonPersistantAssets();
+        instance.LoadCommonPersistentAssets();
     }
 
     protected override void Awake()
@@ -122,7 +122,7 @@ public partial class ResourceManager : Singleton<ResourceManager>
         }
     }
 
-    private void LoadCommonPersistantAssets()
+    private void LoadCommonPersistentAssets()
     {
         /// Sprites
 
@@ -175,8 +175,8 @@ public partial class ResourceManager : Singleton<ResourceManager>
         {
             var managedFontsProperty = e.Value;
 
-            var fonst = fonts.Find(f => f.name == managedFontsProperty.m_name);
-            m_managedFonts.Add(e.Key, fonst);
+            var font = fonts.Find(f => f.name == managedFontsProperty.m_name);
+            m_managedFonts.Add(e.Key, font);
         }
         LanguageManager.SetManagedFonts(m_managedFonts);
 
@@ -194,52 +194,52 @@ public partial class ResourceManager : Singleton<ResourceManager>
 
         ///locale weapon
 
-        WeaponManager weponManager = WeaponManager.instance;
+        WeaponManager weaponManager = WeaponManager.instance;
 
         TextAsset csvWeaponRifle = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_rifle");
         WeaponPropertiesParser localeLihWeaponRifle = new WeaponPropertiesParser(csvWeaponRifle);
         var weaponRifleData = localeLihWeaponRifle.Parse();
-        weponManager.weaponRifle = weaponRifleData;
+        weaponManager.weaponRifle = weaponRifleData;
 
         TextAsset csvWeaponHeavy = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_heavy");
         WeaponPropertiesParser localeLihWeaponHeavy = new WeaponPropertiesParser(csvWeaponHeavy);
         var weaponHeavyData = localeLihWeaponHeavy.Parse();
-        weponManager.weaponHeavy = weaponHeavyData;
+        weaponManager.weaponHeavy = weaponHeavyData;
 
         TextAsset csvWeaponMachine = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_machine");
         WeaponPropertiesParser localeLihWeaponMachine = new WeaponPropertiesParser(csvWeaponMachine);
         var weaponMachineData = localeLihWeaponMachine.Parse();
-        weponManager.weaponMachine = weaponMachineData;
+        weaponManager.weaponMachine = weaponMachineData;
 
         //Add Image
-        weponManager.InitializeWeaponImage(m_managedSprites, weponManager.weaponRifle);
-        weponManager.InitializeWeaponImage(m_managedSprites, weponManager.weaponHeavy);
-        weponManager.InitializeWeaponImage(m_managedSprites, weponManager.weaponMachine);
+        weaponManager.InitializeWeaponImage(m_managedSprites, weaponManager.weaponRifle);
+        weaponManager.InitializeWeaponImage(m_managedSprites, weaponManager.weaponHeavy);
+        weaponManager.InitializeWeaponImage(m_managedSprites, weaponManager.weaponMachine);
 
         ///weapon upgrade
         TextAsset csvWeaponUpgrade = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_upgrade_data");
         WeaponUpgradePropertiesParser localeWeaponUpgradeData = new WeaponUpgradePropertiesParser(csvWeaponUpgrade);
         var weaponUpgradeData = localeWeaponUpgradeData.Parse();
-        weponManager.weaponUpgrade = weaponUpgradeData;
+        weaponManager.weaponUpgrade = weaponUpgradeData;
 
         /// weapon bullet
         TextAsset csvWeaponBullet = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_bullet");
         WeaponBulletPropertiesParser localeWeaponBulletParser = new WeaponBulletPropertiesParser(csvWeaponBullet);
         var weaponBulletData = localeWeaponBulletParser.Parse();
-        weponManager.InitializeWeaponSetAmmoImage(m_managedSprites, weaponBulletData);
+        weaponManager.InitializeWeaponSetAmmoImage(m_managedSprites, weaponBulletData);
 
 
         /// weapon bullet tail
         TextAsset csvWeaponBulletTail = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_bullet_tail");
         WeaponBulletPropertiesParser localeWeaponBulletParserTail = new WeaponBulletPropertiesParser(csvWeaponBulletTail);
         var weaponBulletDataTail = localeWeaponBulletParserTail.Parse();
-        weponManager.InitializeWeaponSetAmmoTailImage(m_managedSprites, weaponBulletDataTail);
+        weaponManager.InitializeWeaponSetAmmoTailImage(m_managedSprites, weaponBulletDataTail);
 
         /// weapon set slot
         TextAsset csvWeaponSetSlot = Resources.Load<TextAsset>(CSVFILES_PATH + "csv_weapon_set_slot");
         WeaponSetSlotPropertiesParser localeWeaponSetSlotParser = new WeaponSetSlotPropertiesParser(csvWeaponSetSlot);
         var weaponSetSlotData = localeWeaponSetSlotParser.Parse();
-        weponManager.InitializeWeaponSetSlotImage(m_managedSprites,weaponSetSlotData) ;
+        weaponManager.InitializeWeaponSetSlotImage(m_managedSprites,weaponSetSlotData) ;
 
 
         ///local shop item
@@ -292,9 +292,9 @@ public partial class ResourceManager : Singleton<ResourceManager>
         var equipmentFlameProperties = localeEquipmentFlameData.Parse();
         localeLihPlayerDefaultManager.playerFlame = equipmentFlameProperties;
 
-        localeLihPlayerDefaultManager.InitializeWeaponImage(m_managedSprites, localeLihPlayerDefaultManager.GetPlayerWeaponData(1));
-        localeLihPlayerDefaultManager.InitializeWeaponImage(m_managedSprites, localeLihPlayerDefaultManager.GetPlayerWeaponData(2));
-        localeLihPlayerDefaultManager.InitializeWeaponImage(m_managedSprites, localeLihPlayerDefaultManager.GetPlayerWeaponData(3));
+        localeLihPlayerDefaultManager.InitializeWeaponImage(m_managedSprites, localeLihPlayerDefaultManager.GetPlayerWeaponData(Constants.WEAPON_TYPE_RIFLE));
+        localeLihPlayerDefaultManager.InitializeWeaponImage(m_managedSprites, localeLihPlayerDefaultManager.GetPlayerWeaponData(Constants.WEAPON_TYPE_HEAVY));
+        localeLihPlayerDefaultManager.InitializeWeaponImage(m_managedSprites, localeLihPlayerDefaultManager.GetPlayerWeaponData(Constants.WEAPON_TYPE_MACHINE));
 
 
         /// zombie 
