@@ -145,7 +145,7 @@ public partial class SeldevelAdsManager : Singleton<SeldevelAdsManager>
             System.DateTime cDateTime = System.DateTime.Now.ToLocalTime();
             System.TimeSpan cSpan = cDateTime - new System.DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime();
             int nowTime = (int)cSpan.TotalSeconds;
-            DataManager.SetNextRewardedTime(nowTime + 300 /*5 minutes*/);
+            DataManager.SetNextRewardedTime(nowTime + Constants.SHOP_REWARDED_VIDEO_COOLTIME /*5 minutes*/);
         }
 
         onDoneGemsAd?.Invoke(() =>
