@@ -194,7 +194,7 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_SHOOT_AND_RELOAD)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_HEAVY)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialHowtoPlaySequence(this));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_VERY_MANY_WAEPON_IN_ARMORY)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_VERY_MANY_WEAPON_IN_ARMORY)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialEventSequence(this, delegate
 			{
 				SeldevelUserEventManager.AddEvent("b1mu4g");
@@ -205,10 +205,10 @@ public class TutorialSystemManager : Singleton<TutorialSystemManager>
 		else if (tutorialIndex == 3)
 		{
 			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_THAT_POLICE_OFFICERS)));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_MACHIN_GUN)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_LETS_USE_MACHINE_GUN)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialComplusionButtonSequence(this, Constants.SLOT_TYPE_MACHINE));
 			m_tutorialSequenceQueue.Enqueue(new TutorialHowtoPlaySequence(this));
-			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_GOOD_MACHIN_GUN)));
+			m_tutorialSequenceQueue.Enqueue(new TutorialMessageSequence(this, InternalGetScriptByLanguageScripts(Constants.LANGUAGE_INDEX_GOOD_MACHINE_GUN)));
 			m_tutorialSequenceQueue.Enqueue(new TutorialEventSequence(this, delegate
 			{
 				SeldevelUserEventManager.AddEvent("bu3ugh");
