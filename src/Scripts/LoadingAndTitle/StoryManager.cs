@@ -59,7 +59,7 @@ public class StoryManager : Singleton<StoryManager>
         Sequence _scriptFadeInSequence = DOTween.Sequence();
         _scriptFadeInSequence.OnStart(() =>
         {
-            Tuple<Font, int, string> _script = this.InternalGetScriptByLanguegeScripts(m_currentScriptIndex);
+            Tuple<Font, int, string> _script = this.InternalGetScriptByLanguageScripts(m_currentScriptIndex);
             if (!Util.IsNull(_script))
             {
                 this.m_scriptText.font = _script.Item1;
@@ -78,7 +78,7 @@ public class StoryManager : Singleton<StoryManager>
             _script.OnComplete(() =>
             {
                 this.m_currentScriptIndex = ++m_currentScriptIndex;
-                Tuple<Font, int, string> _targetScript = this.InternalGetScriptByLanguegeScripts(m_currentScriptIndex);
+                Tuple<Font, int, string> _targetScript = this.InternalGetScriptByLanguageScripts(m_currentScriptIndex);
                 if (!Util.IsNull(_targetScript))
                 {
                     this.m_scriptText.font = _targetScript.Item1;
@@ -151,23 +151,23 @@ public class StoryManager : Singleton<StoryManager>
         }
     }
 
-    private Font InternalGetFontByLanguegeScripts()
+    private Font InternalGetFontByLanguageScripts()
     {
         return LanguageManager.GetFont(PlayerManager.instance.language);
     }
 
-    private int InternalGetFontSizeByLanguegeScripts(int index)
+    private int InternalGetFontSizeByLanguageScripts(int index)
     {
         return LanguageManager.GetSize(index, PlayerManager.instance.language);
     }
 
-    private string InternalGetMessageByLanguegeScripts(int index)
+    private string InternalGetMessageByLanguageScripts(int index)
     {
         return LanguageManager.GetLanguageData(index, PlayerManager.instance.language);
     }
 
-    private Tuple<Font, int, string> InternalGetScriptByLanguegeScripts(int index)
+    private Tuple<Font, int, string> InternalGetScriptByLanguageScripts(int index)
     {
-        return new Tuple<Font, int, string>(this.InternalGetFontByLanguegeScripts(), this.InternalGetFontSizeByLanguegeScripts(this.m_scripts[index]), this.InternalGetMessageByLanguegeScripts(this.m_scripts[index]));
+        return new Tuple<Font, int, string>(this.InternalGetFontByLanguageScripts(), this.InternalGetFontSizeByLanguageScripts(this.m_scripts[index]), this.InternalGetMessageByLanguageScripts(this.m_scripts[index]));
     }
 }
