@@ -50,8 +50,8 @@ public class TitleZombieController : ManagedGameObject {
     }
 
     void Initialize() {
-        var sillsOfStage = Singleton<StageSystemManager>.instance.GetLookByType(1);
-        m_sprites = sillsOfStage.Item1;
+        var lookInformation = Singleton<StageSystemManager>.instance.GetLookByType(1);
+        m_sprites = lookInformation.Item1;
 
         m_damagedIndex = Random.Range(1, 2);
         m_currentIndex = Random.Range(0, 8);
@@ -107,23 +107,23 @@ public class TitleZombieController : ManagedGameObject {
 
             if(this.m_state == 1) {
                 var length = this.m_speed * Time.smoothDeltaTime;
-                Vector3 worldPos = this.m_vfxTransform.localPosition;
-                if ((worldPos.x += length) > m_animationArea.x) {
-                    worldPos.x = m_animationArea.x;
+                Vector3 localPos = this.m_vfxTransform.localPosition;
+                if ((localPos.x += length) > m_animationArea.x) {
+                    localPos.x = m_animationArea.x;
                     m_state = -1;
                 }
-                m_vfxTransform.localPosition = worldPos;
-                m_shadowTransform.localPosition = worldPos;
+                m_vfxTransform.localPosition = localPos;
+                m_shadowTransform.localPosition = localPos;
             }
             else if (this.m_state == -1) {
                 var length = this.m_speed * Time.smoothDeltaTime;
-                Vector3 worldPos = this.m_vfxTransform.localPosition;
-                if ((worldPos.x -= length) < m_animationArea.y) {
-                    worldPos.x = m_animationArea.y;
+                Vector3 localPos = this.m_vfxTransform.localPosition;
+                if ((localPos.x -= length) < m_animationArea.y) {
+                    localPos.x = m_animationArea.y;
                     m_state = 1;
                 }
-                m_vfxTransform.localPosition = worldPos;
-                m_shadowTransform.localPosition = worldPos;
+                m_vfxTransform.localPosition = localPos;
+                m_shadowTransform.localPosition = localPos;
             }
             yield return null;
         }

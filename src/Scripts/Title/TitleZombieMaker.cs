@@ -42,7 +42,7 @@ public class TitleZombieMaker : ManagedGameObject {
 
             Vector3 position = this.m_boardSystem.GetPosition(point.Item1, point.Item2);
 
-            TitleZombieController controller = ObjectPoolManager.Instantiate<TitleZombieController>(this.m_zombieControllerPrefab, position);
+            ObjectPoolManager.Instantiate<TitleZombieController>(this.m_zombieControllerPrefab, position);
             ++i;
         }
     }

@@ -38,12 +38,11 @@ public class TitleManager : Singleton<TitleManager> {
 			int currentTutorial = PlayerManager.GetPlayerCurrentClearTutorial();
 			int nextTutorial = currentTutorial + 1;
 			TutorialSystemManager.GenerateSequence(nextTutorial);
-			StageSystemManager sSManager = Singleton<StageSystemManager>.instance;
-			sSManager.GenerateTutorialStage(nextTutorial);
+			Singleton<StageSystemManager>.instance.GenerateTutorialStage(nextTutorial);
 			Singleton<PlayerManager>.instance.currentTutorial = nextTutorial;
 		}
 		else {
-			int nextStage = Mathf.Clamp(Singleton<PlayerManager>.instance.GetPlayerCurrentClearStage() + 1, 1, 1000);
+			int nextStage = Mathf.Clamp(Singleton<PlayerManager>.instance.GetPlayerCurrentClearStage() + 1, 1, Constants.MAX_STAGE);
 			StageSystemManager.GenerateStage(nextStage);
 			Singleton<PlayerManager>.instance.currentStage = nextStage;
 		}
@@ -66,8 +65,8 @@ public class TitleManager : Singleton<TitleManager> {
 
 	public bool IsFirstTutorial() {
 		bool isTutorialOver = PlayerManager.IsTutorialOver();
-		int currentTurorial = PlayerManager.GetPlayerCurrentClearTutorial();
-		return isTutorialOver == false && currentTurorial == 0;
+		int currentTutorial = PlayerManager.GetPlayerCurrentClearTutorial();
+		return isTutorialOver == false && currentTutorial == 0;
 	}
 
 	Tween GUIFadeOut(float duration) {
