@@ -20,7 +20,7 @@ public class EndingSceneManager : MonoBehaviour
         var fadeEffect = m_fadeImage.DOFade(0, 2f);
 
         var scriptSeq = DOTween.Sequence();
-        var textShowInterval = scriptSeq.AppendInterval(1f);
+        scriptSeq.AppendInterval(1f);
         scriptSeq.Append(m_scriptText.DOFade(1, 0.5f));
 
         mySeq.Append(fadeEffect);
@@ -36,8 +36,7 @@ public class EndingSceneManager : MonoBehaviour
         m_openingSeq.Kill();
 
         var loadingSeq = DOTween.Sequence();
-        var fadeIn = m_fadeImage.DOFade(1f, 2f);
-        loadingSeq.Append(fadeIn);
+        loadingSeq.Append(m_fadeImage.DOFade(1f, 2f));
         loadingSeq.OnComplete(() =>
         {
             SceneManager.LoadScene("Title");
