@@ -993,7 +993,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         m_radioBgmOn.SetEnable(true);
         m_radioBgmOff.SetEnable(false);
-        SoundManager.SetBGMSounState((int)EAudioState.m_on);
+        SoundManager.SetBGMSoundState((int)EAudioState.m_on);
         PlayerManager.instance.SetPlayerBGMSound((int)EAudioState.m_on);
     }
 
@@ -1001,7 +1001,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         m_radioBgmOn.SetEnable(false);
         m_radioBgmOff.SetEnable(true);
-        SoundManager.SetBGMSounState((int)EAudioState.m_off);
+        SoundManager.SetBGMSoundState((int)EAudioState.m_off);
         PlayerManager.instance.SetPlayerBGMSound((int)EAudioState.m_off);
     }
 
@@ -1009,7 +1009,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         m_radioEffectSoundOn.SetEnable(true);
         m_radioEffectSoundOff.SetEnable(false);
-        SoundManager.SetEffectSounState((int)EAudioState.m_on);
+        SoundManager.SetEffectSoundState((int)EAudioState.m_on);
         PlayerManager.instance.SetPlayerEffectSound((int)EAudioState.m_on);        
     }
 
@@ -1017,7 +1017,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         m_radioEffectSoundOn.SetEnable(false);
         m_radioEffectSoundOff.SetEnable(true);
-        SoundManager.SetEffectSounState((int)EAudioState.m_off);
+        SoundManager.SetEffectSoundState((int)EAudioState.m_off);
         PlayerManager.instance.SetPlayerEffectSound((int)EAudioState.m_off);
     }
 

@@ -579,8 +579,8 @@ public class PlayerManager : Singleton<PlayerManager>
         this.currentTutorial = DataManager.GetPlayerCurrentClearTutorial();
         this.bgmSound = DataManager.GetPlayerBGMSound();
         this.effectSound = DataManager.GetPlayerEffectSound();
-        SoundManager.SetBGMSounState(bgmSound);//DB에 저장되어 있는 사운드 수치에 맞춰서 BGM설정
-        SoundManager.SetEffectSounState(effectSound);////DB에 저장되어 있는 사운드 수치에 맞춰서 Effect설정
+        SoundManager.SetBGMSoundState(bgmSound);//DB에 저장되어 있는 사운드 수치에 맞춰서 BGM설정
+        SoundManager.SetEffectSoundState(effectSound);////DB에 저장되어 있는 사운드 수치에 맞춰서 Effect설정
 
         this.language = DataManager.GetPlayerLanguage();
 

@@ -26,15 +26,15 @@ public class SoundManager : Singleton<SoundManager>
     }
 
     /** BGM 소리 재생 여부를 설정 */
-    public static void SetBGMSounState(int state)
+    public static void SetBGMSoundState(int state)
     {
-        Singleton<SoundManager>.instance.InternalSetBGMSounState(state);
+        Singleton<SoundManager>.instance.InternalSetBGMSoundState(state);
     }
 
     /** 이펙트 소리 재생 여부를 설정 */
-    public static void SetEffectSounState(int state)
+    public static void SetEffectSoundState(int state)
     {
-        Singleton<SoundManager>.instance.InternalSetEffectSounState(state);
+        Singleton<SoundManager>.instance.InternalSetEffectSoundState(state);
     }
     public static void PlaySoundBGM()
     {
@@ -163,7 +163,7 @@ public class SoundManager : Singleton<SoundManager>
         if (playSound == null)
             return;
 
-        if (m_bgmState == 1)
+        if (m_bgmState == (int)EAudioState.m_on)
         {
             m_bgmAudioSource.Stop();
             m_bgmAudioSource.clip = playSound;
@@ -185,7 +185,7 @@ public class SoundManager : Singleton<SoundManager>
         if (playSound == null)
             return;
 
-        if (m_bgmState == 1)
+        if (m_bgmState == (int)EAudioState.m_on)
         {
             m_bgmAudioSource2.Stop();
             m_bgmAudioSource2.clip = playSound;
@@ -211,19 +211,19 @@ public class SoundManager : Singleton<SoundManager>
         if (playSound == null)
             return;
 
-        if (m_effectState == 1)
+        if (m_effectState == (int)EAudioState.m_on)
         {
             m_effectAudioSource.PlayOneShot(playSound);
             m_soundEffectDelay = m_delayTime;
         }
     }
     /** BGM 소리 재생 여부를 설정 */
-    void InternalSetBGMSounState(int state)
+    void InternalSetBGMSoundState(int state)
     {
         m_bgmState = state;
 
         // 기존 소리 종료
-        if (state == 1)
+        if (state == (int)EAudioState.m_on)
         {
             if (m_managedSounds == null)
                 return;
@@ -242,7 +242,7 @@ public class SoundManager : Singleton<SoundManager>
     }
 
     /** 이펙트 소리 재생 여부를 설정 */
-    void InternalSetEffectSounState(int state)
+    void InternalSetEffectSoundState(int state)
     {
         m_effectState = state;
     }

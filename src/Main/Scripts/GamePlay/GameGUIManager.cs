@@ -1648,7 +1648,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         m_radioBgmOn.SetEnable(true);
         m_radioBgmOff.SetEnable(false);
-        SoundManager.SetBGMSounState(1);
+        SoundManager.SetBGMSoundState(1);
         Singleton<PlayerManager>.instance.SetPlayerBGMSound(1);
     }
 
@@ -1656,7 +1656,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         m_radioBgmOn.SetEnable(false);
         m_radioBgmOff.SetEnable(true);
-        SoundManager.SetBGMSounState(0);
+        SoundManager.SetBGMSoundState(0);
         Singleton<PlayerManager>.instance.SetPlayerBGMSound(0);
     }
 
@@ -1664,7 +1664,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         m_radioEffectSoundOn.SetEnable(true);
         m_radioEffectSoundOff.SetEnable(false);
-        SoundManager.SetEffectSounState(1);
+        SoundManager.SetEffectSoundState(1);
         Singleton<PlayerManager>.instance.SetPlayerEffectSound(1);
     }
 
@@ -1672,7 +1672,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         m_radioEffectSoundOn.SetEnable(false);
         m_radioEffectSoundOff.SetEnable(true);
-        SoundManager.SetEffectSounState(0);
+        SoundManager.SetEffectSoundState(0);
         Singleton<PlayerManager>.instance.SetPlayerEffectSound(0);
     }
 
