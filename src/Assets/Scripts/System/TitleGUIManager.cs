@@ -160,7 +160,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             }
             else if (m_BackButtonKeyPanel == 1)
             {
-                if (m_armoryPopUp.IsDIsplayDetail())
+                if (m_armoryPopUp.IsDisplayDetail())
                 {
                     m_armoryPopUp.HideDetailPopUp();
                 }
@@ -380,7 +380,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         m_previousPanel = 0;
         m_BackButtonKeyPanel = 4;
         m_oldLanguage = PlayerManager.instance.language;
-        m_settingPopUp.EanbleLogoutButton(true);
+        m_settingPopUp.EnableLogoutButton(true);
         m_settingPopUp.SetCurrentLanguage(m_oldLanguage);
         ShowPanel(m_settingPanel);
     }	
@@ -388,7 +388,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     public void HideSettingPanel()
     {
         SoundManager.PlayEffectBtnTouch();
-        m_settingPopUp.ClearClikLanguageScoll();
+        m_settingPopUp.ClearClickLanguageScroll();
 
         HidePanel(m_previousPanel);
 
@@ -418,13 +418,13 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         PlayerManager.instance.SetPlayerLanguage(language);
         m_settingPopUp.SetCurrentLanguage(language);
-        m_settingPopUp.ClearClikLanguageScoll();
+        m_settingPopUp.ClearClickLanguageScroll();
     }
 
     public void OnLanguageScroll()
     {
         SoundManager.PlayEffectBtnTouch();
-        m_settingPopUp.ClikLanguageScoll();
+        m_settingPopUp.ClickLanguageScroll();
     }
 
     public void OnBGMOn()

@@ -398,7 +398,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             }
             else if (m_BackButtonKeyPanel == 1)
             {
-                if (m_armoryPopUp.IsDIsplayDetail())
+                if (m_armoryPopUp.IsDisplayDetail())
                 {
                     m_armoryPopUp.HideDetailPopUp();
                 }

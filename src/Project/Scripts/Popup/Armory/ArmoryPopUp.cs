@@ -69,13 +69,13 @@ public class ArmoryPopUp : ManagedGameObject
         m_middleTab.OnClickDetailIcon.AddListener(ShowDetailPopUp);
 
         m_leftTab.ChangeWeaponWithSlot(
-            WeaponManager.instance.GetWeaponProperties(1, PlayerManager.instance.GetPlayerWeaponIndex(1)));
+            WeaponManager.instance.GetWeaponProperties(Constants.WEAPON_TYPE_RIFLE, PlayerManager.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_RIFLE)));
 
         m_middleTab.ChangeWeaponWithSlot(
-            WeaponManager.instance.GetWeaponProperties(2, PlayerManager.instance.GetPlayerWeaponIndex(2)));
+            WeaponManager.instance.GetWeaponProperties(Constants.WEAPON_TYPE_HEAVY, PlayerManager.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_HEAVY)));
 
         m_RightTab.ChangeWeaponWithSlot(
-            WeaponManager.instance.GetWeaponProperties(3, PlayerManager.instance.GetPlayerWeaponIndex(3)));
+            WeaponManager.instance.GetWeaponProperties(Constants.WEAPON_TYPE_MACHINE, PlayerManager.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_MACHINE)));
 
         TotalDamage();
         m_tip1Panel.SetActive(false);
@@ -288,15 +288,15 @@ public class ArmoryPopUp : ManagedGameObject
 
     public void ChangeWeaponWithSlot(int weaponType, WeaponProperties weaponInfo)
     {
-        if(weaponType == 1)
+        if(weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             m_leftTab.ChangeWeaponWithSlot(weaponInfo);
         }
-        else if (weaponType == 2)
+        else if (weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             m_middleTab.ChangeWeaponWithSlot(weaponInfo);
         }
-        else if (weaponType == 3)
+        else if (weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             m_RightTab.ChangeWeaponWithSlot(weaponInfo);
         }
@@ -396,7 +396,7 @@ public class ArmoryPopUp : ManagedGameObject
         return true;
     }
 
-    public bool IsDIsplayDetail()
+    public bool IsDisplayDetail()
     {
         return m_displayDetailPopup;
     }

@@ -36,7 +36,7 @@ public class SettingPopUp : ManagedGameObject
 
     }
 
-    public void EanbleLogoutButton(bool enable)
+    public void EnableLogoutButton(bool enable)
     {
 
     }
@@ -60,12 +60,12 @@ public class SettingPopUp : ManagedGameObject
         }
     }
 
-    public void ClikLanguageScoll()
+    public void ClickLanguageScroll()
     {
         m_languageScroll.SetActive(!m_languageScroll.activeSelf);
     }
 
-    public void ClearClikLanguageScoll()
+    public void ClearClickLanguageScroll()
     {
         m_languageScroll.SetActive(false);
     }
