@@ -405,7 +405,7 @@ public class ArmoryPopUp : ManagedGameObject
     {
         foreach (var obj in armoryTabController.weaponItems)
         {
-            obj.ChekButtons(obj.weaponItemInfo, obj.GetWeaponLevel());
+            obj.CheckButtons(obj.weaponItemInfo, obj.GetWeaponLevel());
         }
     }
 

@@ -84,9 +84,9 @@ public class ArmoryTabController : ManagedGradeStar
         {
             var _weaponItem = ObjectPoolManager.Instantiate<ArmoryScrollviewItem>(m_weaponItemPrefab, contentTransform);
             _weaponItem.transform.localPosition = new Vector3(285.0f, -65.0f, 0.0f);
-            var v3 = _weaponItem.transform;
+            var itemTransform = _weaponItem.transform;
 
-            v3.localPosition += Vector3.down * m_prefabHeight * index;
+            itemTransform.localPosition += Vector3.down * m_prefabHeight * index;
             _weaponItem.scrollItemIndex = index;
             _weaponItem.SetWeaponType(m_weaponType);
             _weaponItem.SetWeaponInfo(weaponInfo.Value);
@@ -97,7 +97,7 @@ public class ArmoryTabController : ManagedGradeStar
                 m_beginIndex = index;
             }
 
-            if (_weaponItem.weaponItemInfo.m_weaponType == 2 &&
+            if (_weaponItem.weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_HEAVY &&
                 _weaponItem.weaponItemInfo.m_grade == 1)
             {
                 var detailIcon = Instantiate(m_DetailIcon, _weaponItem.transform.position, _weaponItem.transform.rotation, _weaponItem.transform);
@@ -133,7 +133,7 @@ public class ArmoryTabController : ManagedGradeStar
         m_scrollViewContent.SetActive(false);
         m_scrollViewContent.GetComponent<CanvasGroup>().alpha = 0;
 
-        m_comment.color = m_commentColor[1]; // 비활성화 아이템 색상 = (옅은)회색
+        m_comment.color = m_commentColor[TextColorActivity.FALSE]; // 비활성화 아이템 색상 = (옅은)회색
         m_selectedImg.SetEnable(false); // 장착엔블럭 이미지 숨김
         m_selectedTabImg.SetEnable(false); // 장착탭 이미지 숨김
         m_scrollBar.GetComponent<Image>().color = new Color32(255, 255, 255, 0); // 수직 스크롤바 숨김
@@ -144,7 +144,7 @@ public class ArmoryTabController : ManagedGradeStar
         m_scrollViewContent.SetActive(true);
         m_scrollViewContent.GetComponent<CanvasGroup>().alpha = 1;
 
-        m_comment.color = m_commentColor[0]; // 활성화 아이템 색상 = 흰색
+        m_comment.color = m_commentColor[TextColorActivity.TRUE]; // 활성화 아이템 색상 = 흰색
         m_selectedImg.SetEnable(true); // 장착엔블럭 이미지 표시
         m_selectedTabImg.SetEnable(true); // 장착탭 이미지 표시
         m_scrollBar.GetComponent<Image>().color = new Color32(255, 255, 255, 255); // 수직 스크롤바 표시
@@ -167,13 +167,13 @@ public class ArmoryTabController : ManagedGradeStar
         // calculated weapon damage and assign it to tabWeaponDamage variable
         tabWeaponDamage = weaponInfo.m_damage + weaponInfo.m_increaseDamage * (Mathf.Clamp(currWeaponLevel, 1, currWeaponLevel) - 1);
 
-        if (Singleton<WeaponManager>.instance.ActivateWeaponBuff() && weaponInfo.m_buffIndex == 1)
+        if (Singleton<WeaponManager>.instance.ActivateWeaponBuff() && weaponInfo.m_buffIndex == Constants.BUFF_DAMAGE)
         {
             tabWeaponDamage += Mathf.Ceil(tabWeaponDamage * weaponInfo.m_buffPercent);
         }
 
         //메가톤 버프 사용시 데미지 증가
-        if (Singleton<WeaponManager>.instance.ActivateWeaponBuff() && weaponInfo.m_buffIndex == 5)
+        if (Singleton<WeaponManager>.instance.ActivateWeaponBuff() && weaponInfo.m_buffIndex == Constants.BUFF_AMMOCOUNT)
             tabWeaponDamage *= Mathf.Ceil(weaponInfo.m_ammoCount * weaponInfo.m_buffPercent);
         else
             tabWeaponDamage *= weaponInfo.m_ammoCount;

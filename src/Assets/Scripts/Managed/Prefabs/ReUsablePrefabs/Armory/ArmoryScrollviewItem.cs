@@ -197,7 +197,7 @@ public class ArmoryScrollviewItem : ManagedGradeStar
         ShowWeaponText(Mathf.Clamp(m_level, 1, m_level), m_damage, m_upgradeCost, m_buyCost, weaponItemInfo.m_reloadTime,
                        weaponItemInfo.m_ammoCount, weaponItemInfo.m_buffIndex, weaponItemInfo.m_buffPercent);
         ShowUpgradeTypeImage(Mathf.Clamp(m_level, 0, m_level));
-        ChekButtons(weaponItemInfo, m_level);
+        CheckButtons(weaponItemInfo, m_level);
         CheckIcons(weaponItemInfo, m_level);
 
         WeaponSelect();
@@ -220,7 +220,7 @@ public class ArmoryScrollviewItem : ManagedGradeStar
                        weaponItemInfo.m_ammoCount, weaponItemInfo.m_buffIndex, weaponItemInfo.m_buffPercent);
         ShowUpgradeTypeImage(Mathf.Clamp(m_level, 0, m_level));
         InternalShowWeaponGrade(weaponItemInfo.m_grade);
-        ChekButtons(weaponItemInfo, m_level);
+        CheckButtons(weaponItemInfo, m_level);
         CheckIcons(weaponItemInfo, m_level);
     }
 
@@ -265,7 +265,7 @@ public class ArmoryScrollviewItem : ManagedGradeStar
         m_setInfo.color = new Color32(150, 150, 150, 255);
     }
 
-    public void ChekButtons(WeaponProperties weaponInfo, int level)
+    public void CheckButtons(WeaponProperties weaponInfo, int level)
     {
         CheckSelectBtn(level);
         CheckUpgradeBtn(weaponInfo, level);
@@ -445,12 +445,12 @@ public class ArmoryScrollviewItem : ManagedGradeStar
         }
     }
 
-    private void ShowWeaponText(int level, float damage, long upgradeCost, long m_buyCost, float reloadTime, float ammoCount, int buffIndex, float buffValue)
+    private void ShowWeaponText(int level, float damage, long upgradeCost, long buyCost, float reloadTime, float ammoCount, int buffIndex, float buffValue)
     {
         m_weaponLevel.text = string.Format("Lv.{0}", level);
         m_weaponDamage.text = string.Format("{0}", damage);
         m_weaponUpgradeCost.text = Util.ChangeMoney(string.Format("{0}", upgradeCost));
-        m_weaponBuyCost.text = Util.ChangeMoney(string.Format("{0}", m_buyCost));
+        m_weaponBuyCost.text = Util.ChangeMoney(string.Format("{0}", buyCost));
         m_weaponReload.text = string.Format("{0}s", reloadTime);
         m_weaponAmmoCount.text = string.Format("{0}", ammoCount);
         m_setInfo.text = GetSetBuffInfo(buffIndex, buffValue);
@@ -510,17 +510,17 @@ public class ArmoryScrollviewItem : ManagedGradeStar
 
         m_level = GetWeaponNextLevel(weaponItemInfo, m_level);
 
-        if (weaponItemInfo.m_weaponType == 1)
+        if (weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             SeldevelUserEventManager.AddEventWithCustomParameters("xbx4hu", new Tuple<string, string>("index", weaponItemInfo.m_index.ToString()),
                                                                          new Tuple<string, string>("level", m_level.ToString()));
         }
-        else if (weaponItemInfo.m_weaponType == 2)
+        else if (weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             SeldevelUserEventManager.AddEventWithCustomParameters("xs9f0n", new Tuple<string, string>("index", weaponItemInfo.m_index.ToString()),
                                                                          new Tuple<string, string>("level", m_level.ToString()));
         }
-        else if (weaponItemInfo.m_weaponType == 3)
+        else if (weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             SeldevelUserEventManager.AddEventWithCustomParameters("ytn0gf", new Tuple<string, string>("index", weaponItemInfo.m_index.ToString()),
                                                                          new Tuple<string, string>("level", m_level.ToString()));
@@ -534,7 +534,7 @@ public class ArmoryScrollviewItem : ManagedGradeStar
                        weaponItemInfo.m_ammoCount, weaponItemInfo.m_buffIndex, weaponItemInfo.m_buffPercent);
         ShowUpgradeTypeImage(Mathf.Clamp(m_level, 0, m_level));
 
-        ChekButtons(weaponItemInfo, m_level);
+        CheckButtons(weaponItemInfo, m_level);
 
         CheckIcons(weaponItemInfo, m_level);
 
@@ -565,15 +565,15 @@ public class ArmoryScrollviewItem : ManagedGradeStar
 
         m_level = GetWeaponNextLevel(weaponItemInfo, m_level);
 
-        if (weaponItemInfo.m_weaponType == 1)
+        if (weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             SeldevelUserEventManager.AddEventWithCustomParameters("6c611v", new Tuple<string, string>("index", weaponItemInfo.m_index.ToString()));
         }
-        else if (weaponItemInfo.m_weaponType == 2)
+        else if (weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             SeldevelUserEventManager.AddEventWithCustomParameters("3yvf4p", new Tuple<string, string>("index", weaponItemInfo.m_index.ToString()));
         }
-        else if (weaponItemInfo.m_weaponType == 3)
+        else if (weaponItemInfo.m_weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             SeldevelUserEventManager.AddEventWithCustomParameters("jvjbvp", new Tuple<string, string>("index", weaponItemInfo.m_index.ToString()));
         }
@@ -586,7 +586,7 @@ public class ArmoryScrollviewItem : ManagedGradeStar
                        weaponItemInfo.m_ammoCount, weaponItemInfo.m_buffIndex, weaponItemInfo.m_buffPercent);
         ShowUpgradeTypeImage(Mathf.Clamp(m_level, 0, m_level));
 
-        ChekButtons(weaponItemInfo, m_level);
+        CheckButtons(weaponItemInfo, m_level);
 
         CheckIcons(weaponItemInfo, m_level);
 
