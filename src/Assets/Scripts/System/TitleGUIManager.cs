@@ -150,7 +150,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             {
                 // Nothing
             }
-            else if(m_BackButtonKeyPanel == 0)
+            else if(m_BackButtonKeyPanel == PanelIndex.NONE)
             {
                 InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5014, PlayerManager.instance.language), LanguageManager.GetLanguageData(5014, PlayerManager.instance.language), null,
                 ()=>
@@ -158,7 +158,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
                     Application.Quit();
                 });
             }
-            else if (m_BackButtonKeyPanel == 1)
+            else if (m_BackButtonKeyPanel == PanelIndex.ARMORY)
             {
                 if (m_armoryPopUp.IsDisplayDetail())
                 {
@@ -173,11 +173,11 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
                     HideArmoryPanel();
                 }
             }
-            else if (m_BackButtonKeyPanel == 3)
+            else if (m_BackButtonKeyPanel == PanelIndex.SHOP)
             {
                 HideShopPanel();
             }
-            else if (m_BackButtonKeyPanel == 4)
+            else if (m_BackButtonKeyPanel == PanelIndex.SETTING)
             {
                 HideSettingPanel();
             }
@@ -233,9 +233,9 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     public void ShowArmoryPanel()
     {		
         SoundManager.PlayEffectBtnTouch();
-        m_previousPanel = 0;
+        m_previousPanel = PanelIndex.NONE;
 
-        m_BackButtonKeyPanel = 1;
+        m_BackButtonKeyPanel = PanelIndex.ARMORY;
         m_armoryPopUp.CheckVisibleScrollItem();
         m_armoryPopUp.InitScrollBeginPos();
         m_armoryPopUp.CheckTabItemButton();
@@ -267,28 +267,28 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     public void ShowCurrencyShopPanelFromArmory()
     {		
         SoundManager.PlayEffectBtnTouch();
-        m_previousPanel = 1;
+        m_previousPanel = PanelIndex.ARMORY;
         ShowShopPanel(0);
     }
 
     public void ShowGemsShopPanelFromArmory()
     {		
         SoundManager.PlayEffectBtnTouch();
-        m_previousPanel = 1;
+        m_previousPanel = PanelIndex.ARMORY;
         ShowShopPanel(1);
     }
 
     public void ShowCurrencyShopPanel()
     {		
         SoundManager.PlayEffectBtnTouch();
-        m_previousPanel = 0;
+        m_previousPanel = PanelIndex.NONE;
         ShowShopPanel(0);
     }
 
     public void ShowGemsShopPanel()
     {		
         SoundManager.PlayEffectBtnTouch();
-        m_previousPanel = 0;
+        m_previousPanel = PanelIndex.NONE;
         ShowShopPanel(1);
     }
 
@@ -319,7 +319,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         PlatformGameServiceManager.onSaveDataProccess?.RemoveAllListeners();
         PlatformGameServiceManager.onSaveDataProccess?.AddListener (SavePlayerData);
         PlatformGameServiceManager.onDoneFailEvent.RemoveAllListeners();
-        PlatformGameServiceManager.onDoneFailEvent.AddListener (DoneFailSavePlayerDat);
+        PlatformGameServiceManager.onDoneFailEvent.AddListener (DoneFailSavePlayerData);
         PlatformGameServiceManager.StartSaveProcess();
     }
 
@@ -338,7 +338,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
 	public void ShowShopPanel(int tabIndex = 0)
     {
         SoundManager.PlayEffectBtnTouch();
-        m_BackButtonKeyPanel = 3;
+        m_BackButtonKeyPanel = PanelIndex.SHOP;
         ShowPanel(m_shopPanel);
         if(PlayerManager.instance.language == (int)ELanguage.Kor)
         {
@@ -377,8 +377,8 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         SeldevelAdsManager.ShowSettingBanner();
-        m_previousPanel = 0;
-        m_BackButtonKeyPanel = 4;
+        m_previousPanel = PanelIndex.NONE;
+        m_BackButtonKeyPanel = PanelIndex.SETTING;
         m_oldLanguage = PlayerManager.instance.language;
         m_settingPopUp.EnableLogoutButton(true);
         m_settingPopUp.SetCurrentLanguage(m_oldLanguage);
@@ -469,7 +469,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         {
             if (Application.internetReachability != NetworkReachability.NotReachable)
             {
-                SeldevelAdsManager.ShowRewardedAds(1, (code, success) => 
+                SeldevelAdsManager.ShowRewardedAds(Constants.ADS_REWARDED_SHOP_GEMS_FREE, (code, success) => 
                 {
                     if (success)
                     {
@@ -678,9 +678,9 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
 
         if(WeaponManager.instance.ActivateWeaponBuff())
         {
-            SetGlobalWeaponBuff(WeaponManager.instance.GetWeaponProperties(1, PlayerManager.instance.GetPlayerWeaponIndex(1)));
-            SetGlobalWeaponBuff(WeaponManager.instance.GetWeaponProperties(2, PlayerManager.instance.GetPlayerWeaponIndex(2)));
-            SetGlobalWeaponBuff(WeaponManager.instance.GetWeaponProperties(3, PlayerManager.instance.GetPlayerWeaponIndex(3)));
+            SetGlobalWeaponBuff(WeaponManager.instance.GetWeaponProperties(Constants.WEAPON_TYPE_RIFLE, PlayerManager.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_RIFLE)));
+            SetGlobalWeaponBuff(WeaponManager.instance.GetWeaponProperties(Constants.WEAPON_TYPE_HEAVY, PlayerManager.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_HEAVY)));
+            SetGlobalWeaponBuff(WeaponManager.instance.GetWeaponProperties(Constants.WEAPON_TYPE_MACHINE, PlayerManager.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_MACHINE)));
         }
 
         PlayerManager.AddMaxHp(PlayerManager.instance.setHp);
@@ -690,11 +690,11 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     // Weapon Buff
     void SetGlobalWeaponBuff(WeaponProperties weapon)
     {   
-        if(weapon.m_buffIndex == 3)
+        if(weapon.m_buffIndex == Constants.BUFF_GOLD)
         {
             PlayerManager.instance.setCurrency += (weapon.m_buffPercent * 100.0f - 100.0f);
         }
-        else if(weapon.m_buffIndex == 4)
+        else if(weapon.m_buffIndex == Constants.BUFF_HP)
         {
             PlayerManager.instance.setHp += weapon.m_buffPercent;
         }
@@ -708,7 +708,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             item.onPurchase.AddListener(ShowArmoryPopUpCurrency);
             item.onPurchase.AddListener(ShowArmoryPopUpGems);
             item.onNotEnoughCurrency.AddListener(ShowInfoNotEnoughCurrency);
-            item.onNotEnoughGems.AddListener(ShowInfNotEnoughGems);
+            item.onNotEnoughGems.AddListener(ShowInfoNotEnoughGems);
             item.onItemBuyGems.AddListener(ShowInfoBuyByGems);
             item.onItemUpgradeGems.AddListener(ShowInfoUpgradeByGems);
             item.onItemBuyLockWeapon.AddListener(ShowInfoBuyLockWeaponByGems);
@@ -745,7 +745,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         });
     }
 
-    void ShowInfNotEnoughGems()
+    void ShowInfoNotEnoughGems()
     {
         InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5003, PlayerManager.instance.language), LanguageManager.GetLanguageData(5003, PlayerManager.instance.language), null,
         ()=>
@@ -830,8 +830,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         }
 
 
-        ArmoryPopUp _armoryPopUp = ResourceManager.GetPrefabInCommon<ArmoryPopUp>();
-        m_armoryPopUp = ObjectPoolManager.Instantiate<ArmoryPopUp>(_armoryPopUp, m_armoryPanel.transform.position, m_armoryPanel.transform);
+        m_armoryPopUp = ObjectPoolManager.Instantiate<ArmoryPopUp>(ResourceManager.GetPrefabInCommon<ArmoryPopUp>(), m_armoryPanel.transform.position, m_armoryPanel.transform);
         m_armoryPopUp.onShowCurrencyShopEvent.AddListener(ShowCurrencyShopPanelFromArmory);
         m_armoryPopUp.onShowGemsShopEvent.AddListener(ShowGemsShopPanelFromArmory);
         m_armoryPopUp.onHideEvent.AddListener(HideArmoryPanel);
@@ -841,8 +840,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         m_newIcon.SetActive(m_armoryPopUp.IsArmoryNewIcon());
         m_upgradeIcon.SetActive(m_armoryPopUp.IsArmoryUpgradeIcon());
 
-        ShopPopUp _shopPopUp = ResourceManager.GetPrefabInCommon<ShopPopUp>();
-        m_shopPopUp = ObjectPoolManager.Instantiate<ShopPopUp>(_shopPopUp, m_shopPanel.transform.position, m_shopPanel.transform);
+        m_shopPopUp = ObjectPoolManager.Instantiate<ShopPopUp>(ResourceManager.GetPrefabInCommon<ShopPopUp>(), m_shopPanel.transform.position, m_shopPanel.transform);
         m_shopPopUp.onHideEvent.AddListener(HideShopPanel);
         m_shopPopUp.onClickCurrencyItem.AddListener(OnClickGetCurrencyItem);
         m_shopPopUp.onClickGmeItem.AddListener(OnClickGetGemsItem);
@@ -891,7 +889,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             }
         }
 
-        m_BackButtonKeyPanel = 0;
+        m_BackButtonKeyPanel = PanelIndex.NONE;
         m_isDisplayInfoPanel = false;
         m_isDisplaySpinnerPanel = false;
         m_reTryPurchaseGemsCount = 0;
@@ -968,17 +966,17 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         ChangePocket();
         switch (previousPanel)
         {
-            case 0:
+            case PanelIndex.NONE:
                 ShowPanel(null);                
                 SeldevelAdsManager.ShowTitleBanner();
-                m_BackButtonKeyPanel = 0;
+                m_BackButtonKeyPanel = PanelIndex.NONE;
                 break;
-            case 1:            
+            case PanelIndex.ARMORY:            
                 ShowArmoryPanel();
                 break;
             default:
                 ShowPanel(null);
-                m_BackButtonKeyPanel = 0;
+                m_BackButtonKeyPanel = PanelIndex.NONE;
                 break;
         }
     }
@@ -1146,7 +1144,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         DataManager.SetBuiltInSocialUserEmail(PlayerManager.GetTemporarySocialUserEmail());
     }
 
-    void DoneFailSavePlayerDat ()
+    void DoneFailSavePlayerData ()
     {
         InternalHideSpinner();
         InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2007, PlayerManager.instance.language), LanguageManager.GetLanguageData(2007, PlayerManager.instance.language), null);
@@ -1185,7 +1183,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         PlatformGameServiceManager.onDoneSaveData.RemoveAllListeners ();
         PlatformGameServiceManager.onDoneSaveData.AddListener (DoneSavePlayerData);
         PlatformGameServiceManager.onDoneFailEvent.RemoveAllListeners ();
-        PlatformGameServiceManager.onDoneFailEvent.AddListener (DoneFailSavePlayerDat);
+        PlatformGameServiceManager.onDoneFailEvent.AddListener (DoneFailSavePlayerData);
 
         Dictionary<string, object> temp = new Dictionary<string, object> ();
 
@@ -1493,7 +1491,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
                 int defaultTutorial = DataManager.GetPlayerCurrentClearTutorial();
                 int nextTutorial = Mathf.Clamp(defaultTutorial + 1, 1, 5);
                 TutorialSystemManager.GenerateSequence(nextTutorial);
-                bool isClear = Singleton<StageSystemManager>.instance.GenerateTutorialStage(nextTutorial);
+                Singleton<StageSystemManager>.instance.GenerateTutorialStage(nextTutorial);
                 PlayerManager.instance.currentTutorial = nextTutorial;
             }
         }
@@ -1507,8 +1505,8 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             {
                 TutorialSystemManager.Purge();
 
-                int stageID = Mathf.Clamp(PlayerManager.instance.GetPlayerCurrentClearStage() + 1, 1, 1000);
-                bool isClear = StageSystemManager.GenerateStage(stageID);
+                int stageID = Mathf.Clamp(PlayerManager.instance.GetPlayerCurrentClearStage() + 1, 1, Constants.MAX_STAGE);
+                StageSystemManager.GenerateStage(stageID);
 
                 PlayerManager.instance.currentStage = stageID;
             }
@@ -1523,8 +1521,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         ObjectPoolManager.DestroyImmediate(m_armoryPopUp);
         ObjectPoolManager.DestroyImmediate(m_shopPopUp);
 
-        ArmoryPopUp _armoryPopUp = ResourceManager.GetPrefabInCommon<ArmoryPopUp>();
-        m_armoryPopUp = ObjectPoolManager.Instantiate<ArmoryPopUp>(_armoryPopUp, m_armoryPanel.transform.position, m_armoryPanel.transform);
+        m_armoryPopUp = ObjectPoolManager.Instantiate<ArmoryPopUp>(ResourceManager.GetPrefabInCommon<ArmoryPopUp>(), m_armoryPanel.transform.position, m_armoryPanel.transform);
         m_armoryPopUp.onShowCurrencyShopEvent.AddListener(ShowCurrencyShopPanelFromArmory);
         m_armoryPopUp.onShowGemsShopEvent.AddListener(ShowGemsShopPanelFromArmory);
         m_armoryPopUp.onHideEvent.AddListener(HideArmoryPanel);
@@ -1538,8 +1535,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         ListenerEvent(m_armoryPopUp.GetMiddleTab());
         ListenerEvent(m_armoryPopUp.GetRightTab());
 
-        ShopPopUp _shopPopUp = ResourceManager.GetPrefabInCommon<ShopPopUp>();
-        m_shopPopUp = ObjectPoolManager.Instantiate<ShopPopUp>(_shopPopUp, m_shopPanel.transform.position, m_shopPanel.transform);
+        m_shopPopUp = ObjectPoolManager.Instantiate<ShopPopUp>(ResourceManager.GetPrefabInCommon<ShopPopUp>(), m_shopPanel.transform.position, m_shopPanel.transform);
         m_shopPopUp.onHideEvent.AddListener(HideShopPanel);
         m_shopPopUp.onClickCurrencyItem.AddListener(OnClickGetCurrencyItem);
         m_shopPopUp.onClickGmeItem.AddListener(OnClickGetGemsItem);
