@@ -275,9 +275,9 @@ public class PlayerManager : Singleton<PlayerManager>
         DataManager.SetPlayerWeaponLevel(weaponType, weaponIndex, weaponLevel);
     }
     /** 무기타입으로 저장되어있는 인덱스 얻음 */
-    public int GetPlayerWeaponIndex(int m_weaponType)
+    public int GetPlayerWeaponIndex(int weaponType)
     {
-        return DataManager.GetPlayerWeaponIndex(m_weaponType);
+        return DataManager.GetPlayerWeaponIndex(weaponType);
     }
 
     public int GetPlayerSelectedWeaponSlot()
@@ -488,9 +488,9 @@ public class PlayerManager : Singleton<PlayerManager>
         DataManager.SetPlayerLevel(Default.m_level);
         DataManager.SetPlayerCurrency(Default.m_currency);
         DataManager.SetPlayerGems(Default.m_gems);
-        DataManager.SetPlayerWeaponLevel(1, (int)Default.m_rifleIndex, 1);
-        DataManager.SetPlayerWeaponLevel(2, (int)Default.m_heavyIndex, 1);
-        DataManager.SetPlayerWeaponLevel(3, (int)Default.m_machineIndex, 1);
+        DataManager.SetPlayerWeaponLevel(Constants.WEAPON_TYPE_RIFLE, Default.m_rifleIndex, 1);
+        DataManager.SetPlayerWeaponLevel(Constants.WEAPON_TYPE_HEAVY, Default.m_heavyIndex, 1);
+        DataManager.SetPlayerWeaponLevel(Constants.WEAPON_TYPE_MACHINE, Default.m_machineIndex, 1);
         DataManager.SetPlayerBGMSound(Default.m_backgroundMusic);
         DataManager.SetPlayerEffectSound(Default.m_soundEffect);
         var language = Application.systemLanguage;
@@ -711,7 +711,7 @@ public class PlayerManager : Singleton<PlayerManager>
 
     void InternalAddExp(int value)
     {
-        if (level >= 35)
+        if (level >= Constants.MAX_LEVEL)
             return;
         
         if (IsLevelUp(value))
