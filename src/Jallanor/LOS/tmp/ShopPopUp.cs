@@ -43,7 +43,7 @@ namespace Jallanor.LOS.tmp
         public Sprite m_gemsAdsDisabelImage;
         public GameObject m_gemsAdsEffect;
 
-        private bool m_isAdsEnbale;
+        private bool m_isAdsEnabled;
 
         /// <summary>
         /// 팝업 닫을 시에 Invoke되는 이벤트
@@ -69,34 +69,34 @@ namespace Jallanor.LOS.tmp
 
         private void Update()
         {
-            System.DateTime centuryBegin = System.DateTime.Now.ToLocalTime();
+            System.DateTime currentTime = System.DateTime.Now.ToLocalTime();
             System.DateTime epochTimeBegin = new System.DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime();
-            System.TimeSpan timeSpan = centuryBegin - epochTimeBegin;
+            System.TimeSpan timeSpan = currentTime - epochTimeBegin;
             int nowTime = (int)timeSpan.TotalSeconds;
-            int reRemainTime = DataManager.GetNextRewardedTime() - nowTime;
-            reRemainTime = Mathf.Clamp(reRemainTime, 0, reRemainTime);
+            int remainTime = DataManager.GetNextRewardedTime() - nowTime;
+            remainTime = Mathf.Clamp(remainTime, 0, remainTime);
 
-            if (reRemainTime == 0)
+            if (remainTime == 0)
             {
-                if (!m_isAdsEnbale)
+                if (!m_isAdsEnabled)
                 {
                     m_gemsAdsImage.sprite = m_gemsAdsEnabelImage;
                     m_gemsAdsEffect.SetActive(true);
                     m_gemsSelectAdText.text = "";
                 }
 
-                m_isAdsEnbale = true;
+                m_isAdsEnabled = true;
             }
             else
             {
-                if (m_isAdsEnbale)
+                if (m_isAdsEnabled)
                 {
                     m_gemsAdsImage.sprite = m_gemsAdsDisabelImage;
                     m_gemsAdsEffect.SetActive(false);
                 }
 
-                SetAdTimer(reRemainTime);
-                m_isAdsEnbale = false;
+                SetAdTimer(remainTime);
+                m_isAdsEnabled = false;
             }
         }
         #endregion
@@ -120,7 +120,7 @@ namespace Jallanor.LOS.tmp
             this.onClickCurrencyItem = new UEventGameobject();
             this.onClickGmeItem = new UEventGameobject();
 
-            m_isAdsEnbale = true;
+            m_isAdsEnabled = true;
             m_gemsSelectAdText.text = "";
         }
         /// <summary>
@@ -207,7 +207,7 @@ namespace Jallanor.LOS.tmp
 
         public bool GetAdsButtonIsEnabled()
         {
-            return m_isAdsEnbale;
+            return m_isAdsEnabled;
         }
 
         private void ClickCurrencyItem(GameObject obj)

@@ -43,9 +43,9 @@ public class EquipmentSlotController : SlotController
         base.OnRecycled(prefab);
     }
 
-    public void ChangeEnableImage(bool b)
+    public void ChangeEnableImage(bool enable)
     {
-        if (b)
+        if (enable)
         {
             m_cost.color = new Color32(178, 255, 244, 255);
             m_buttonImage.GetComponent<Image>().sprite = m_enableButtonImage;

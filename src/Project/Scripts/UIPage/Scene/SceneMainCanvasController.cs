@@ -16,7 +16,7 @@ public class SceneMainCanvasController : ManagedGameObject
 
     public override void OnDisabled() { }
 
-    public void SetSotringLayerName(string layerName)
+    public void SetSortingLayerName(string layerName)
     {
         m_canvas.sortingLayerName = layerName;
     }
