@@ -53,10 +53,10 @@ public class LoadingManager : Singleton<LoadingManager>
     {
         SeldevelUserEventManager.Initialize();
 
-        float _timeOut = Time.time;
+        float _startTime = Time.time;
         while (!SeldevelUserEventManager.IsConnected())
         {
-            if (Time.time - _timeOut > 3.0f)
+            if (Time.time - _startTime > 3.0f)
             {
                 break;
             }
@@ -77,10 +77,10 @@ public class LoadingManager : Singleton<LoadingManager>
         Tapjoy.OnConnectFailure -= this.InternalTapjoyOnConnectFailure;
         Tapjoy.OnConnectFailure += this.InternalTapjoyOnConnectFailure;
 
-        _timeOut = Time.time;
+        _startTime = Time.time;
         while (!Tapjoy.IsConnected)
         {
-            if (Time.time - _timeOut > 3.0f)
+            if (Time.time - _startTime > 3.0f)
             {
                 break;
             }
