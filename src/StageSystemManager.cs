@@ -132,7 +132,7 @@ public class StageSystemManager : Singleton<StageSystemManager> {
     public static bool HookInsertBomb(ref Tuple<int, Tuple<int,float,long>[]> insertOneLine) {
         var stageSystemManager = Singleton<StageSystemManager>.instance;
         if(stageSystemManager != null) {
-            return Singleton<StageSystemManager>.instance.HookInsertZombie (ref insertOneLine, 9);
+            return Singleton<StageSystemManager>.instance.HookInsertZombie (ref insertOneLine, Constants.ZOMBIE_SPEICIAL_INDEX_BOMB);
         }
 
         return false;
@@ -144,7 +144,7 @@ public class StageSystemManager : Singleton<StageSystemManager> {
     public static bool HookInsertGift(ref Tuple<int, Tuple<int,float,long>[]> insertOneLine) {
         var stageSystemManager = Singleton<StageSystemManager>.instance;
         if(stageSystemManager != null) {
-            return Singleton<StageSystemManager>.instance.HookInsertZombie (ref insertOneLine, 10);
+            return Singleton<StageSystemManager>.instance.HookInsertZombie (ref insertOneLine, Constants.ZOMBIE_SPEICIAL_INDEX_GIFT);
         }
 
         return false;
@@ -628,14 +628,14 @@ public class StageSystemManager : Singleton<StageSystemManager> {
 
             var zombieLineRandomTable = zombieLineProperties.m_randomTable;
             //! 나와야 하는 최대 좀비의 개수
-            List<int> zombieMaxProbablity = new List<int>(zombieLineRandomTable.Sum());
+            List<int> zombieMaxProbability = new List<int>(zombieLineRandomTable.Sum());
             for (int j = 0; j < zombieLineRandomTable.Length; ++j) {
                 for (int k = 0; k < zombieLineRandomTable[j]; ++k) {
-                    zombieMaxProbablity.Add(j + 1);
+                    zombieMaxProbability.Add(j + 1);
                 }
             }
 
-            var zombieResultProbablity = zombieMaxProbablity[Random.Range(0, zombieMaxProbablity.Count)];
+            var zombieResultProbability = zombieMaxProbability[Random.Range(0, zombieMaxProbability.Count)];
             var zombieSelectionType = zombieLineProperties.m_zombieType;
 
             var zombieSelectedLineProperties = new Tuple<int, float,long>[zombieLineRandomTable.Length];
@@ -648,7 +648,7 @@ public class StageSystemManager : Singleton<StageSystemManager> {
                 positionIndexMap.Add(j);
             }
 
-            for (int j = 0; j < zombieResultProbablity; ++j) {
+            for (int j = 0; j < zombieResultProbability; ++j) {
                 var randomIndex = positionIndexMap[Random.Range(0, positionIndexMap.Count)];
                 positionIndexMap.Remove(randomIndex);
 
@@ -676,14 +676,14 @@ public class StageSystemManager : Singleton<StageSystemManager> {
 
             var zombieLineRandomTable = zombieLineProperties.m_randomTable;
             //! 나와야 하는 최대 좀비의 개수
-            List<int> zombieMaxProbablity = new List<int>(zombieLineRandomTable.Sum());
+            List<int> zombieMaxProbability = new List<int>(zombieLineRandomTable.Sum());
             for (int j = 0; j < zombieLineRandomTable.Length; ++j) {
                 for (int k = 0; k < zombieLineRandomTable[j]; ++k) {
-                    zombieMaxProbablity.Add(j + 1);
+                    zombieMaxProbability.Add(j + 1);
                 }
             }
 
-            var zombieResultProbablity = zombieMaxProbablity[Random.Range(0, zombieMaxProbablity.Count)];
+            var zombieResultProbability = zombieMaxProbability[Random.Range(0, zombieMaxProbability.Count)];
             var zombieSelectionType = zombieLineProperties.m_zombieType;
 
             var zombieSelectedLineProperties = new Tuple<int, float,long>[zombieLineRandomTable.Length];
@@ -696,7 +696,7 @@ public class StageSystemManager : Singleton<StageSystemManager> {
                 positionIndexMap.Add(j);
             }
 
-            for (int j = 0; j < zombieResultProbablity; ++j) {
+            for (int j = 0; j < zombieResultProbability; ++j) {
                 var randomIndex = positionIndexMap[Random.Range(0, positionIndexMap.Count)];
                 positionIndexMap.Remove(randomIndex);
 
@@ -758,12 +758,12 @@ public class StageSystemManager : Singleton<StageSystemManager> {
 
         int[] stageNumberLineArray = new int[lineNumber];
 
-        if (method == 1) {
+        if (method == Constants.ZOMBIE_APPEAR_METHOD_ROUNDROBIN) {
             for (int i = 0; i < lineNumber; ++i) {
                 var normalizedIndex = i % source.Length;
                 stageNumberLineArray[i] = source[normalizedIndex];
             }
-        } else if (method == 2) {
+        } else if (method == Constants.ZOMBIE_APPEAR_METHOD_RANDOM) {
             var orderList = new int[source.Length];
             source.CopyTo(orderList,0);
             int orderListLen = orderList.Length;
@@ -836,11 +836,11 @@ public class StageSystemManager : Singleton<StageSystemManager> {
     }
 
     private bool InternalCanMakeGift() {
-        return m_countingSuccessiveClearStage >= 3;
+        return m_countingSuccessiveClearStage >= Constants.COUNT_SUCCESSIVE_CLEAR_GIFT_ZOMBIE;
     }
 
     private bool InternalCanMakeBomb() {
-        return 0 == m_currentStageNumber % 3 && 0 != m_currentStageNumber;
+        return 0 == m_currentStageNumber % Constants.COUNT_MAKE_WAVES_BOMB_ZOMBIE && 0 != m_currentStageNumber;
     }
 
     private void InternalInitializeCountingSuccessiveClearStage() {

@@ -32,41 +32,41 @@ public class ZombieComponentSystem : IZombieComponent
 		{
 			{2, new Dictionary<int, Func<ZombieController, string[], int, IZombieComponent>>()
 				{
-					{1, MakeHpNormal}
+					{Constants.ZOMBIE_COMPONENT_HEALTH_BASIC, MakeHpNormal}
 				}
 			},
 			{1, new Dictionary<int, Func<ZombieController, string[], int, IZombieComponent>>()
 				{
-					{1, MakeMoveBasic},
-					{2, MakeMoveSide}
+					{Constants.ZOMBIE_COMPONENT_MOVE_BASIC, MakeMoveBasic},
+					{Constants.ZOMBIE_COMPONENT_MOVE_SIDEWAY, MakeMoveSide}
 				}
 			},
 			{3, new Dictionary<int, Func<ZombieController, string[], int, IZombieComponent>>()
 				{
-					{1, MakeSizeOne},
-					{2, MakeSizeTwo},
-					{3, MakeSizeThree}
+					{Constants.ZOMBIE_COMPONENT_SIZE_ONE, MakeSizeOne},
+					{Constants.ZOMBIE_COMPONENT_SIZE_TWO, MakeSizeTwo},
+					{Constants.ZOMBIE_COMPONENT_SIZE_THREE, MakeSizeThree}
 				}
 			},
 			{4, new Dictionary<int, Func<ZombieController, string[], int, IZombieComponent>>()
 				{
-					{1, MakeLookBasic},
-					{2, MakeLookStatusTransform}
+					{Constants.ZOMBIE_COMPONENT_LOOK_BASIC, MakeLookBasic},
+					{Constants.ZOMBIE_COMPONENT_LOOK_TRANSFORM, MakeLookStatusTransform}
 				}
 			},
 			{5, new Dictionary<int, Func<ZombieController, string[], int, IZombieComponent>>()
 				{
-					{1, MakeDieNormal},
-					{2, MakeDieBomb},
-					{3, MakeDieGift}
+					{Constants.ZOMBIE_COMPONENT_DIE_NORMAL, MakeDieNormal},
+					{Constants.ZOMBIE_COMPONENT_DIE_BOMB, MakeDieBomb},
+					{Constants.ZOMBIE_COMPONENT_DIE_GIFT, MakeDieGift}
 				}
 			},
 			{6, new Dictionary<int, Func<ZombieController, string[], int, IZombieComponent>>()
 				{
-					{1, MakeSpecificityShield},
-					{2, MakeSpecificitySplitTween},
-					{3, MakeSpecificitySlime},
-					{4, MakeSpecificityFreeze}
+					{Constants.ZOMBIE_COMPONENT_SPECIFICITY_SHIELD, MakeSpecificityShield},
+					{Constants.ZOMBIE_COMPONENT_SPECIFICITY_SPLITTWEEN, MakeSpecificitySplitTween},
+					{Constants.ZOMBIE_COMPONENT_SPECIFICITY_SLIME, MakeSpecificitySlime},
+					{Constants.ZOMBIE_COMPONENT_SPECIFICITY_FREEZE, MakeSpecificityFreeze}
 				}
 			}
 		};
@@ -191,28 +191,26 @@ public class ZombieComponentSystem : IZombieComponent
 		
 	private IZombieComponent MakeLookBasic(ZombieController owner, string[] args, int offset)
 	{
-		float widthCorrection = 0.0f; Util.TryParseToFloat(args[offset], out widthCorrection);
-		float heightCorrection = 0.0f; Util.TryParseToFloat(args[offset + 1], out heightCorrection);
+		float percentage = 0.0f; Util.TryParseToFloat(args[offset], out percentage);
+		float duration = 0.0f; Util.TryParseToFloat(args[offset + 1], out duration);
 
 		int type = 0; Util.TryParseToInt (args[offset + 2], out type);
 
-		StageSystemManager instance = StageSystemManager.instance;
-		var lookInformation = instance?.GetLookByType(type);
+		var lookInformation = StageSystemManager.instance?.GetLookByType(type);
 
-		return new ZombieLookStandard(owner, widthCorrection, heightCorrection, lookInformation);
+		return new ZombieLookStandard(owner, percentage, duration, lookInformation);
 	}
 
 	private IZombieComponent MakeLookStatusTransform(ZombieController owner, string[] args, int offset)
 	{
-		float widthCorrection = 0.0f; Util.TryParseToFloat(args[offset], out widthCorrection);
-		float heightCorrection = 0.0f; Util.TryParseToFloat(args[offset + 1], out heightCorrection);
+		float transformingDuration = 0.0f; Util.TryParseToFloat(args[offset], out transformingDuration);
+		float notTransformingDuration = 0.0f; Util.TryParseToFloat(args[offset + 1], out notTransformingDuration);
 
 		int type = 0; Util.TryParseToInt (args[offset + 2], out type);
 
-		StageSystemManager instance = StageSystemManager.instance;
-		var lookInformation = instance?.GetLookByType(type);
+		var lookInformation = StageSystemManager.instance?.GetLookByType(type);
 
-		return new ZombieLookStatusTransform(owner, widthCorrection, heightCorrection, lookInformation);
+		return new ZombieLookStatusTransform(owner, transformingDuration, notTransformingDuration, lookInformation);
 	}
 
 	private IZombieComponent MakeSpecificityShield(ZombieController owner, string[] args, int offset)
@@ -235,10 +233,10 @@ public class ZombieComponentSystem : IZombieComponent
 
 	private IZombieComponent MakeSpecificitySlime(ZombieController owner, string[] args, int offset)
 	{
-		float debuffTime = 0.0f; Util.TryParseToFloat (args [offset], out debuffTime );
-		float debuffPower = 0.0f; Util.TryParseToFloat (args [offset + 1], out debuffPower );
+		float slimeFormTime = 0.0f; Util.TryParseToFloat (args [offset], out slimeFormTime );
+		float normalFormTime = 0.0f; Util.TryParseToFloat (args [offset + 1], out normalFormTime );
 
-		return new ZombieSlime (owner, debuffTime, debuffPower);
+		return new ZombieSlime (owner, slimeFormTime, normalFormTime);
 	}
 
 	private IZombieComponent MakeDieNormal(ZombieController owner, string[] args, int offset)

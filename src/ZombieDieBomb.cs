@@ -71,7 +71,7 @@ public class ZombieDieBomb : ZombieDieBase
 		
 	private void InternalExplodeLogic()
 	{
-		var targets = Physics2D.OverlapCircleAll(m_owner.transform.position.XY(), m_exploRadius, 1024);
+		var targets = Physics2D.OverlapCircleAll(m_owner.transform.position.XY(), m_exploRadius, Layers.ZOMBIEMask);
 
 		if (targets != null && targets.Length != 0)
 		{

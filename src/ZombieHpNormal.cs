@@ -62,7 +62,7 @@ public class ZombieHpNormal : ZombieHpBase
 				var standardLook = lookComponent as ZombieLookStandard;
 				if(!Util.IsNull(standardLook))
 				{
-					if(!standardLook.AleadyDamaged() && standardLook.IsDamaged(m_owner.m_hpUI.fillValue))
+					if(!standardLook.AlreadyDamaged() && standardLook.IsDamaged(m_owner.m_hpUI.fillValue))
 					{
 						standardLook.Damaged();
 					}

@@ -57,7 +57,7 @@ public class ZombieLookStandard : ZombieLookBase
 		return m_percentage >= percentage;
 	}
 
-	public bool AleadyDamaged()
+	public bool AlreadyDamaged()
 	{
 		return m_damagedIndex != 0;
 	}
