@@ -26,11 +26,11 @@ public class ZombieLookStandard : ZombieLookBase
 		m_animationWaitTimeWFS = new WaitForSeconds(duration);
 
 		m_damagedIndex = 0;
-		m_currentIndex = Random.Range(0, 8);
+		m_currentIndex = Random.Range(0, Constants.ZOMBIE_SPRITES_COUNT);
 		this.sprites = zombieLook.Item1;
 		m_exploBodyPartsTuple = zombieLook.Item2;
 		m_spriteRenderer = m_owner.m_renderer;
-		m_spriteRenderer.sprite = sprites[m_damagedIndex * 8 + m_currentIndex];
+		m_spriteRenderer.sprite = sprites[m_damagedIndex * Constants.ZOMBIE_SPRITES_COUNT + m_currentIndex];
 	}
 
 	/// <summary>
@@ -87,11 +87,11 @@ public class ZombieLookStandard : ZombieLookBase
 		while (true)
 		{
 			m_currentIndex++;
-			m_currentIndex %= 8;
+			m_currentIndex %= Constants.ZOMBIE_SPRITES_COUNT;
 
 			if (sprites != null)
 			{
-				m_spriteRenderer.sprite = sprites[m_damagedIndex * 8 + m_currentIndex];
+				m_spriteRenderer.sprite = sprites[m_damagedIndex * Constants.ZOMBIE_SPRITES_COUNT + m_currentIndex];
 			}
 
 			yield return m_animationWaitTimeWFS;

@@ -36,10 +36,10 @@ public class ZombieLookStatusTransform : ZombieLookBase
         m_notTransformingWFS = new WaitForSeconds(m_notTransformingDuration);
 
         m_statusIndex = 0;
-        m_currentIndex = Random.Range(0, 8);
+        m_currentIndex = Random.Range(0, Constants.ZOMBIE_SPRITES_COUNT);
         this.sprites = zombieLook.Item1;
         m_spriteRenderer = m_owner.m_renderer;
-        m_spriteRenderer.sprite = sprites[m_statusIndex * 8 + m_currentIndex];
+        m_spriteRenderer.sprite = sprites[m_statusIndex * Constants.ZOMBIE_SPRITES_COUNT + m_currentIndex];
     }
 
     public override void Operation()
@@ -68,12 +68,12 @@ public class ZombieLookStatusTransform : ZombieLookBase
         float _predictTime = 0f;
         if (m_currentIndex < 7)
         {
-            _predictTime = m_notTransformingDuration * (8 - m_currentIndex) + m_transformingDuration * 8;
+            _predictTime = m_notTransformingDuration * (Constants.ZOMBIE_SPRITES_COUNT - m_currentIndex) + m_transformingDuration * Constants.ZOMBIE_SPRITES_COUNT;
             m_currAnimationCoroutine = m_owner.StartCoroutine(CoroutineToTransform(statusIndex));
         }
         else
         {
-            _predictTime = m_transformingDuration * 8;
+            _predictTime = m_transformingDuration * Constants.ZOMBIE_SPRITES_COUNT;
             m_currentIndex = 0;
             m_currAnimationCoroutine = m_owner.StartCoroutine(CoroutineToTransform(statusIndex, true));
         }
@@ -91,12 +91,12 @@ public class ZombieLookStatusTransform : ZombieLookBase
         }
 
 
-        m_currAnimationCoroutine = m_owner.StartCoroutine(CoroutineInfiniteMainTain(stateIndex));
+        m_currAnimationCoroutine = m_owner.StartCoroutine(CoroutineInfiniteMaintain(stateIndex));
 
-        m_currentIndex %= 8;
+        m_currentIndex %= Constants.ZOMBIE_SPRITES_COUNT;
     }
 
-    private IEnumerator CoroutineInfiniteMainTain(int stateIndex)
+    private IEnumerator CoroutineInfiniteMaintain(int stateIndex)
     {
         yield return null;
 
@@ -106,11 +106,11 @@ public class ZombieLookStatusTransform : ZombieLookBase
         {
             if (!Util.IsNull(sprites))
             {
-                m_spriteRenderer.sprite = sprites[m_statusIndex * 8 + m_currentIndex];
+                m_spriteRenderer.sprite = sprites[m_statusIndex * Constants.ZOMBIE_SPRITES_COUNT + m_currentIndex];
             }
 
             m_currentIndex++;
-            m_currentIndex %= 8;
+            m_currentIndex %= Constants.ZOMBIE_SPRITES_COUNT;
 
             yield return m_notTransformingWFS;
         }
@@ -122,11 +122,11 @@ public class ZombieLookStatusTransform : ZombieLookBase
 
         if (!skip)
         {
-            while (m_currentIndex < 8)
+            while (m_currentIndex < Constants.ZOMBIE_SPRITES_COUNT)
             {
                 if (!Util.IsNull(sprites))
                 {
-                    m_spriteRenderer.sprite = sprites[m_statusIndex * 8 + m_currentIndex];
+                    m_spriteRenderer.sprite = sprites[m_statusIndex * Constants.ZOMBIE_SPRITES_COUNT + m_currentIndex];
                 }
                 m_currentIndex++;
                 yield return m_notTransformingWFS;
@@ -135,11 +135,11 @@ public class ZombieLookStatusTransform : ZombieLookBase
 
         m_currentIndex = 0;
         m_statusIndex = statusIndex;
-        while (m_currentIndex < 8)
+        while (m_currentIndex < Constants.ZOMBIE_SPRITES_COUNT)
         {
             if (!Util.IsNull(sprites))
             {
-                m_spriteRenderer.sprite = sprites[m_statusIndex * 8 + m_currentIndex];
+                m_spriteRenderer.sprite = sprites[m_statusIndex * Constants.ZOMBIE_SPRITES_COUNT + m_currentIndex];
             }
             m_currentIndex++;
             yield return m_transformingWFS;

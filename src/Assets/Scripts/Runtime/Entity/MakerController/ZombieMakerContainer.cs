@@ -18,7 +18,7 @@ public class ZombieMakerContainer
 
     public int CreateZombie(Eppy.Tuple<int, float, long>[] array)
     {
-        ZombiesLineHowlingController _zombies = 
+        ZombiesLineHowlingController _howlingController = 
             ObjectPoolManager.Instantiate<ZombiesLineHowlingController>(m_zombiesLineHowlingPrefab);
 
         List<ZombieController> _zombiesLine = new List<ZombieController>(array.Length);
@@ -33,7 +33,7 @@ public class ZombieMakerContainer
 
         if (!Util.IsNull(_zombiesLine) && _zombiesLine.Count > 0)
         {
-            _zombies.StartHowling(_zombiesLine);
+            _howlingController.StartHowling(_zombiesLine);
         }
         else
         {

@@ -25,12 +25,12 @@ public class ZombieMakerController : ManagedGameObject
     /// <summary>
     /// ゾンビを生成する
     /// </summary>
-    /// <param name="paramater">id、体力、銅貨</param>
+    /// <param name="parameter">id、体力、銅貨</param>
     /// <returns></returns>
-    public virtual ZombieController CreateZombie(Tuple<int, float, long> paramater)
+    public virtual ZombieController CreateZombie(Tuple<int, float, long> parameter)
 	{
-		if (paramater.Item1 == 0) { return null; }
-		if (paramater.Item2 <= 0) { return null; }
+		if (parameter.Item1 == 0) { return null; }
+		if (parameter.Item2 <= 0) { return null; }
 
 		ZombieController _zombie = ObjectPoolManager.Instantiate<ZombieController>(
 			m_clonedZombiePrefab, 
@@ -39,11 +39,11 @@ public class ZombieMakerController : ManagedGameObject
 		_zombie.columnNumber = columnNumber;
 
 		StageSystemManager _stageSystemManager = Singleton<StageSystemManager>.instance;
-		ZombieComponentParameter[] _zombieComponentParameters = _stageSystemManager.zombiePropertiesContainer[paramater.Item1].m_componentParameters.ToArray();
+		ZombieComponentParameter[] _zombieComponentParameters = _stageSystemManager.zombiePropertiesContainer[parameter.Item1].m_componentParameters.ToArray();
 
 		_zombie.GenerateComponents(_zombieComponentParameters);
-		_zombie.maxHp = paramater.Item2;
-		_zombie.currency = paramater.Item3;
+		_zombie.maxHp = parameter.Item2;
+		_zombie.currency = parameter.Item3;
 
 		_zombie.Run();
 

@@ -6,10 +6,10 @@ public class ZombieMoveSidewayMakerController : ZombieMakerController
     public int m_minColumnNumber;
     public int m_maxColumnNumber;
 
-    public override ZombieController CreateZombie(Tuple<int, float, long> paramater)
+    public override ZombieController CreateZombie(Tuple<int, float, long> parameter)
     {
-        if (paramater.Item1 == 0) { return null; }
-        if (paramater.Item2 <= 0) { return null; }
+        if (parameter.Item1 == 0) { return null; }
+        if (parameter.Item2 <= 0) { return null; }
 
         ZombieController _zombie = ObjectPoolManager.Instantiate<ZombieController>(
             m_clonedZombiePrefab,
@@ -18,11 +18,11 @@ public class ZombieMoveSidewayMakerController : ZombieMakerController
         _zombie.columnNumber = columnNumber;
 
         StageSystemManager _stageSystemManager = Singleton<StageSystemManager>.instance;
-        ZombieComponentParameter[] _zombieComponentParameters = _stageSystemManager.zombiePropertiesContainer[paramater.Item1].m_componentParameters.ToArray();
+        ZombieComponentParameter[] _zombieComponentParameters = _stageSystemManager.zombiePropertiesContainer[parameter.Item1].m_componentParameters.ToArray();
 
         _zombie.GenerateComponents(_zombieComponentParameters);
-        _zombie.maxHp = paramater.Item2;
-        _zombie.currency = paramater.Item3;
+        _zombie.maxHp = parameter.Item2;
+        _zombie.currency = parameter.Item3;
         ZombieMoveSideway _zms = _zombie.GetZombieComponent<ZombieMoveBase>() as ZombieMoveSideway;
         if (_zms != null)
         {

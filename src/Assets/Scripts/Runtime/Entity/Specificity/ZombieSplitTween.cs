@@ -24,10 +24,10 @@ public class ZombieSplitTween : ZombieSpecificityBase
             new Tuple<int, long, float>(-1,  m_owner.currency, m_owner.originalHp)
         };
 
-        ZombieLookStandard _tmpCreatured = m_owner.GetZombieComponent<ZombieLookBase>() as ZombieLookStandard;
-        if (!Util.IsNull(_tmpCreatured))
+        ZombieLookStandard _standardLook = m_owner.GetZombieComponent<ZombieLookBase>() as ZombieLookStandard;
+        if (!Util.IsNull(_standardLook))
         {
-            m_clonedSprites = _tmpCreatured.sprites;
+            m_clonedSprites = _standardLook.sprites;
         }
     }
 
@@ -63,10 +63,10 @@ public class ZombieSplitTween : ZombieSpecificityBase
                     {
                         _zombie.GenerateComponents(_zombieComponentParameters);
 
-                        ZombieLookStandard _tmpCreatured = _zombie.GetZombieComponent<ZombieLookBase>() as ZombieLookStandard;
-                        if (!Util.IsNull(_tmpCreatured))
+                        ZombieLookStandard _standardLook = _zombie.GetZombieComponent<ZombieLookBase>() as ZombieLookStandard;
+                        if (!Util.IsNull(_standardLook))
                         {
-                            _tmpCreatured.sprites = m_clonedSprites;
+                            _standardLook.sprites = m_clonedSprites;
                         }
 
                         _zombie.maxHp = _parameter.Item3;
