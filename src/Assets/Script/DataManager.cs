@@ -194,16 +194,16 @@ public static class DataManager {
     /// </summary>
     public static bool IsGuidable()
 	{
-		int a = 0;
+		int guidable = 0;
 
         if (!PlayerPrefs.HasKey("PlayerGuidable"))
         {
             PlayerPrefs.SetInt("PlayerGuidable", 1);
         }
 
-        a = PlayerPrefs.GetInt("PlayerGuidable");
+        guidable = PlayerPrefs.GetInt("PlayerGuidable");
 
-		return a == 1 ? true : false;
+		return guidable == 1 ? true : false;
 	}
 
 
@@ -225,16 +225,16 @@ public static class DataManager {
     /// </summary>
     public static bool IsTutorialOver()
     {
-        int a = 0;
+        int tutorialOver = 0;
 
         if (!PlayerPrefs.HasKey("PlayerTutorialOver"))
         {
             PlayerPrefs.SetInt("PlayerTutorialOver", 0);
         }
 
-        a = PlayerPrefs.GetInt("PlayerTutorialOver");
+        tutorialOver = PlayerPrefs.GetInt("PlayerTutorialOver");
 
-        return a == 1 ? true : false;
+        return tutorialOver == 1 ? true : false;
     }
 
     /// <summary>
@@ -402,14 +402,14 @@ public static class DataManager {
     /// 좌우 돌려서 선택(선택된) 머신건 인덱스 저장
     /// 값을 저장해놓고 무기 장착(적용) 버튼을 눌렀을 때만 Default로 설정됩니다.
     /// </summary>
-    public static void SetPlayerMachineIndex(int slot)
+    public static void SetPlayerMachineIndex(int weaponIndex)
     {
         if (!PlayerPrefs.HasKey("PlayerMachineIndex"))
         {
             PlayerPrefs.SetInt("PlayerMachineIndex", 1);
         }
 
-        PlayerPrefs.SetInt("PlayerMachineIndex", slot);
+        PlayerPrefs.SetInt("PlayerMachineIndex", weaponIndex);
     }
 
     /// <summary>
@@ -437,15 +437,15 @@ public static class DataManager {
     public static void SetPlayerWeaponIndex(int weaponType, int index)
     {
         //1_index, 2_index, 3_index  1 rifle, 2 heavy, 3 machine
-        if (weaponType == 1)
+        if (weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             SetPlayerRifleIndex(index);
         }
-        else if (weaponType == 2)
+        else if (weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             SetPlayerHeavyIndex(index);
         }
-        else if (weaponType == 3)
+        else if (weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             SetPlayerMachineIndex(index);
         }
@@ -457,15 +457,15 @@ public static class DataManager {
     public static int GetPlayerWeaponIndex(int weaponType)
 	{
         //1_index, 2_index, 3_index  1 rifle, 2 heavy, 3 machine
-        if (weaponType == 1)
+        if (weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             return GetPlayerRifleIndex();
         }
-        else if (weaponType == 2)
+        else if (weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             return GetPlayerHeavyIndex();
         }
-        else if (weaponType == 3)
+        else if (weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             return GetPlayerMachineIndex();
         }
@@ -826,14 +826,14 @@ public static class DataManager {
     /// <summary>
     /// 플레이어 획득 Flame 갯수
     /// </summary>
-    public static void SetFlameCount(int language)
+    public static void SetFlameCount(int count)
     {
         if (!PlayerPrefs.HasKey("PlayerFlameCount"))
         {
             PlayerPrefs.SetInt("PlayerFlameCount", 0);
         }
 
-        PlayerPrefs.SetInt("PlayerFlameCount", language);
+        PlayerPrefs.SetInt("PlayerFlameCount", count);
     }
 
     /// <summary>
@@ -852,14 +852,14 @@ public static class DataManager {
     /// <summary>
     /// 클레이모어 총 생성횟수
     /// </summary>
-    public static void SetClaymoreCount(int language)
+    public static void SetClaymoreCount(int count)
 	{
         if (!PlayerPrefs.HasKey("PlayerClaymoreCount"))
         {
             PlayerPrefs.SetInt("PlayerClaymoreCount", 0);
         }
 
-        PlayerPrefs.SetInt("PlayerClaymoreCount", language);
+        PlayerPrefs.SetInt("PlayerClaymoreCount", count);
     }
 
     /// <summary>

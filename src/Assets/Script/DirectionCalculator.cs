@@ -81,13 +81,13 @@ public class DirectionCalculator : MonoBehaviour
     /// </summary>
     public Vector2 GetSwipeDirection()
     {
-        Vector2 m_prevDirection = m_swipeDirection;
+        Vector2 prevDirection = m_swipeDirection;
 		
 		//플레이어 좌표값과 터치 좌표값을 비교해서 방향 판단, 정규화 (총알 연사 속도에 따른 오브젝트 임팩트 방지
 		m_swipeDirection =((m_TouchPos) - m_playerPosition).normalized;
 
 		//fire bullet angle calculation
-        float theta = Mathf.Atan2(m_swipeDirection.y, m_swipeDirection.x) * 57.29578F;
+        float theta = Mathf.Atan2(m_swipeDirection.y, m_swipeDirection.x) * Mathf.Rad2Deg;
 
         if (theta > m_swipeMinimumAngle && theta < (180 - m_swipeMinimumAngle))
         {
@@ -98,16 +98,16 @@ public class DirectionCalculator : MonoBehaviour
         {
             if (m_swipeDirection.x > 0)
             {
-                m_prevDirection.x = Mathf.Cos(m_swipeMinimumAngle * Mathf.Deg2Rad);
-                m_prevDirection.y = Mathf.Sin(m_swipeMinimumAngle * Mathf.Deg2Rad);
+                prevDirection.x = Mathf.Cos(m_swipeMinimumAngle * Mathf.Deg2Rad);
+                prevDirection.y = Mathf.Sin(m_swipeMinimumAngle * Mathf.Deg2Rad);
             }
             else
             {
-                m_prevDirection.x = Mathf.Cos((180 - m_swipeMinimumAngle) * Mathf.Deg2Rad);
-                m_prevDirection.y = Mathf.Sin((180 - m_swipeMinimumAngle) * Mathf.Deg2Rad);
+                prevDirection.x = Mathf.Cos((180 - m_swipeMinimumAngle) * Mathf.Deg2Rad);
+                prevDirection.y = Mathf.Sin((180 - m_swipeMinimumAngle) * Mathf.Deg2Rad);
             }
 
-            m_swipeDirection = m_prevDirection;
+            m_swipeDirection = prevDirection;
         }
 
         return m_swipeDirection;
@@ -119,8 +119,7 @@ public class DirectionCalculator : MonoBehaviour
     private Vector2 SwipeScreenToWorldPoint(Vector2 v)
     {
         Vector3 swipeWorldPosition = m_gameCamera.ScreenToWorldPoint(v);
-        Vector2 ret = swipeWorldPosition.XY();
-        return ret;
+        return swipeWorldPosition.XY();
     }
 
     /// <summary>
@@ -130,19 +129,19 @@ public class DirectionCalculator : MonoBehaviour
     {
         //weaponShootType   에따른 발사 각도
         //1 rifle : 각도 15도
-        if (weaponShootType == 1)
+        if (weaponShootType == ShootType.NORMAL)
         {
             m_swipeMinimumAngle = 15f;
         }
 
         //2 heavy : 각도 30도
-        else if (weaponShootType == 2)
+        else if (weaponShootType == ShootType.RADIAL)
         {
             m_swipeMinimumAngle = 30f;
         }
 
         //3 Machine : 각도 15도
-        else if (weaponShootType == 3)
+        else if (weaponShootType == ShootType.SHAKE)
         {
             m_swipeMinimumAngle = 15f;
         }
