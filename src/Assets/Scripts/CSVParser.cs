@@ -121,41 +121,41 @@ public class WeaponPropertiesParser
             foreach (var data in csv.GetRowList())
             {
                 // 자동 생성 변수
-                WeaponProperties weaponProporties = new WeaponProperties();
+                WeaponProperties weaponProperties = new WeaponProperties();
 
-                var b = Util.TryParseToInt(data.weapon_type, out weaponProporties.m_weaponType);
-                b = Util.TryParseToInt(data.index, out weaponProporties.m_index);
-                b = Util.TryParseToInt(data.image_index, out weaponProporties.m_imageIndex);
-                b = Util.TryParseToInt(data.sound_index, out weaponProporties.m_soundIndex);
-                b = Util.TryParseToInt(data.shoot_type, out weaponProporties.m_shootType);
-                b = Util.TryParseToInt(data.ammo_type, out weaponProporties.m_ammoType);
-                b = Util.TryParseToInt(data.bounce_count, out weaponProporties.m_bounceCount);
-                b = Util.TryParseToInt(data.ammo_split_count, out weaponProporties.m_ammoSplitCount);
-                b = Util.TryParseToInt(data.set_index, out weaponProporties.m_setIndex);
-                b = Util.TryParseToInt(data.buff_index, out weaponProporties.m_buffIndex);
+                var b = Util.TryParseToInt(data.weapon_type, out weaponProperties.m_weaponType);
+                b = Util.TryParseToInt(data.index, out weaponProperties.m_index);
+                b = Util.TryParseToInt(data.image_index, out weaponProperties.m_imageIndex);
+                b = Util.TryParseToInt(data.sound_index, out weaponProperties.m_soundIndex);
+                b = Util.TryParseToInt(data.shoot_type, out weaponProperties.m_shootType);
+                b = Util.TryParseToInt(data.ammo_type, out weaponProperties.m_ammoType);
+                b = Util.TryParseToInt(data.bounce_count, out weaponProperties.m_bounceCount);
+                b = Util.TryParseToInt(data.ammo_split_count, out weaponProperties.m_ammoSplitCount);
+                b = Util.TryParseToInt(data.set_index, out weaponProperties.m_setIndex);
+                b = Util.TryParseToInt(data.buff_index, out weaponProperties.m_buffIndex);
 
-                b = Util.TryParseToFloat(data.buff_percent, out weaponProporties.m_buffPercent);
+                b = Util.TryParseToFloat(data.buff_percent, out weaponProperties.m_buffPercent);
 
                 // 일반 변수
-                weaponProporties.m_weaponName = data.weapon_name;
-                b = Util.TryParseToInt(data.grade, out weaponProporties.m_grade);
-                b = Util.TryParseToFloat(data.damage, out weaponProporties.m_damage);
+                weaponProperties.m_weaponName = data.weapon_name;
+                b = Util.TryParseToInt(data.grade, out weaponProperties.m_grade);
+                b = Util.TryParseToFloat(data.damage, out weaponProperties.m_damage);
 
-                b = Util.TryParseToFloat(data.interval, out weaponProporties.m_interval);
-                b = Util.TryParseToFloat(data.ammo_count, out weaponProporties.m_ammoCount);
-                b = Util.TryParseToFloat(data.ammo_size, out weaponProporties.m_ammoSize);
-                b = Util.TryParseToFloat(data.reload_time, out weaponProporties.m_reloadTime);
+                b = Util.TryParseToFloat(data.interval, out weaponProperties.m_interval);
+                b = Util.TryParseToFloat(data.ammo_count, out weaponProperties.m_ammoCount);
+                b = Util.TryParseToFloat(data.ammo_size, out weaponProperties.m_ammoSize);
+                b = Util.TryParseToFloat(data.reload_time, out weaponProperties.m_reloadTime);
 
-                b = Util.TryParseToInt(data.unlock_level, out weaponProporties.m_unlockLevel);
-                b = Util.TryParseToFloat(data.increase_damage, out weaponProporties.m_increaseDamage);
-                b = Util.TryParseToInt(data.max_upgrade, out weaponProporties.m_maxUpgrade);
+                b = Util.TryParseToInt(data.unlock_level, out weaponProperties.m_unlockLevel);
+                b = Util.TryParseToFloat(data.increase_damage, out weaponProperties.m_increaseDamage);
+                b = Util.TryParseToInt(data.max_upgrade, out weaponProperties.m_maxUpgrade);
 
-				b = Util.TryParseToInt(data.speed, out weaponProporties.m_speed);
+				b = Util.TryParseToInt(data.speed, out weaponProperties.m_speed);
 
-                b = Util.TryParseToInt(data.gems_unlcok_level, out weaponProporties.m_gemsUnlockLevel);
-                b = Util.TryParseToLong(data.gems_unlock_cost, out weaponProporties.m_gemsUnlockCost);
+                b = Util.TryParseToInt(data.gems_unlcok_level, out weaponProperties.m_gemsUnlockLevel);
+                b = Util.TryParseToLong(data.gems_unlock_cost, out weaponProperties.m_gemsUnlockCost);
 
-                dic.Add(weaponProporties.m_index, weaponProporties);
+                dic.Add(weaponProperties.m_index, weaponProperties);
             }
 
             return dic;
@@ -340,7 +340,7 @@ public class ZombieComponentPropertiesParser
                     var curValue = value.GetValue(data) as string;
                     var split_value = curValue.Split(',');
 
-                    var defaultLength = 2;
+                    var defaultLength = Constants.ZOMBIE_COMPONENT_PARAMETERS_MIN_COUNT;
 
                     if (split_value.Length < defaultLength)
                         continue;

@@ -3,12 +3,12 @@ using DG.Tweening;
 
 public class DefaultPanel : ManagedPanel
 {
-    private CanvasGroup m_canvasGrop;
+    private CanvasGroup m_canvasGroup;
     private Transform m_transform;
 
     public void Awake()
     {
-        m_canvasGrop = GetComponent<CanvasGroup>();
+        m_canvasGroup = GetComponent<CanvasGroup>();
         m_transform = transform;
     }
 
@@ -26,16 +26,16 @@ public class DefaultPanel : ManagedPanel
 
     public override void PanelAnimationPlay()
     {
-        m_canvasGrop.alpha = 0.0f;
-        m_canvasGrop.transform.localScale = Vector3.one * 0.5f;
+        m_canvasGroup.alpha = 0.0f;
+        m_canvasGroup.transform.localScale = Vector3.one * 0.5f;
 
         Sequence sequence = DOTween.Sequence();
         sequence.OnStart(() =>
         {
         });
         {
-            sequence.Append(m_canvasGrop.DOFade(1.0f, 0.3f).SetEase(Ease.Linear));
-            sequence.Join(m_canvasGrop.transform.DOScale(1.0f, 0.3f).SetEase(Ease.InExpo));
+            sequence.Append(m_canvasGroup.DOFade(1.0f, 0.3f).SetEase(Ease.Linear));
+            sequence.Join(m_canvasGroup.transform.DOScale(1.0f, 0.3f).SetEase(Ease.InExpo));
         }
         sequence.OnComplete(() =>
         {

@@ -1,10 +1,10 @@
 public class GameManagerStateGoHome : IState<GameManager>
 {
-    private int m_interstialAdType;
+    private int m_interstitialAdType;
 
     public GameManagerStateGoHome(int adType)
     {
-        m_interstialAdType = adType;
+        m_interstitialAdType = adType;
     }
 
     public void OnEntry(GameManager owner)
@@ -25,9 +25,9 @@ public class GameManagerStateGoHome : IState<GameManager>
     {
         if (owner.producingGoHomeOver)
         {
-            if (m_interstialAdType != 0)
+            if (m_interstitialAdType != 0)
             {
-                owner.ShowInterstitial(m_interstialAdType);
+                owner.ShowInterstitial(m_interstitialAdType);
             }
             owner.LoadTitleScene();
         }

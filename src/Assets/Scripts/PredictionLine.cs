@@ -97,13 +97,13 @@ public class PredictionLine : MonoBehaviour
         m_lineRenderer.enabled = true;
     }
 
-    public void SetEnableSupportLine(bool falg)
+    public void SetEnableSupportLine(bool flag)
     {
-        m_enableSupportLine = falg;
-        m_endPoint.SetActive(!falg);
+        m_enableSupportLine = flag;
+        m_endPoint.SetActive(!flag);
     }
 
-    public void HidPredictionLine()
+    public void HidePredictionLine()
     {
         m_lineDirection = Vector2.zero;
         m_lineRenderer.SetPosition(0, new Vector3(0, 0, 0));
@@ -111,7 +111,7 @@ public class PredictionLine : MonoBehaviour
         m_lineRenderer.enabled = false;
         m_endPoint.transform.position = new Vector2(-1000, -1000);
 
-        m_supportLine.HidPredictionLine();
+        m_supportLine.HidePredictionLine();
     }
 
     public void ChangeColor(Color color)
@@ -130,9 +130,8 @@ public class PredictionLine : MonoBehaviour
     private Vector3 Reflection(Vector3 normal, Vector3 inVec)
     {
         Vector3 tmpVec = -Vector3.Dot(normal, inVec) * normal * 2;
-        Vector3 ret = tmpVec + inVec;
 
-        return ret;
+        return tmpVec + inVec;
     }
 
     #endregion Private Method

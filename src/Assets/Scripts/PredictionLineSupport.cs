@@ -80,7 +80,7 @@ public class PredictionLineSupport : MonoBehaviour
         m_lineRenderer.enabled = true;
     }
 
-    public void HidPredictionLine()
+    public void HidePredictionLine()
     {
         m_lineDirection = Vector2.zero;
         m_lineRenderer.SetPosition(0, new Vector3(0, 0, 0));

@@ -43,16 +43,16 @@ public class PredictionLineController : ManagedGameObject
         if (m_weaponShootType == 1)
         {
             m_predictionLineMain.ShowPredictionLine(dir);
-            m_predictionLineLeft.HidPredictionLine();
-            m_predictionLineRight.HidPredictionLine();
+            m_predictionLineLeft.HidePredictionLine();
+            m_predictionLineRight.HidePredictionLine();
         }
         else if (m_weaponShootType == 2)
         {
             if (dir == Vector2.zero)
             {
-                m_predictionLineMain.HidPredictionLine();
-                m_predictionLineLeft.HidPredictionLine();
-                m_predictionLineRight.HidPredictionLine();
+                m_predictionLineMain.HidePredictionLine();
+                m_predictionLineLeft.HidePredictionLine();
+                m_predictionLineRight.HidePredictionLine();
             }
             else
             {
@@ -71,8 +71,8 @@ public class PredictionLineController : ManagedGameObject
         else if (m_weaponShootType == 3)
         {
             m_predictionLineMain.ShowPredictionLine(dir);
-            m_predictionLineLeft.HidPredictionLine();
-            m_predictionLineRight.HidPredictionLine();
+            m_predictionLineLeft.HidePredictionLine();
+            m_predictionLineRight.HidePredictionLine();
 
         }
     }
