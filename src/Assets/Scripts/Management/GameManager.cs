@@ -394,7 +394,7 @@ public class GameManager : Singleton<GameManager>
 		return GameGUIManager.GUIWaveStartFade(value, duration);
 	}
 	Tween GUIWaveStartScal(float value, float duration){
-		return GameGUIManager.GUIWaveStartScal(value, duration);
+		return GameGUIManager.GUIWaveStartScale(value, duration);
 	}
 	Tween CameraMove(float value, float duration) {
 		return m_mainCamera.transform.DOMoveY(value, duration).SetRelative().SetEase(Ease.OutCirc);

@@ -232,10 +232,10 @@ public class GameGUIManager : Singleton<GameGUIManager>
         return null;
     }
 
-    public static Tween GUIWaveStartScal(float value, float duration)
+    public static Tween GUIWaveStartScale(float value, float duration)
     {
         if (Singleton<GameGUIManager>.instance != null)
-            return Singleton<GameGUIManager>.instance.InternalGUIWaveStartScal(value, duration);
+            return Singleton<GameGUIManager>.instance.InternalGUIWaveStartScale(value, duration);
         return null;
     }
 
@@ -470,78 +470,78 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_playerController.Drag(v);
     }
 
-    public void SetRifleCurrentAmmoCount(PlayerGunController ammoCount)
+    public void SetRifleCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[0] as WeaponSlotController;
-        equipmentSlotController.SetPossible(ammoCount.isWeaponReload);
-        if(ammoCount.isPlayerMove)
+        WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
+        weaponSlotController.SetPossible(playerGunController.isWeaponReload);
+        if(playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
-            ammoCount.isPlayerMove = false;
+            playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[0].SetCurrentAmmoCount(ammoCount.currentAmmoCount);
+        m_slotControllers[0].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
-    public void SetHeavyCurrentAmmoCount(PlayerGunController ammoCount)
+    public void SetHeavyCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[1] as WeaponSlotController;
-        equipmentSlotController.SetPossible(ammoCount.isWeaponReload);
-        if(ammoCount.isPlayerMove)
+        WeaponSlotController weaponSlotController = m_slotControllers[1] as WeaponSlotController;
+        weaponSlotController.SetPossible(playerGunController.isWeaponReload);
+        if(playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
-            ammoCount.isPlayerMove = false;
+            playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[1].SetCurrentAmmoCount(ammoCount.currentAmmoCount);
+        m_slotControllers[1].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
-    public void SetMachineCurrentAmmoCount(PlayerGunController ammoCount)
+    public void SetMachineCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[2] as WeaponSlotController;
-        equipmentSlotController.SetPossible(ammoCount.isWeaponReload);
-        if (ammoCount.isPlayerMove)
+        WeaponSlotController weaponSlotController = m_slotControllers[2] as WeaponSlotController;
+        weaponSlotController.SetPossible(playerGunController.isWeaponReload);
+        if (playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
-            ammoCount.isPlayerMove = false;
+            playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[2].SetCurrentAmmoCount(ammoCount.currentAmmoCount);
+        m_slotControllers[2].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
     void ClearWeaponSelect()
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[0] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(false);
+        WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(false);
 
-        equipmentSlotController = m_slotControllers[1] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(false);
+        weaponSlotController = m_slotControllers[1] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(false);
 
-        equipmentSlotController = m_slotControllers[2] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(false);
+        weaponSlotController = m_slotControllers[2] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(false);
     }
 
     public void OnLeftWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController equipmentSlotController = m_slotControllers[0] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(true);
-        m_playerController.ChangeRifleWeapon(equipmentSlotController.weaponInfo);
+        WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(true);
+        m_playerController.ChangeRifleWeapon(weaponSlotController.weaponInfo);
         m_selectWeaponSlotType = 1;
     }
 
     public void OnMiddleWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController equipmentSlotController = m_slotControllers[1] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(true);
-        m_playerController.ChangeHeavyWeapon(equipmentSlotController.weaponInfo);
+        WeaponSlotController weaponSlotController = m_slotControllers[1] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(true);
+        m_playerController.ChangeHeavyWeapon(weaponSlotController.weaponInfo);
         m_selectWeaponSlotType = 2;
     }
 
     public void OnRightWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController equipmentSlotController = m_slotControllers[2] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(true);
-        m_playerController.ChangeMachineWeapon(equipmentSlotController.weaponInfo);
+        WeaponSlotController weaponSlotController = m_slotControllers[2] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(true);
+        m_playerController.ChangeMachineWeapon(weaponSlotController.weaponInfo);
         m_selectWeaponSlotType = 3;
     }
 
@@ -588,7 +588,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 				m_flameCost.text = PlayerManager.GetFlameCost().ToString();
                 InternalSetFlameSlotImage(Singleton<PlayerManager>.instance.gems, PlayerManager.GetFlameCost());
 
-                var curTurotialIndex = PlayerManager.GetPlayerCurrentClearTutorial();
+                var curTutorialIndex = PlayerManager.GetPlayerCurrentClearTutorial();
 
                 if (!TutorialSystemManager.IsGenerated())
                 {
@@ -602,20 +602,19 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void GainCurrency(long currency)
     {
-        long _currnecy = currency;
         long gainPercent = 100 + (long)Singleton<PlayerManager>.instance.setCurrency;
-        _currnecy *= gainPercent;
+        currency *= gainPercent;
 
-        if(_currnecy%100 != 0)
+        if(currency%100 != 0)
         {
-            _currnecy = (_currnecy / 100) + 1;
+            currency = (currency / 100) + 1;
         }
         else
         {
-            _currnecy /= 100;
+            currency /= 100;
         }
 
-		PlayerManager.AddCurrency(_currnecy);
+		PlayerManager.AddCurrency(currency);
     }
 
 	public void GainGems(long gem)
@@ -1267,7 +1266,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_playerHeavyGunController.OnChangeCurrentAmmoCount.AddListener(SetHeavyCurrentAmmoCount);
         m_playerMachineGunController.OnChangeCurrentAmmoCount.AddListener(SetMachineCurrentAmmoCount);
         m_playerRadialClaymoreController.onChangeCurrentAmount.AddListener(SetCurrentClaymoreReloadTime);
-        m_playerFlameThrowerController.onChangeCurrentAmount.AddListener(SetCurrentFalmeReloadTime);
+        m_playerFlameThrowerController.onChangeCurrentAmount.AddListener(SetCurrentFlameReloadTime);
 
         ShowPlayerLevel(Singleton<PlayerManager>.instance.level);
         ShowPlayerExp(Singleton<PlayerManager>.instance.currExp, Singleton<PlayerManager>.instance.reqExp);
@@ -1340,14 +1339,14 @@ public class GameGUIManager : Singleton<GameGUIManager>
         GameManager.GoHome(interstitialAdType);
     }
 
-    void InternalOnRetry(int interstialAdType = 0)
+    void InternalOnRetry(int interstitialAdType = 0)
     {
         m_isDoneFadeOut = false;
         SoundManager.PlayEffectBtnTouch();
 
         GameManager.Resume();
         PlayerManager.RecoveryPlayerHp();
-        GameManager.Retry(interstialAdType);
+        GameManager.Retry(interstitialAdType);
     }
 
     Tween InternalGameFade(float value, float duration)
@@ -1410,7 +1409,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         return m_rectTransformStartImg.DOFade(value, duration).SetEase(Ease.OutCubic);
     }
 
-    Tween InternalGUIWaveStartScal(float value, float duration)
+    Tween InternalGUIWaveStartScale(float value, float duration)
     {
         return m_rectTransformStartImg.transform.DOScale(value, duration).SetEase(Ease.InExpo);
     }
@@ -1420,7 +1419,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_slotControllers[3].SetCurrentAmmoCount(claymoreController.reloadTime - claymoreController.remainReloadingTime);
     }
 
-    void SetCurrentFalmeReloadTime(PlayerFlameThrowerController flameThrowerController)
+    void SetCurrentFlameReloadTime(PlayerFlameThrowerController flameThrowerController)
     {
         if(flameThrowerController.flameShootDone)
         {
@@ -1439,7 +1438,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             i.onPurchase.AddListener(ShowArmoryPopUpGems);
             i.onPurchase.AddListener(ShowPlayerPocket);
             i.onNotEnoughCurrency.AddListener(ShowInfoNotEnoughCurrency);
-            i.onNotEnoughGems.AddListener(ShowInfNotEnoughGems);
+            i.onNotEnoughGems.AddListener(ShowInfoNotEnoughGems);
             i.onItemBuyGems.AddListener(ShowInfoBuyByGems);
             i.onItemUpgradeGems.AddListener(ShowInfoUpgradeByGems);
             i.onItemBuyLockWeapon.AddListener(ShowInfoBuyLockWeaponByGems);
@@ -1475,7 +1474,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     }
         
 
-    void ShowInfNotEnoughGems()
+    void ShowInfoNotEnoughGems()
     {
 		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5003, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5003, Singleton<PlayerManager>.instance.language), null, delegate() {
 			m_armoryPopUp.ShowGemsShopPanel();
@@ -1774,9 +1773,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
         }
     }
 
-    void InternalSetFlameSlotImage(long playerGems, long flamCost)
+    void InternalSetFlameSlotImage(long playerGems, long flameCost)
     {
-        if (playerGems - flamCost >= 0)
+        if (playerGems - flameCost >= 0)
         {
             m_playerFlameSlot.ChangeEnableImage(true);
         }
