@@ -388,7 +388,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             {
                 return;
             }
-            else if (m_BackButtonKeyPanel == 0)
+            else if (m_BackButtonKeyPanel == PanelIndex.NONE)
             {
                 if (!TutorialSystemManager.IsGenerated())
                 {
@@ -396,7 +396,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
                         ShowPausePanel();
                 }
             }
-            else if (m_BackButtonKeyPanel == 1)
+            else if (m_BackButtonKeyPanel == PanelIndex.ARMORY)
             {
                 if (m_armoryPopUp.IsDIsplayDetail())
                 {
@@ -411,26 +411,26 @@ public class GameGUIManager : Singleton<GameGUIManager>
                     HideArmoryPanel();
                 }
             }
-            else if (m_BackButtonKeyPanel == 3)
+            else if (m_BackButtonKeyPanel == PanelIndex.SHOP)
             {
                 HideShopPanel();
             }
-            else if (m_BackButtonKeyPanel == 5)
+            else if (m_BackButtonKeyPanel == PanelIndex.CLEAR)
             {
                 if (m_gameClear.canHidePanel)
                     InternalOnHome();
             }
-            else if (m_BackButtonKeyPanel == 6)
+            else if (m_BackButtonKeyPanel == PanelIndex.LOSE)
             {
                 if (m_gameLose.canHidePanel)
-                    InternalOnHome(2);
+                    InternalOnHome(Constants.ADS_INTERSTITIAL_FAIL_HOME);
             }
-            else if (m_BackButtonKeyPanel == 7)
+            else if (m_BackButtonKeyPanel == PanelIndex.LEVELUP)
             {
                 if (m_levelUp.canHidePanel)
                     HideLevelUpPanel();
             }
-            else if (m_BackButtonKeyPanel == 8)
+            else if (m_BackButtonKeyPanel == PanelIndex.PAUSE)
             {
                 if (m_pause.canHidePanel)
                     HidePausePanel();
@@ -524,7 +524,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(true);
         m_playerController.ChangeRifleWeapon(weaponSlotController.weaponInfo);
-        m_selectWeaponSlotType = 1;
+        m_selectWeaponSlotType = Constants.WEAPON_TYPE_RIFLE;
     }
 
     public void OnMiddleWeaponSlot()
@@ -533,7 +533,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         WeaponSlotController weaponSlotController = m_slotControllers[1] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(true);
         m_playerController.ChangeHeavyWeapon(weaponSlotController.weaponInfo);
-        m_selectWeaponSlotType = 2;
+        m_selectWeaponSlotType = Constants.WEAPON_TYPE_HEAVY;
     }
 
     public void OnRightWeaponSlot()
@@ -542,7 +542,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         WeaponSlotController weaponSlotController = m_slotControllers[2] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(true);
         m_playerController.ChangeMachineWeapon(weaponSlotController.weaponInfo);
-        m_selectWeaponSlotType = 3;
+        m_selectWeaponSlotType = Constants.WEAPON_TYPE_MACHINE;
     }
 
     public void OnSpecialWeapon1ButtonClick()
@@ -649,11 +649,11 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void SetGlobalWeaponBuff(WeaponProperties weapon)
     {
-        if (weapon.m_buffIndex == 3)
+        if (weapon.m_buffIndex == Constants.BUFF_GOLD)
         {
             Singleton<PlayerManager>.instance.setCurrency += ((weapon.m_buffPercent * 100) - 100);
         }
-        else if (weapon.m_buffIndex == 4)
+        else if (weapon.m_buffIndex == Constants.BUFF_HP)
         {
             Singleton<PlayerManager>.instance.setHp += weapon.m_buffPercent;
         }
@@ -666,9 +666,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
         if (Singleton<WeaponManager>.instance.ActivateWeaponBuff())
         {
-            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(1, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(1)));
-            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(2, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(2)));
-            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(3, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(3)));
+            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(Constants.WEAPON_TYPE_RIFLE, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_RIFLE)));
+            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(Constants.WEAPON_TYPE_HEAVY, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_HEAVY)));
+            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(Constants.WEAPON_TYPE_MACHINE, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_MACHINE)));
         }
 
         PlayerManager.AddMaxHp(Singleton<PlayerManager>.instance.setHp);
@@ -741,7 +741,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowClearPanel(int stageNum, long acquiredCurrency, long defaultGems, long perfectGems , bool isPerfect, bool isEnding)
     {
-        m_BackButtonKeyPanel = 5;
+        m_BackButtonKeyPanel = PanelIndex.CLEAR;
         ArmoryIconCheck();
         GameManager.Pause();
         ShowFadeInPanel(m_clearPanel);
@@ -751,14 +751,14 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowClearPanel()
     {
-        m_BackButtonKeyPanel = 5;
+        m_BackButtonKeyPanel = PanelIndex.CLEAR;
         GameManager.Pause();
         ShowPanel(m_clearPanel);
     }
 
     public void ShowLosePanel(int stageNum)
     {
-        m_BackButtonKeyPanel = 6;
+        m_BackButtonKeyPanel = PanelIndex.LOSE;
         ArmoryIconCheck();
         GameManager.Pause();
         ShowFadeInPanel(m_losePanel);
@@ -767,7 +767,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowLosePanel()
     {
-        m_BackButtonKeyPanel = 6;
+        m_BackButtonKeyPanel = PanelIndex.LOSE;
         GameManager.Pause();
         ShowPanel(m_losePanel);
     }
@@ -775,7 +775,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     public void ShowPausePanel()
     {
         SoundManager.PlayEffectBtnTouch();
-        m_BackButtonKeyPanel = 8;
+        m_BackButtonKeyPanel = PanelIndex.PAUSE;
         GameManager.Pause();
         ShowFadeInPanel(m_pausePanel);
     }
@@ -790,7 +790,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         });
         mySequence.Append(m_currentPanel.DOFade(0, 1).SetEase(Ease.Linear));
         mySequence.OnComplete(delegate () {
-            HidePanel(0);
+            HidePanel(PanelIndex.NONE);
             GameManager.Resume();
             m_isDoneFadeOut = true;
         });
@@ -800,7 +800,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectLevelUp();
         GameManager.Pause();
-        m_BackButtonKeyPanel = 7;
+        m_BackButtonKeyPanel = PanelIndex.LEVELUP;
         ShowFadeInPanel(m_levelUpPanel);
 
         int curLv = Singleton<PlayerManager>.instance.level;
@@ -813,7 +813,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
         m_levelUp.SetLevel(Singleton<PlayerManager>.instance.level);
         m_levelUp.SetSlotInfo(curProperties.m_maxHp, eqClaymoreProperties.m_damage, eqFlameProperties.m_damage * eqFlameProperties.m_damageCount, curProperties.m_gems);
-        m_levelUp.SetOpenWeaponText(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(7000, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(7000, Singleton<PlayerManager>.instance.language));
+        m_levelUp.SetOpenWeaponText(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_LEVELUP_OPEN_WEAPON, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_LEVELUP_OPEN_WEAPON, Singleton<PlayerManager>.instance.language));
         m_levelUp.SetGainGems(curProperties.m_gems);
 
         ShowPlayerGems(Singleton<PlayerManager>.instance.gems);
@@ -851,7 +851,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         });
         mySequence.Append(m_currentPanel.DOFade(0, 2).SetEase(Ease.Linear));
         mySequence.OnComplete(delegate () {
-            HidePanel(0);
+            HidePanel(PanelIndex.NONE);
             GameManager.Resume();
             m_isDoneFadeOut = true;
         });
@@ -862,7 +862,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_isDoneFadeOut = false;
         SoundManager.PlayEffectBtnTouch();
         GameManager.Resume();
-        HidePanel(0);
+        HidePanel(PanelIndex.NONE);
         InternalSetActivePauseButton(false);
 		GameManager.GoNext();
     }
@@ -871,7 +871,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         SeldevelAdsManager.ShowShopBanner();
-        m_BackButtonKeyPanel = 1;
+        m_BackButtonKeyPanel = PanelIndex.ARMORY;
         m_armoryPopUp.CheckVisibleScrollItem();
         m_armoryPopUp.InitScrollBeginPos();
         m_armoryPopUp.CheckTabItemButton();
@@ -889,9 +889,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         if (GameManager.IsWin())
-            HidePanel(5);
+            HidePanel(PanelIndex.CLEAR);
         else
-            HidePanel(6);
+            HidePanel(PanelIndex.LOSE);
         SeldevelAdsManager.HideBanner();
         m_armoryPopUp.ClearNewIcon();
         ArmoryIconCheck();
@@ -911,12 +911,12 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowShopPanel(int tabIndex = 0)
     {
-        m_BackButtonKeyPanel = 3;
+        m_BackButtonKeyPanel = PanelIndex.SHOP;
         ShowPanel(m_shopPanel);
 
-        if (Singleton<PlayerManager>.instance.language == 1)
+        if (Singleton<PlayerManager>.instance.language == Constants.LANGUAGE_REGION_KR)
         {
-            m_shopPopUp.ShowNote(1);
+            m_shopPopUp.ShowNote(Constants.LANGUAGE_REGION_KR);
         }
         else
         {
@@ -933,7 +933,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         ArmoryIconCheck();
-        HidePanel(1);
+        HidePanel(PanelIndex.ARMORY);
     }
 
     public void OnNextTip()
@@ -1008,8 +1008,8 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         ShopCurrencyScrollViewItem shopItem = obj.GetComponent<ShopCurrencyScrollViewItem>();
-        var buyInfoText = LanguageManager.GetLanguageData(5012, Singleton<PlayerManager>.instance.language);
-        if (Singleton<PlayerManager>.instance.language == 1)
+        var buyInfoText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_CURRENCY_BUY, Singleton<PlayerManager>.instance.language);
+        if (Singleton<PlayerManager>.instance.language == Constants.LANGUAGE_REGION_KR)
         {
             buyInfoText = string.Format(buyInfoText, shopItem.m_itemInfo.m_buyCostKr);
             m_buyCost = (long)(shopItem.m_itemInfo.m_buyCostKr);
@@ -1021,7 +1021,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         }
         m_amount = shopItem.m_itemInfo.m_amount;
 
-		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5012, Singleton<PlayerManager>.instance.language), buyInfoText, null, delegate() {
+		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_GEMS_CURRENCY_BUY, Singleton<PlayerManager>.instance.language), buyInfoText, null, delegate() {
 			InternalCurrencyBuyItem();
 		});
     }
@@ -1031,7 +1031,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         if (Singleton<PlayerManager>.instance.gems - m_buyCost < 0)
         {
             SoundManager.PlayEffectNoMoney();
-			InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5003, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5003, Singleton<PlayerManager>.instance.language), null, delegate() {
+			InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), null, delegate() {
 				m_armoryPopUp.ShowGemsShopPanel();
 			});
         }
@@ -1053,13 +1053,13 @@ public class GameGUIManager : Singleton<GameGUIManager>
         SoundManager.PlayEffectBtnTouch();
         long _gems = m_amount;
 
-        var adText = LanguageManager.GetLanguageData(5006, Singleton<PlayerManager>.instance.language);
+        var adText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_GEMS, Singleton<PlayerManager>.instance.language);
         adText = string.Format(adText, _gems);
-        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5006, Singleton<PlayerManager>.instance.language), adText, null, delegate
+        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_AD_GEMS, Singleton<PlayerManager>.instance.language), adText, null, delegate
 		{
 			if (Application.internetReachability != NetworkReachability.NotReachable)
 			{
-				SeldevelAdsManager.ShowRewardedAds(1, delegate(int code, bool success) {
+				SeldevelAdsManager.ShowRewardedAds(Constants.ADS_REWARDED_SHOP_GEMS_FREE, delegate(int code, bool success) {
 					if (success)
 					{
 						SeldevelAdsManager.OnSuccessPostProcessRewardedAds("title_gems_shop", _gems);
@@ -1073,7 +1073,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 			}
 			else
 			{
-				InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5013, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5013, Singleton<PlayerManager>.instance.language), null);
+				InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, Singleton<PlayerManager>.instance.language), null);
 			}
 		});
     }
@@ -1320,7 +1320,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         else
             InternalOnEffectSoundOff();
 
-        m_BackButtonKeyPanel = 0;
+        m_BackButtonKeyPanel = PanelIndex.NONE;
         m_isDisplayInfoPanel = false;
         m_isDoneFadeOut = true;
         m_isDisplaySpinnerPanel = false;
@@ -1447,28 +1447,28 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void ShowInfoBuyByGems(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5004, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_WEAPON_BUY, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5004, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_WEAPON_BUY, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
     }
 
     void ShowInfoBuyLockWeaponByGems(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5015, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_LOCK_WEAPON_BUY, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5015, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_LOCK_WEAPON_BUY, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
     }
 
     void ShowInfoUpgradeByGems(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5005, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_WEAPON_UPGRADE, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5005, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_WEAPON_UPGRADE, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
     }
 
     void ShowInfoNotEnoughCurrency()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5002, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5002, Singleton<PlayerManager>.instance.language), null, delegate() {
+        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_ENOUGH_CURRENCY, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_CURRENCY, Singleton<PlayerManager>.instance.language), null, delegate() {
 			m_armoryPopUp.ShowCurrencyShopPanel();
 		});
     }
@@ -1476,7 +1476,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void ShowInfoNotEnoughGems()
     {
-		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5003, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5003, Singleton<PlayerManager>.instance.language), null, delegate() {
+		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), null, delegate() {
 			m_armoryPopUp.ShowGemsShopPanel();
 		});
     }
@@ -1516,15 +1516,15 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void ChangedWeaponSlot(int weaponType, WeaponProperties weaponInfo)
     {
-        if(weaponType == 1)
+        if(weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
             m_slotControllers[0].ChangeWeaponInfo(weaponInfo);
         }
-        else if(weaponType == 2)
+        else if(weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
             m_slotControllers[1].ChangeWeaponInfo(weaponInfo);
         }
-        else if(weaponType == 3)
+        else if(weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
             m_slotControllers[2].ChangeWeaponInfo(weaponInfo);
         }
@@ -1613,22 +1613,22 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         switch(previousPanel)
         {
-            case 0:
+            case PanelIndex.NONE:
                 ShowPanel(null);
-                m_BackButtonKeyPanel = 0;
+                m_BackButtonKeyPanel = PanelIndex.NONE;
                 break;
-            case 1:
+            case PanelIndex.ARMORY:
                 ShowArmoryPanel();
                 break;
-            case 5:
+            case PanelIndex.CLEAR:
                 ShowClearPanel();
                 break;
-            case 6:
+            case PanelIndex.LOSE:
                 ShowLosePanel();
                 break;
             default:
                 ShowPanel(null);
-                m_BackButtonKeyPanel = 0;
+                m_BackButtonKeyPanel = PanelIndex.NONE;
                 break;
         }
     }
@@ -1689,9 +1689,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void DoneGemsAd(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5009, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_RESULT_GEMS, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5009, Singleton<PlayerManager>.instance.language), confirmText, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_AD_RESULT_GEMS, Singleton<PlayerManager>.instance.language), confirmText, buttonClbk);
         m_shopPopUp.ChangePocket();
     }
 
@@ -1722,7 +1722,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void InternalShowReview()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5001, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5001, Singleton<PlayerManager>.instance.language), ()=> {
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_REVIEW, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_REVIEW, Singleton<PlayerManager>.instance.language), ()=> {
             Application.OpenURL("market://details?id=com.example.game");
             }, "later");
     }
