@@ -293,27 +293,27 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public static void OnButtonClick(int index)
     {
-        if (index == 0)
+        if (index == Constants.SLOT_TYPE_RIFLE)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnLeftWeaponSlot();
         }
-        else if (index == 1)
+        else if (index == Constants.SLOT_TYPE_HEAVY)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnMiddleWeaponSlot();
         }
-        else if (index == 2)
+        else if (index == Constants.SLOT_TYPE_MACHINE)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnRightWeaponSlot();
         }
-        else if (index == 3)
+        else if (index == Constants.SLOT_TYPE_CLAYMORE)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnSpecialWeapon1ButtonClick();
         }
-        else if (index == 4)
+        else if (index == Constants.SLOT_TYPE_FLAME)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnSpecialWeapon2ButtonClick();
@@ -449,15 +449,15 @@ public class GameGUIManager : Singleton<GameGUIManager>
         bool isWeaponChange = m_playerController.PointerUp(v);
         if (isWeaponChange)
         {
-            m_slotControllers[3].DisableImage();
-            m_slotControllers[4].DisableImage();
+            m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].DisableImage();
+            m_slotControllers[Constants.SLOT_TYPE_FLAME].DisableImage();
         } 
     }
 
     void DoneCurWeapon()
     {
-        m_slotControllers[3].AbleImage();
-        m_slotControllers[4].AbleImage();
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].AbleImage();
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].AbleImage();
     }
 
     public void OnBeginDrag(Vector2 v)
@@ -472,56 +472,56 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void SetRifleCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_RIFLE] as WeaponSlotController;
         weaponSlotController.SetPossible(playerGunController.isWeaponReload);
         if(playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
             playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[0].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
+        m_slotControllers[Constants.SLOT_TYPE_RIFLE].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
     public void SetHeavyCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController weaponSlotController = m_slotControllers[1] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_HEAVY] as WeaponSlotController;
         weaponSlotController.SetPossible(playerGunController.isWeaponReload);
         if(playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
             playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[1].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
+        m_slotControllers[Constants.SLOT_TYPE_HEAVY].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
     public void SetMachineCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController weaponSlotController = m_slotControllers[2] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_MACHINE] as WeaponSlotController;
         weaponSlotController.SetPossible(playerGunController.isWeaponReload);
         if (playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
             playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[2].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
+        m_slotControllers[Constants.SLOT_TYPE_MACHINE].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
     void ClearWeaponSelect()
     {
-        WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_RIFLE] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(false);
 
-        weaponSlotController = m_slotControllers[1] as WeaponSlotController;
+        weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_HEAVY] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(false);
 
-        weaponSlotController = m_slotControllers[2] as WeaponSlotController;
+        weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_MACHINE] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(false);
     }
 
     public void OnLeftWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController weaponSlotController = m_slotControllers[0] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_RIFLE] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(true);
         m_playerController.ChangeRifleWeapon(weaponSlotController.weaponInfo);
         m_selectWeaponSlotType = Constants.WEAPON_TYPE_RIFLE;
@@ -530,7 +530,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     public void OnMiddleWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController weaponSlotController = m_slotControllers[1] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_HEAVY] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(true);
         m_playerController.ChangeHeavyWeapon(weaponSlotController.weaponInfo);
         m_selectWeaponSlotType = Constants.WEAPON_TYPE_HEAVY;
@@ -539,7 +539,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     public void OnRightWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController weaponSlotController = m_slotControllers[2] as WeaponSlotController;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_MACHINE] as WeaponSlotController;
         weaponSlotController.SetCheckedIsOn(true);
         m_playerController.ChangeMachineWeapon(weaponSlotController.weaponInfo);
         m_selectWeaponSlotType = Constants.WEAPON_TYPE_MACHINE;
@@ -581,7 +581,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             if (m_playerController.SpecialWeapon2ButtonClick())
             {
                 SoundManager.PlayEffectSkillFlame();
-                m_slotControllers[4].SetCurrentAmmoCount(0);
+                m_slotControllers[Constants.SLOT_TYPE_FLAME].SetCurrentAmmoCount(0);
                 PlayerManager.MinusGems(PlayerManager.GetFlameCost());
                 ShowPlayerGems(Singleton<PlayerManager>.instance.gems);
 				++Singleton<PlayerManager>.instance.flameCount;
@@ -1249,9 +1249,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_shopPopUp.onClickGmeItem.AddListener(OnClickGetGemsItem);
 
         m_selectWeaponSlotType = Singleton<PlayerManager>.instance.GetPlayerSelectedWeaponSlot();
-        m_slotControllers[0].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetLeftTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetLeftTab().m_weaponType)));
-        m_slotControllers[1].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetMiddleTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetMiddleTab().m_weaponType)));
-        m_slotControllers[2].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetRightTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetRightTab().m_weaponType)));
+        m_slotControllers[Constants.SLOT_TYPE_RIFLE].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetLeftTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetLeftTab().m_weaponType)));
+        m_slotControllers[Constants.SLOT_TYPE_HEAVY].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetMiddleTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetMiddleTab().m_weaponType)));
+        m_slotControllers[Constants.SLOT_TYPE_MACHINE].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetRightTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetRightTab().m_weaponType)));
         ListenerEvent(m_armoryPopUp.GetLeftTab());
         ListenerEvent(m_armoryPopUp.GetMiddleTab());
         ListenerEvent(m_armoryPopUp.GetRightTab());
@@ -1259,8 +1259,8 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_playerController.ChangeRifleWeapon(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetLeftTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetLeftTab().m_weaponType)));
         m_playerController.onEventplayerMoveDone.AddListener(DoneCurWeapon);
 
-        m_slotControllers[3].SetMaxAmmoCount(m_playerRadialClaymoreController.reloadTime);
-        m_slotControllers[4].SetMaxAmmoCount(m_playerFlameThrowerController.reloadTime);
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].SetMaxAmmoCount(m_playerRadialClaymoreController.reloadTime);
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].SetMaxAmmoCount(m_playerFlameThrowerController.reloadTime);
 
         m_playerRifleGunController.OnChangeCurrentAmmoCount.AddListener(SetRifleCurrentAmmoCount);
         m_playerHeavyGunController.OnChangeCurrentAmmoCount.AddListener(SetHeavyCurrentAmmoCount);
@@ -1416,7 +1416,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void SetCurrentClaymoreReloadTime(PlayerRClaymoreController claymoreController)
     {
-        m_slotControllers[3].SetCurrentAmmoCount(claymoreController.reloadTime - claymoreController.remainReloadingTime);
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].SetCurrentAmmoCount(claymoreController.reloadTime - claymoreController.remainReloadingTime);
     }
 
     void SetCurrentFlameReloadTime(PlayerFlameThrowerController flameThrowerController)
@@ -1426,7 +1426,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             m_playerController.ChangePlayerWeaponImage();
             flameThrowerController.flameShootDone = false;
         }
-        m_slotControllers[4].SetCurrentAmmoCount(flameThrowerController.reloadTime - flameThrowerController.remainReloadingTime);
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].SetCurrentAmmoCount(flameThrowerController.reloadTime - flameThrowerController.remainReloadingTime);
     }
 
     void ListenerEvent(ArmoryTabController armoryTabController)
@@ -1518,15 +1518,15 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         if(weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
-            m_slotControllers[0].ChangeWeaponInfo(weaponInfo);
+            m_slotControllers[Constants.SLOT_TYPE_RIFLE].ChangeWeaponInfo(weaponInfo);
         }
         else if(weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
-            m_slotControllers[1].ChangeWeaponInfo(weaponInfo);
+            m_slotControllers[Constants.SLOT_TYPE_HEAVY].ChangeWeaponInfo(weaponInfo);
         }
         else if(weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
-            m_slotControllers[2].ChangeWeaponInfo(weaponInfo);
+            m_slotControllers[Constants.SLOT_TYPE_MACHINE].ChangeWeaponInfo(weaponInfo);
         }
     }
 
@@ -1827,7 +1827,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void InternalPlayerSkillDisable()
     {
-        m_slotControllers[3].DisableImage();
-        m_slotControllers[4].DisableImage();
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].DisableImage();
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].DisableImage();
     }
 }
