@@ -23,11 +23,11 @@ public class ZombieMoveSidewayMakerController : ZombieMakerController
         _zombie.GenerateComponents(_zombieComponentParameters);
         _zombie.maxHp = parameter.Item2;
         _zombie.currency = parameter.Item3;
-        ZombieMoveSideway _zms = _zombie.GetZombieComponent<ZombieMoveBase>() as ZombieMoveSideway;
-        if (_zms != null)
+        ZombieMoveSideway _moveSideway = _zombie.GetZombieComponent<ZombieMoveBase>() as ZombieMoveSideway;
+        if (_moveSideway != null)
         {
-            _zms.minColumn = m_minColumnNumber;
-            _zms.maxColumn = m_maxColumnNumber;
+            _moveSideway.minColumn = m_minColumnNumber;
+            _moveSideway.maxColumn = m_maxColumnNumber;
         }
 
         _zombie.Run();
