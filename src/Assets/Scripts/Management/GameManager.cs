@@ -255,7 +255,7 @@ public class GameManager : Singleton<GameManager>
 			});
 		waveStartSequence.Append(GUIDisplayWaveStart( 1f, 1.0f ));
 		waveStartSequence.Append(GUIWaveStartFade(	 1f, 0.3f));
-		waveStartSequence.Join(GUIWaveStartScal(	 1f, 0.3f)).InsertCallback( 1.3f, () => SoundManager.PlayEffectGameStart() );
+		waveStartSequence.Join(GUIWaveStartScale(	 1f, 0.3f)).InsertCallback( 1.3f, () => SoundManager.PlayEffectGameStart() );
 		waveStartSequence.Append(GUIDisplayWaveStart(0f, 1.0f));
 		waveStartSequence.OnComplete(() => {
 			GUIRaycastOffWaveStart();
@@ -391,8 +391,8 @@ public class GameManager : Singleton<GameManager>
 	Tween GUIWaveStartFade(float value, float duration){
 		return GameGUIManager.GUIWaveStartFade(value, duration);
 	}
-	Tween GUIWaveStartScal(float value, float duration){
-		return GameGUIManager.GUIWaveStartScal(value, duration);
+	Tween GUIWaveStartScale(float value, float duration){
+		return GameGUIManager.GUIWaveStartScale(value, duration);
 	}
 	Tween CameraMove(float value, float duration) {
 		return m_mainCamera.transform.DOMoveY(value, duration).SetRelative().SetEase(Ease.OutCirc);

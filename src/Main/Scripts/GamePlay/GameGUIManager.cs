@@ -232,10 +232,10 @@ public class GameGUIManager : Singleton<GameGUIManager>
         return null;
     }
 
-    public static Tween GUIWaveStartScal(float value, float duration)
+    public static Tween GUIWaveStartScale(float value, float duration)
     {
         if (Singleton<GameGUIManager>.instance != null)
-            return Singleton<GameGUIManager>.instance.InternalGUIWaveStartScal(value, duration);
+            return Singleton<GameGUIManager>.instance.InternalGUIWaveStartScale(value, duration);
         return null;
     }
 
@@ -293,27 +293,27 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public static void OnButtonClick(int index)
     {
-        if (index == 0)
+        if (index == Constants.SLOT_TYPE_RIFLE)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnLeftWeaponSlot();
         }
-        else if (index == 1)
+        else if (index == Constants.SLOT_TYPE_HEAVY)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnMiddleWeaponSlot();
         }
-        else if (index == 2)
+        else if (index == Constants.SLOT_TYPE_MACHINE)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnRightWeaponSlot();
         }
-        else if (index == 3)
+        else if (index == Constants.SLOT_TYPE_CLAYMORE)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnSpecialWeapon1ButtonClick();
         }
-        else if (index == 4)
+        else if (index == Constants.SLOT_TYPE_FLAME)
         {
             if (Singleton<GameGUIManager>.instance != null)
                 Singleton<GameGUIManager>.instance.OnSpecialWeapon2ButtonClick();
@@ -388,7 +388,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             {
                 return;
             }
-            else if (m_BackButtonKeyPanel == 0)
+            else if (m_BackButtonKeyPanel == PanelIndex.NONE)
             {
                 if (!TutorialSystemManager.IsGenerated())
                 {
@@ -396,7 +396,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
                         ShowPausePanel();
                 }
             }
-            else if (m_BackButtonKeyPanel == 1)
+            else if (m_BackButtonKeyPanel == PanelIndex.ARMORY)
             {
                 if (m_armoryPopUp.IsDisplayDetail())
                 {
@@ -411,26 +411,26 @@ public class GameGUIManager : Singleton<GameGUIManager>
                     HideArmoryPanel();
                 }
             }
-            else if (m_BackButtonKeyPanel == 3)
+            else if (m_BackButtonKeyPanel == PanelIndex.SHOP)
             {
                 HideShopPanel();
             }
-            else if (m_BackButtonKeyPanel == 5)
+            else if (m_BackButtonKeyPanel == PanelIndex.CLEAR)
             {
                 if (m_gameClear.canHidePanel)
                     InternalOnHome();
             }
-            else if (m_BackButtonKeyPanel == 6)
+            else if (m_BackButtonKeyPanel == PanelIndex.LOSE)
             {
                 if (m_gameLose.canHidePanel)
-                    InternalOnHome(2);
+                    InternalOnHome(Constants.ADS_INTERSTITIAL_FAIL_HOME);
             }
-            else if (m_BackButtonKeyPanel == 7)
+            else if (m_BackButtonKeyPanel == PanelIndex.LEVELUP)
             {
                 if (m_levelUp.canHidePanel)
                     HideLevelUpPanel();
             }
-            else if (m_BackButtonKeyPanel == 8)
+            else if (m_BackButtonKeyPanel == PanelIndex.PAUSE)
             {
                 if (m_pause.canHidePanel)
                     HidePausePanel();
@@ -449,15 +449,15 @@ public class GameGUIManager : Singleton<GameGUIManager>
         bool isWeaponChange = m_playerController.PointerUp(v);
         if (isWeaponChange)
         {
-            m_slotControllers[3].DisableImage();
-            m_slotControllers[4].DisableImage();
+            m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].DisableImage();
+            m_slotControllers[Constants.SLOT_TYPE_FLAME].DisableImage();
         } 
     }
 
     void DoneCurWeapon()
     {
-        m_slotControllers[3].AbleImage();
-        m_slotControllers[4].AbleImage();
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].AbleImage();
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].AbleImage();
     }
 
     public void OnBeginDrag(Vector2 v)
@@ -470,79 +470,79 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_playerController.Drag(v);
     }
 
-    public void SetRifleCurrentAmmoCount(PlayerGunController ammoCount)
+    public void SetRifleCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[0] as WeaponSlotController;
-        equipmentSlotController.SetPossible(ammoCount.isWeaponReload);
-        if(ammoCount.isPlayerMove)
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_RIFLE] as WeaponSlotController;
+        weaponSlotController.SetPossible(playerGunController.isWeaponReload);
+        if(playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
-            ammoCount.isPlayerMove = false;
+            playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[0].SetCurrentAmmoCount(ammoCount.currentAmmoCount);
+        m_slotControllers[Constants.SLOT_TYPE_RIFLE].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
-    public void SetHeavyCurrentAmmoCount(PlayerGunController ammoCount)
+    public void SetHeavyCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[1] as WeaponSlotController;
-        equipmentSlotController.SetPossible(ammoCount.isWeaponReload);
-        if(ammoCount.isPlayerMove)
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_HEAVY] as WeaponSlotController;
+        weaponSlotController.SetPossible(playerGunController.isWeaponReload);
+        if(playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
-            ammoCount.isPlayerMove = false;
+            playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[1].SetCurrentAmmoCount(ammoCount.currentAmmoCount);
+        m_slotControllers[Constants.SLOT_TYPE_HEAVY].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
-    public void SetMachineCurrentAmmoCount(PlayerGunController ammoCount)
+    public void SetMachineCurrentAmmoCount(PlayerGunController playerGunController)
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[2] as WeaponSlotController;
-        equipmentSlotController.SetPossible(ammoCount.isWeaponReload);
-        if (ammoCount.isPlayerMove)
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_MACHINE] as WeaponSlotController;
+        weaponSlotController.SetPossible(playerGunController.isWeaponReload);
+        if (playerGunController.isPlayerMove)
         {
             m_playerController.PlayerRandomMove();
-            ammoCount.isPlayerMove = false;
+            playerGunController.isPlayerMove = false;
         }
-        m_slotControllers[2].SetCurrentAmmoCount(ammoCount.currentAmmoCount);
+        m_slotControllers[Constants.SLOT_TYPE_MACHINE].SetCurrentAmmoCount(playerGunController.currentAmmoCount);
     }
 
     void ClearWeaponSelect()
     {
-        WeaponSlotController equipmentSlotController = m_slotControllers[0] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(false);
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_RIFLE] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(false);
 
-        equipmentSlotController = m_slotControllers[1] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(false);
+        weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_HEAVY] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(false);
 
-        equipmentSlotController = m_slotControllers[2] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(false);
+        weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_MACHINE] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(false);
     }
 
     public void OnLeftWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController equipmentSlotController = m_slotControllers[0] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(true);
-        m_playerController.ChangeRifleWeapon(equipmentSlotController.weaponInfo);
-        m_selectWeaponSlotType = 1;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_RIFLE] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(true);
+        m_playerController.ChangeRifleWeapon(weaponSlotController.weaponInfo);
+        m_selectWeaponSlotType = Constants.WEAPON_TYPE_RIFLE;
     }
 
     public void OnMiddleWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController equipmentSlotController = m_slotControllers[1] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(true);
-        m_playerController.ChangeHeavyWeapon(equipmentSlotController.weaponInfo);
-        m_selectWeaponSlotType = 2;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_HEAVY] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(true);
+        m_playerController.ChangeHeavyWeapon(weaponSlotController.weaponInfo);
+        m_selectWeaponSlotType = Constants.WEAPON_TYPE_HEAVY;
     }
 
     public void OnRightWeaponSlot()
     {
         ClearWeaponSelect();
-        WeaponSlotController equipmentSlotController = m_slotControllers[2] as WeaponSlotController;
-        equipmentSlotController.SetCheckedIsOn(true);
-        m_playerController.ChangeMachineWeapon(equipmentSlotController.weaponInfo);
-        m_selectWeaponSlotType = 3;
+        WeaponSlotController weaponSlotController = m_slotControllers[Constants.SLOT_TYPE_MACHINE] as WeaponSlotController;
+        weaponSlotController.SetCheckedIsOn(true);
+        m_playerController.ChangeMachineWeapon(weaponSlotController.weaponInfo);
+        m_selectWeaponSlotType = Constants.WEAPON_TYPE_MACHINE;
     }
 
     public void OnSpecialWeapon1ButtonClick()
@@ -581,14 +581,14 @@ public class GameGUIManager : Singleton<GameGUIManager>
             if (m_playerController.SpecialWeapon2ButtonClick())
             {
                 SoundManager.PlayEffectSkillFlame();
-                m_slotControllers[4].SetCurrentAmmoCount(0);
+                m_slotControllers[Constants.SLOT_TYPE_FLAME].SetCurrentAmmoCount(0);
                 PlayerManager.MinusGems(PlayerManager.GetFlameCost());
                 ShowPlayerGems(Singleton<PlayerManager>.instance.gems);
 				++Singleton<PlayerManager>.instance.flameCount;
 				m_flameCost.text = PlayerManager.GetFlameCost().ToString();
                 InternalSetFlameSlotImage(Singleton<PlayerManager>.instance.gems, PlayerManager.GetFlameCost());
 
-                var curTurotialIndex = PlayerManager.GetPlayerCurrentClearTutorial();
+                var curTutorialIndex = PlayerManager.GetPlayerCurrentClearTutorial();
 
                 if (!TutorialSystemManager.IsGenerated())
                 {
@@ -602,20 +602,19 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void GainCurrency(long currency)
     {
-        long _currnecy = currency;
         long gainPercent = 100 + (long)Singleton<PlayerManager>.instance.setCurrency;
-        _currnecy *= gainPercent;
+        currency *= gainPercent;
 
-        if(_currnecy%100 != 0)
+        if(currency%100 != 0)
         {
-            _currnecy = (_currnecy / 100) + 1;
+            currency = (currency / 100) + 1;
         }
         else
         {
-            _currnecy /= 100;
+            currency /= 100;
         }
 
-		PlayerManager.AddCurrency(_currnecy);
+		PlayerManager.AddCurrency(currency);
     }
 
 	public void GainGems(long gem)
@@ -650,11 +649,11 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void SetGlobalWeaponBuff(WeaponProperties weapon)
     {
-        if (weapon.m_buffIndex == 3)
+        if (weapon.m_buffIndex == Constants.BUFF_GOLD)
         {
             Singleton<PlayerManager>.instance.setCurrency += ((weapon.m_buffPercent * 100) - 100);
         }
-        else if (weapon.m_buffIndex == 4)
+        else if (weapon.m_buffIndex == Constants.BUFF_HP)
         {
             Singleton<PlayerManager>.instance.setHp += weapon.m_buffPercent;
         }
@@ -667,9 +666,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
         if (Singleton<WeaponManager>.instance.ActivateWeaponBuff())
         {
-            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(1, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(1)));
-            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(2, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(2)));
-            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(3, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(3)));
+            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(Constants.WEAPON_TYPE_RIFLE, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_RIFLE)));
+            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(Constants.WEAPON_TYPE_HEAVY, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_HEAVY)));
+            SetGlobalWeaponBuff(Singleton<WeaponManager>.instance.GetWeaponProperties(Constants.WEAPON_TYPE_MACHINE, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(Constants.WEAPON_TYPE_MACHINE)));
         }
 
         PlayerManager.AddMaxHp(Singleton<PlayerManager>.instance.setHp);
@@ -742,7 +741,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowClearPanel(int stageNum, long acquiredCurrency, long defaultGems, long perfectGems , bool isPerfect, bool isEnding)
     {
-        m_BackButtonKeyPanel = 5;
+        m_BackButtonKeyPanel = PanelIndex.CLEAR;
         ArmoryIconCheck();
         GameManager.Pause();
         ShowFadeInPanel(m_clearPanel);
@@ -752,14 +751,14 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowClearPanel()
     {
-        m_BackButtonKeyPanel = 5;
+        m_BackButtonKeyPanel = PanelIndex.CLEAR;
         GameManager.Pause();
         ShowPanel(m_clearPanel);
     }
 
     public void ShowLosePanel(int stageNum)
     {
-        m_BackButtonKeyPanel = 6;
+        m_BackButtonKeyPanel = PanelIndex.LOSE;
         ArmoryIconCheck();
         GameManager.Pause();
         ShowFadeInPanel(m_losePanel);
@@ -768,7 +767,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowLosePanel()
     {
-        m_BackButtonKeyPanel = 6;
+        m_BackButtonKeyPanel = PanelIndex.LOSE;
         GameManager.Pause();
         ShowPanel(m_losePanel);
     }
@@ -776,7 +775,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     public void ShowPausePanel()
     {
         SoundManager.PlayEffectBtnTouch();
-        m_BackButtonKeyPanel = 8;
+        m_BackButtonKeyPanel = PanelIndex.PAUSE;
         GameManager.Pause();
         ShowFadeInPanel(m_pausePanel);
     }
@@ -791,7 +790,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         });
         mySequence.Append(m_currentPanel.DOFade(0, 1).SetEase(Ease.Linear));
         mySequence.OnComplete(delegate () {
-            HidePanel(0);
+            HidePanel(PanelIndex.NONE);
             GameManager.Resume();
             m_isDoneFadeOut = true;
         });
@@ -801,7 +800,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectLevelUp();
         GameManager.Pause();
-        m_BackButtonKeyPanel = 7;
+        m_BackButtonKeyPanel = PanelIndex.LEVELUP;
         ShowFadeInPanel(m_levelUpPanel);
 
         int curLv = Singleton<PlayerManager>.instance.level;
@@ -814,7 +813,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
         m_levelUp.SetLevel(Singleton<PlayerManager>.instance.level);
         m_levelUp.SetSlotInfo(curProperties.m_maxHp, eqClaymoreProperties.m_damage, eqFlameProperties.m_damage * eqFlameProperties.m_damageCount, curProperties.m_gems);
-        m_levelUp.SetOpenWeaponText(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(7000, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(7000, Singleton<PlayerManager>.instance.language));
+        m_levelUp.SetOpenWeaponText(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_LEVELUP_OPEN_WEAPON, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_LEVELUP_OPEN_WEAPON, Singleton<PlayerManager>.instance.language));
         m_levelUp.SetGainGems(curProperties.m_gems);
 
         ShowPlayerGems(Singleton<PlayerManager>.instance.gems);
@@ -852,7 +851,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         });
         mySequence.Append(m_currentPanel.DOFade(0, 2).SetEase(Ease.Linear));
         mySequence.OnComplete(delegate () {
-            HidePanel(0);
+            HidePanel(PanelIndex.NONE);
             GameManager.Resume();
             m_isDoneFadeOut = true;
         });
@@ -863,7 +862,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_isDoneFadeOut = false;
         SoundManager.PlayEffectBtnTouch();
         GameManager.Resume();
-        HidePanel(0);
+        HidePanel(PanelIndex.NONE);
         InternalSetActivePauseButton(false);
 		GameManager.GoNext();
     }
@@ -872,7 +871,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         SeldevelAdsManager.ShowShopBanner();
-        m_BackButtonKeyPanel = 1;
+        m_BackButtonKeyPanel = PanelIndex.ARMORY;
         m_armoryPopUp.CheckVisibleScrollItem();
         m_armoryPopUp.InitScrollBeginPos();
         m_armoryPopUp.CheckTabItemButton();
@@ -890,9 +889,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         if (GameManager.IsWin())
-            HidePanel(5);
+            HidePanel(PanelIndex.CLEAR);
         else
-            HidePanel(6);
+            HidePanel(PanelIndex.LOSE);
         SeldevelAdsManager.HideBanner();
         m_armoryPopUp.ClearNewIcon();
         ArmoryIconCheck();
@@ -912,12 +911,12 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     public void ShowShopPanel(int tabIndex = 0)
     {
-        m_BackButtonKeyPanel = 3;
+        m_BackButtonKeyPanel = PanelIndex.SHOP;
         ShowPanel(m_shopPanel);
 
-        if (Singleton<PlayerManager>.instance.language == 1)
+        if (Singleton<PlayerManager>.instance.language == Constants.LANGUAGE_REGION_KR)
         {
-            m_shopPopUp.ShowNote(1);
+            m_shopPopUp.ShowNote(Constants.LANGUAGE_REGION_KR);
         }
         else
         {
@@ -934,7 +933,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         ArmoryIconCheck();
-        HidePanel(1);
+        HidePanel(PanelIndex.ARMORY);
     }
 
     public void OnNextTip()
@@ -1009,8 +1008,8 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         ShopCurrencyScrollViewItem shopItem = obj.GetComponent<ShopCurrencyScrollViewItem>();
-        var buyInfoText = LanguageManager.GetLanguageData(5012, Singleton<PlayerManager>.instance.language);
-        if (Singleton<PlayerManager>.instance.language == 1)
+        var buyInfoText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_CURRENCY_BUY, Singleton<PlayerManager>.instance.language);
+        if (Singleton<PlayerManager>.instance.language == Constants.LANGUAGE_REGION_KR)
         {
             buyInfoText = string.Format(buyInfoText, shopItem.m_itemInfo.m_buyCostKr);
             m_buyCost = (long)(shopItem.m_itemInfo.m_buyCostKr);
@@ -1022,7 +1021,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         }
         m_amount = shopItem.m_itemInfo.m_amount;
 
-		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5012, Singleton<PlayerManager>.instance.language), buyInfoText, null, delegate() {
+		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_GEMS_CURRENCY_BUY, Singleton<PlayerManager>.instance.language), buyInfoText, null, delegate() {
 			InternalCurrencyBuyItem();
 		});
     }
@@ -1032,7 +1031,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         if (Singleton<PlayerManager>.instance.gems - m_buyCost < 0)
         {
             SoundManager.PlayEffectNoMoney();
-			InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5003, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5003, Singleton<PlayerManager>.instance.language), null, delegate() {
+			InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), null, delegate() {
 				m_armoryPopUp.ShowGemsShopPanel();
 			});
         }
@@ -1054,13 +1053,13 @@ public class GameGUIManager : Singleton<GameGUIManager>
         SoundManager.PlayEffectBtnTouch();
         long _gems = m_amount;
 
-        var adText = LanguageManager.GetLanguageData(5006, Singleton<PlayerManager>.instance.language);
+        var adText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_GEMS, Singleton<PlayerManager>.instance.language);
         adText = string.Format(adText, _gems);
-        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5006, Singleton<PlayerManager>.instance.language), adText, null, delegate
+        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_AD_GEMS, Singleton<PlayerManager>.instance.language), adText, null, delegate
 		{
 			if (Application.internetReachability != NetworkReachability.NotReachable)
 			{
-				SeldevelAdsManager.ShowRewardedAds(1, delegate(int code, bool success) {
+				SeldevelAdsManager.ShowRewardedAds(Constants.ADS_REWARDED_SHOP_GEMS_FREE, delegate(int code, bool success) {
 					if (success)
 					{
 						SeldevelAdsManager.OnSuccessPostProcessRewardedAds("title_gems_shop", _gems);
@@ -1074,7 +1073,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 			}
 			else
 			{
-				InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5013, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5013, Singleton<PlayerManager>.instance.language), null);
+				InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, Singleton<PlayerManager>.instance.language), null);
 			}
 		});
     }
@@ -1250,9 +1249,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_shopPopUp.onClickGmeItem.AddListener(OnClickGetGemsItem);
 
         m_selectWeaponSlotType = Singleton<PlayerManager>.instance.GetPlayerSelectedWeaponSlot();
-        m_slotControllers[0].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetLeftTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetLeftTab().m_weaponType)));
-        m_slotControllers[1].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetMiddleTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetMiddleTab().m_weaponType)));
-        m_slotControllers[2].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetRightTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetRightTab().m_weaponType)));
+        m_slotControllers[Constants.SLOT_TYPE_RIFLE].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetLeftTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetLeftTab().m_weaponType)));
+        m_slotControllers[Constants.SLOT_TYPE_HEAVY].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetMiddleTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetMiddleTab().m_weaponType)));
+        m_slotControllers[Constants.SLOT_TYPE_MACHINE].ChangeWeaponInfo(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetRightTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetRightTab().m_weaponType)));
         ListenerEvent(m_armoryPopUp.GetLeftTab());
         ListenerEvent(m_armoryPopUp.GetMiddleTab());
         ListenerEvent(m_armoryPopUp.GetRightTab());
@@ -1260,14 +1259,14 @@ public class GameGUIManager : Singleton<GameGUIManager>
         m_playerController.ChangeRifleWeapon(Singleton<WeaponManager>.instance.GetWeaponProperties(m_armoryPopUp.GetLeftTab().m_weaponType, Singleton<PlayerManager>.instance.GetPlayerWeaponIndex(m_armoryPopUp.GetLeftTab().m_weaponType)));
         m_playerController.onEventplayerMoveDone.AddListener(DoneCurWeapon);
 
-        m_slotControllers[3].SetMaxAmmoCount(m_playerRadialClaymoreController.reloadTime);
-        m_slotControllers[4].SetMaxAmmoCount(m_playerFlameThrowerController.reloadTime);
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].SetMaxAmmoCount(m_playerRadialClaymoreController.reloadTime);
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].SetMaxAmmoCount(m_playerFlameThrowerController.reloadTime);
 
         m_playerRifleGunController.OnChangeCurrentAmmoCount.AddListener(SetRifleCurrentAmmoCount);
         m_playerHeavyGunController.OnChangeCurrentAmmoCount.AddListener(SetHeavyCurrentAmmoCount);
         m_playerMachineGunController.OnChangeCurrentAmmoCount.AddListener(SetMachineCurrentAmmoCount);
         m_playerRadialClaymoreController.onChangeCurrentAmount.AddListener(SetCurrentClaymoreReloadTime);
-        m_playerFlameThrowerController.onChangeCurrentAmount.AddListener(SetCurrentFalmeReloadTime);
+        m_playerFlameThrowerController.onChangeCurrentAmount.AddListener(SetCurrentFlameReloadTime);
 
         ShowPlayerLevel(Singleton<PlayerManager>.instance.level);
         ShowPlayerExp(Singleton<PlayerManager>.instance.currExp, Singleton<PlayerManager>.instance.reqExp);
@@ -1321,7 +1320,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
         else
             InternalOnEffectSoundOff();
 
-        m_BackButtonKeyPanel = 0;
+        m_BackButtonKeyPanel = PanelIndex.NONE;
         m_isDisplayInfoPanel = false;
         m_isDoneFadeOut = true;
         m_isDisplaySpinnerPanel = false;
@@ -1340,14 +1339,14 @@ public class GameGUIManager : Singleton<GameGUIManager>
         GameManager.GoHome(interstitialAdType);
     }
 
-    void InternalOnRetry(int interstialAdType = 0)
+    void InternalOnRetry(int interstitialAdType = 0)
     {
         m_isDoneFadeOut = false;
         SoundManager.PlayEffectBtnTouch();
 
         GameManager.Resume();
         PlayerManager.RecoveryPlayerHp();
-        GameManager.Retry(interstialAdType);
+        GameManager.Retry(interstitialAdType);
     }
 
     Tween InternalGameFade(float value, float duration)
@@ -1410,24 +1409,24 @@ public class GameGUIManager : Singleton<GameGUIManager>
         return m_rectTransformStartImg.DOFade(value, duration).SetEase(Ease.OutCubic);
     }
 
-    Tween InternalGUIWaveStartScal(float value, float duration)
+    Tween InternalGUIWaveStartScale(float value, float duration)
     {
         return m_rectTransformStartImg.transform.DOScale(value, duration).SetEase(Ease.InExpo);
     }
 
     void SetCurrentClaymoreReloadTime(PlayerRClaymoreController claymoreController)
     {
-        m_slotControllers[3].SetCurrentAmmoCount(claymoreController.reloadTime - claymoreController.remainReloadingTime);
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].SetCurrentAmmoCount(claymoreController.reloadTime - claymoreController.remainReloadingTime);
     }
 
-    void SetCurrentFalmeReloadTime(PlayerFlameThrowerController flameThrowerController)
+    void SetCurrentFlameReloadTime(PlayerFlameThrowerController flameThrowerController)
     {
         if(flameThrowerController.flameShootDone)
         {
             m_playerController.ChangePlayerWeaponImage();
             flameThrowerController.flameShootDone = false;
         }
-        m_slotControllers[4].SetCurrentAmmoCount(flameThrowerController.reloadTime - flameThrowerController.remainReloadingTime);
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].SetCurrentAmmoCount(flameThrowerController.reloadTime - flameThrowerController.remainReloadingTime);
     }
 
     void ListenerEvent(ArmoryTabController armoryTabController)
@@ -1439,7 +1438,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
             i.onPurchase.AddListener(ShowArmoryPopUpGems);
             i.onPurchase.AddListener(ShowPlayerPocket);
             i.onNotEnoughCurrency.AddListener(ShowInfoNotEnoughCurrency);
-            i.onNotEnoughGems.AddListener(ShowInfNotEnoughGems);
+            i.onNotEnoughGems.AddListener(ShowInfoNotEnoughGems);
             i.onItemBuyGems.AddListener(ShowInfoBuyByGems);
             i.onItemUpgradeGems.AddListener(ShowInfoUpgradeByGems);
             i.onItemBuyLockWeapon.AddListener(ShowInfoBuyLockWeaponByGems);
@@ -1448,36 +1447,36 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void ShowInfoBuyByGems(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5004, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_WEAPON_BUY, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5004, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_WEAPON_BUY, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
     }
 
     void ShowInfoBuyLockWeaponByGems(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5015, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_LOCK_WEAPON_BUY, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5015, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_LOCK_WEAPON_BUY, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
     }
 
     void ShowInfoUpgradeByGems(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5005, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_WEAPON_UPGRADE, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5005, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_WEAPON_UPGRADE, Singleton<PlayerManager>.instance.language), confirmText, null, buttonClbk);
     }
 
     void ShowInfoNotEnoughCurrency()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5002, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5002, Singleton<PlayerManager>.instance.language), null, delegate() {
+        InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_ENOUGH_CURRENCY, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_CURRENCY, Singleton<PlayerManager>.instance.language), null, delegate() {
 			m_armoryPopUp.ShowCurrencyShopPanel();
 		});
     }
         
 
-    void ShowInfNotEnoughGems()
+    void ShowInfoNotEnoughGems()
     {
-		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (5003, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5003, Singleton<PlayerManager>.instance.language), null, delegate() {
+		InternalShowInfoPopup(LanguageManager.GetFont (Singleton<PlayerManager>.instance.language), LanguageManager.GetSize (Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, Singleton<PlayerManager>.instance.language), null, delegate() {
 			m_armoryPopUp.ShowGemsShopPanel();
 		});
     }
@@ -1517,17 +1516,17 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void ChangedWeaponSlot(int weaponType, WeaponProperties weaponInfo)
     {
-        if(weaponType == 1)
+        if(weaponType == Constants.WEAPON_TYPE_RIFLE)
         {
-            m_slotControllers[0].ChangeWeaponInfo(weaponInfo);
+            m_slotControllers[Constants.SLOT_TYPE_RIFLE].ChangeWeaponInfo(weaponInfo);
         }
-        else if(weaponType == 2)
+        else if(weaponType == Constants.WEAPON_TYPE_HEAVY)
         {
-            m_slotControllers[1].ChangeWeaponInfo(weaponInfo);
+            m_slotControllers[Constants.SLOT_TYPE_HEAVY].ChangeWeaponInfo(weaponInfo);
         }
-        else if(weaponType == 3)
+        else if(weaponType == Constants.WEAPON_TYPE_MACHINE)
         {
-            m_slotControllers[2].ChangeWeaponInfo(weaponInfo);
+            m_slotControllers[Constants.SLOT_TYPE_MACHINE].ChangeWeaponInfo(weaponInfo);
         }
     }
 
@@ -1614,22 +1613,22 @@ public class GameGUIManager : Singleton<GameGUIManager>
     {
         switch(previousPanel)
         {
-            case 0:
+            case PanelIndex.NONE:
                 ShowPanel(null);
-                m_BackButtonKeyPanel = 0;
+                m_BackButtonKeyPanel = PanelIndex.NONE;
                 break;
-            case 1:
+            case PanelIndex.ARMORY:
                 ShowArmoryPanel();
                 break;
-            case 5:
+            case PanelIndex.CLEAR:
                 ShowClearPanel();
                 break;
-            case 6:
+            case PanelIndex.LOSE:
                 ShowLosePanel();
                 break;
             default:
                 ShowPanel(null);
-                m_BackButtonKeyPanel = 0;
+                m_BackButtonKeyPanel = PanelIndex.NONE;
                 break;
         }
     }
@@ -1690,9 +1689,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void DoneGemsAd(System.Action buttonClbk = null, long value = 0)
     {
-        var confirmText = LanguageManager.GetLanguageData(5009, Singleton<PlayerManager>.instance.language);
+        var confirmText = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_RESULT_GEMS, Singleton<PlayerManager>.instance.language);
         confirmText = string.Format(confirmText, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5009, Singleton<PlayerManager>.instance.language), confirmText, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_AD_RESULT_GEMS, Singleton<PlayerManager>.instance.language), confirmText, buttonClbk);
         m_shopPopUp.ChangePocket();
     }
 
@@ -1723,7 +1722,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void InternalShowReview()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(5001, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(5001, Singleton<PlayerManager>.instance.language), ()=> {
+        InternalShowInfoPopup(LanguageManager.GetFont(Singleton<PlayerManager>.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_REVIEW, Singleton<PlayerManager>.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_REVIEW, Singleton<PlayerManager>.instance.language), ()=> {
             Application.OpenURL("market://details?id=com.example.game");
             }, "later");
     }
@@ -1774,9 +1773,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
         }
     }
 
-    void InternalSetFlameSlotImage(long playerGems, long flamCost)
+    void InternalSetFlameSlotImage(long playerGems, long flameCost)
     {
-        if (playerGems - flamCost >= 0)
+        if (playerGems - flameCost >= 0)
         {
             m_playerFlameSlot.ChangeEnableImage(true);
         }
@@ -1828,7 +1827,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
     void InternalPlayerSkillDisable()
     {
-        m_slotControllers[3].DisableImage();
-        m_slotControllers[4].DisableImage();
+        m_slotControllers[Constants.SLOT_TYPE_CLAYMORE].DisableImage();
+        m_slotControllers[Constants.SLOT_TYPE_FLAME].DisableImage();
     }
 }
