@@ -466,27 +466,27 @@ public class ArmoryScrollviewItem : ManagedGradeStar
         m_buffReoadTime.SetEnable(false);
         m_buffHp.SetEnable(false);
 
-        if(buffIndex == 1)
+        if(buffIndex == Constants.BUFF_DAMAGE)
         {
             m_buffdamge.SetEnable(true);
             return string.Format("+{0}%", buffValue * 100f - 100f);
         }
-        else if (buffIndex == 2)
+        else if (buffIndex == Constants.BUFF_RELOAD)
         {
             m_buffReoadTime.SetEnable(true);
             return string.Format("-{0}%", buffValue * 100f);
         }
-        else if (buffIndex == 3)
+        else if (buffIndex == Constants.BUFF_GOLD)
         {
             m_buffCurrency.SetEnable(true);
             return string.Format("+{0}%", buffValue * 100f - 100f);
         }
-        else if (buffIndex == 4)
+        else if (buffIndex == Constants.BUFF_HP)
         {
             m_buffHp.SetEnable(true);
             return string.Format("+{0}", buffValue);
         }
-        else if (buffIndex == 5)
+        else if (buffIndex == Constants.BUFF_AMMOCOUNT)
         {
             m_buffAmmoCount.SetEnable(true);
             return string.Format("+{0}%", buffValue * 100f - 100f);
