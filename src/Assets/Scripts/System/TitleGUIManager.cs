@@ -152,7 +152,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             }
             else if(m_BackButtonKeyPanel == PanelIndex.NONE)
             {
-                InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5014, PlayerManager.instance.language), LanguageManager.GetLanguageData(5014, PlayerManager.instance.language), null,
+                InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_APPLICATION_QUIT, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_APPLICATION_QUIT, PlayerManager.instance.language), null,
                 ()=>
                 {
                     Application.Quit();
@@ -462,9 +462,9 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         long _gems = m_amount;
-        string label = LanguageManager.GetLanguageData(5006, PlayerManager.instance.language);
+        string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_GEMS, PlayerManager.instance.language);
         label = string.Format(label, _gems);
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5006, PlayerManager.instance.language), label, null, 
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_AD_GEMS, PlayerManager.instance.language), label, null, 
         ()=>
         {
             if (Application.internetReachability != NetworkReachability.NotReachable)
@@ -482,7 +482,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
             }
             else
             {
-                InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5013, PlayerManager.instance.language), LanguageManager.GetLanguageData(5013, PlayerManager.instance.language), null);
+                InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_CONNECT_INTERNET, PlayerManager.instance.language), null);
             }          
         });
     }
@@ -649,7 +649,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     {
         SoundManager.PlayEffectBtnTouch();
         ShopCurrencyScrollViewItem _obj = obj.GetComponent<ShopCurrencyScrollViewItem>();
-        string label = LanguageManager.GetLanguageData(5012, PlayerManager.instance.language);
+        string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_CURRENCY_BUY, PlayerManager.instance.language);
 
         if (PlayerManager.instance.language == (int)ELanguage.Kor)
         {
@@ -664,7 +664,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         
         m_amount = _obj.m_itemInfo.m_amount;
 
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5012, PlayerManager.instance.language), label, null,
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_CURRENCY_BUY, PlayerManager.instance.language), label, null,
         ()=>
         {
             InternalCurrencyBuyItem();
@@ -717,28 +717,28 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
 
     void ShowInfoBuyByGems(Action buttonClbk = null, long value = 0)
     {
-        string label = LanguageManager.GetLanguageData(5004, PlayerManager.instance.language);
+        string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_WEAPON_BUY, PlayerManager.instance.language);
         label = string.Format(label, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5004, PlayerManager.instance.language), label, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_WEAPON_BUY, PlayerManager.instance.language), label, null, buttonClbk);
     }
 
     void ShowInfoBuyLockWeaponByGems(Action buttonClbk = null, long value = 0)
     {
-        string label = LanguageManager.GetLanguageData(5015, PlayerManager.instance.language);
+        string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_LOCK_WEAPON_BUY, PlayerManager.instance.language);
         label = string.Format(label, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5015, PlayerManager.instance.language), label, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_LOCK_WEAPON_BUY, PlayerManager.instance.language), label, null, buttonClbk);
     }
 
     void ShowInfoUpgradeByGems(Action buttonClbk = null, long value = 0)
     {
-        string label = LanguageManager.GetLanguageData(5005, PlayerManager.instance.language);
+        string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_GEMS_WEAPON_UPGRADE, PlayerManager.instance.language);
         label = string.Format(label, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5005, PlayerManager.instance.language), label, null, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_GEMS_WEAPON_UPGRADE, PlayerManager.instance.language), label, null, buttonClbk);
     }
 
     void ShowInfoNotEnoughCurrency()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5002, PlayerManager.instance.language), LanguageManager.GetLanguageData(5002, PlayerManager.instance.language), null,
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_NOT_ENOUGH_CURRENCY, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_CURRENCY, PlayerManager.instance.language), null,
         ()=>
         {
             m_armoryPopUp.ShowCurrencyShopPanel();
@@ -747,7 +747,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
 
     void ShowInfoNotEnoughGems()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5003, PlayerManager.instance.language), LanguageManager.GetLanguageData(5003, PlayerManager.instance.language), null,
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, PlayerManager.instance.language), null,
         ()=>
         {
             m_armoryPopUp.ShowGemsShopPanel();
@@ -1021,9 +1021,9 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
 
     void DoneGemsAd(Action buttonClbk = null, long value = 0)
     {
-        string label = LanguageManager.GetLanguageData(5009, PlayerManager.instance.language);
+        string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_AD_RESULT_GEMS, PlayerManager.instance.language);
         label = string.Format(label, value);
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5009, PlayerManager.instance.language), label, buttonClbk);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_AD_RESULT_GEMS, PlayerManager.instance.language), label, buttonClbk);
         m_shopPopUp.ChangePocket();
         ChangePocket();
     }
@@ -1083,7 +1083,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         if(PlayerManager.instance.gems - m_buyCost < 0)
         {
             SoundManager.PlayEffectNoMoney();
-            InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(5003, PlayerManager.instance.language), LanguageManager.GetLanguageData(5003, PlayerManager.instance.language), null,
+            InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_NOT_ENOUGH_GEMS, PlayerManager.instance.language), null,
             ()=>
             {
                 m_armoryPopUp.ShowGemsShopPanel();
@@ -1139,7 +1139,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     void DoneSavePlayerData ()
     {
         InternalHideSpinner();
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2006        , PlayerManager.instance.language), LanguageManager.GetLanguageData(2006, PlayerManager.instance.language), null);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_DONE_SAVE_DATA        , PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_DONE_SAVE_DATA, PlayerManager.instance.language), null);
         DataManager.SetBuiltInSocialUserId(PlayerManager.GetTemporarySocialUserId());
         DataManager.SetBuiltInSocialUserEmail(PlayerManager.GetTemporarySocialUserEmail());
     }
@@ -1147,18 +1147,18 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
     void DoneFailSavePlayerData ()
     {
         InternalHideSpinner();
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2007, PlayerManager.instance.language), LanguageManager.GetLanguageData(2007, PlayerManager.instance.language), null);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_FAIL_SAVE_DATA, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_FAIL_SAVE_DATA, PlayerManager.instance.language), null);
     }
 
     void DoneLogout()
     {
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2010, PlayerManager.instance.language), LanguageManager.GetLanguageData(2010, PlayerManager.instance.language), null);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_SIGN_OUT, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_SIGN_OUT, PlayerManager.instance.language), null);
     }
 
     void DoneFailLoadPlayerData()
     {
         InternalHideSpinner();
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2009, PlayerManager.instance.language), LanguageManager.GetLanguageData(2009, PlayerManager.instance.language), null);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_FAIL_LOAD_DATA, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_FAIL_LOAD_DATA, PlayerManager.instance.language), null);
     }
 
     void SavePlayerData()
@@ -1167,13 +1167,13 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
 
         if (!PlayerManager.CanSave())
         {
-            string label = LanguageManager.GetLanguageData(2012, PlayerManager.instance.language);
+            string label = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_CAN_NOT_LOAD_EMAIL, PlayerManager.instance.language);
             if(!string.IsNullOrEmpty(label))
             {
                 label = string.Format(label, DataManager.GetBuiltInSocialUserEmail(), PlayerManager.GetTemporarySocialUserEmail(), DataManager.GetBuiltInSocialUserEmail());
             }                            
 
-            InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2012, PlayerManager.instance.language), label, null);
+            InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_CAN_NOT_LOAD_EMAIL, PlayerManager.instance.language), label, null);
             m_infoPanel.SetTextAlignment(TextAnchor.MiddleLeft);
             InternalHideSpinner();
 
@@ -1513,7 +1513,7 @@ public class TitleGUIManager : Singleton<TitleGUIManager>
         }
 
         InternalHideSpinner();
-        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(2008, PlayerManager.instance.language), LanguageManager.GetLanguageData(2008, PlayerManager.instance.language), null);
+        InternalShowInfoPopup(LanguageManager.GetFont(PlayerManager.instance.language), LanguageManager.GetSize(Constants.LANGUAGE_INDEX_DONE_LOAD_DATA, PlayerManager.instance.language), LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_DONE_LOAD_DATA, PlayerManager.instance.language), null);
     }
 
     void InternalUpdatePopup ()

@@ -496,15 +496,15 @@ public class PlayerManager : Singleton<PlayerManager>
         var language = Application.systemLanguage;
         if( language == SystemLanguage.Korean)
         {
-            DataManager.SetPlayerLanguage(1);
+            DataManager.SetPlayerLanguage(Constants.LANGUAGE_REGION_KR);
         }
         else if( language == SystemLanguage.Japanese)
         {
-            DataManager.SetPlayerLanguage(3);
+            DataManager.SetPlayerLanguage(Constants.LANGUAGE_REGION_JP);
         }
         else
         {
-            DataManager.SetPlayerLanguage(2);
+            DataManager.SetPlayerLanguage(Constants.LANGUAGE_REGION_EN);
         }     
         DataManager.CompleteSettingPlayerDefault();
         InternalSetPlayerCurrentClearTutorial(0);

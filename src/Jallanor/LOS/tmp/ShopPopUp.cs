@@ -188,8 +188,8 @@ namespace Jallanor.LOS.tmp
         {
             m_note.SetActive(true);
             m_noteText.font = LanguageManager.GetFont(language);
-            m_noteText.fontSize = LanguageManager.GetSize(2005, language);
-            m_noteText.text = LanguageManager.GetLanguageData(2005, language);
+            m_noteText.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_SHOP_NOTE_INFO, language);
+            m_noteText.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_SHOP_NOTE_INFO, language);
         }
 
         public void HideNote()

@@ -43,17 +43,17 @@ public class SettingPopUp : ManagedGameObject
 
     public void SetCurrentLanguage(int language)
     {
-        if (language == 1)
+        if (language == Constants.LANGUAGE_REGION_KR)
         {
             m_currentLanguage.text = "한글";
             SetWarning(language);
         }
-        else if (language == 2)
+        else if (language == Constants.LANGUAGE_REGION_EN)
         {
             m_currentLanguage.text = "english";
             SetWarning(language);
         }
-        else if (language == 3)
+        else if (language == Constants.LANGUAGE_REGION_JP)
         {
             m_currentLanguage.text = "日本語";
             SetWarning(language);
@@ -73,19 +73,19 @@ public class SettingPopUp : ManagedGameObject
     private void SetWarning(int language)
     {
         m_warming.font = LanguageManager.GetFont(language);
-        m_warming.fontSize = LanguageManager.GetSize(2000, language);
-        m_warming.text = LanguageManager.GetLanguageData(2000, language);
+        m_warming.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_SETTING_BOTTOM, language);
+        m_warming.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_SETTING_BOTTOM, language);
         m_backup.font = LanguageManager.GetFont(language);
-        m_backup.fontSize = LanguageManager.GetSize(2001, language);
-        m_backup.text = LanguageManager.GetLanguageData(2001, language);
+        m_backup.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_SETTING_BACKUP, language);
+        m_backup.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_SETTING_BACKUP, language);
         m_load.font = LanguageManager.GetFont(language);
-        m_load.fontSize = LanguageManager.GetSize(2002, language);
-        m_load.text = LanguageManager.GetLanguageData(2002, language);
+        m_load.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_SETTING_LOAD, language);
+        m_load.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_SETTING_LOAD, language);
         m_backupInfo.font = LanguageManager.GetFont(language);
-        m_backupInfo.fontSize = LanguageManager.GetSize(2004, language);
-        m_backupInfo.text = LanguageManager.GetLanguageData(2004, language);
+        m_backupInfo.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_SETTING_BACKUP_INFO, language);
+        m_backupInfo.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_SETTING_BACKUP_INFO, language);
         m_restoreInfo.font = LanguageManager.GetFont(language);
-        m_restoreInfo.fontSize = LanguageManager.GetSize(2013, language);
-        m_restoreInfo.text = LanguageManager.GetLanguageData(2013, language);
+        m_restoreInfo.fontSize = LanguageManager.GetSize(Constants.LANGUAGE_INDEX_RESTORE, language);
+        m_restoreInfo.text = LanguageManager.GetLanguageData(Constants.LANGUAGE_INDEX_RESTORE, language);
     }
 }

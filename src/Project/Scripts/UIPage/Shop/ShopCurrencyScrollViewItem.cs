@@ -39,7 +39,7 @@ public class ShopCurrencyScrollViewItem : ManagedGameObject
     {
         m_amountText.text = string.Format("+{0}", Util.ChangeMoney(m_itemInfo.m_amount.ToString()));
 
-        if(PlayerManager.instance.language == 1)
+        if(PlayerManager.instance.language == Constants.LANGUAGE_REGION_KR)
         {
             m_costText.text = string.Format("{0}", m_itemInfo.m_buyCostKr);
         }
