@@ -9,7 +9,7 @@ using C = CommonPrefabs;
 
 public static class GameScene
 {
-    internal const int ZombieLayer = 10;    // Layers.ZOMBIENumber: what ZombieDieBomb's mask 1024 hits
+    internal const int ZombieLayer = 10;    // Layers.ZOMBIENumber: the layer of ZombieDieBomb's mask Layers.ZOMBIEMask
     const int Columns = 15, Rows = 44;
     const float ColumnWidth = 48f, RowHeight = 28f, TopRowY = 1260f, MakerY = 1344f;
     const float PlayerY = 300f, LifeLineY = 350f, BottomUIHeight = 240f;
